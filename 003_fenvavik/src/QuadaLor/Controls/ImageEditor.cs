@@ -1,10 +1,8 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Leadtools.Codecs;
 using Leadtools.ImageProcessing.Color;
 using Leadtools.ImageProcessing;
-using Leadtools.ImageProcessing.Effects;
 using Leadtools;
 using fenvavik.utils.Image.ImageEdit;
 

@@ -26,9 +26,8 @@ namespace fenvavik.utils.Image
         IRasterImage img;
         public EditImageProcess(string imagePath, int imageWidth, int imageHeight)
         {
-            // The processing code path is the directory of the executing assembly: its location
-            // cut at the last backslash.
-            imgProc = new ImageProcessing(System.Reflection.Assembly.GetExecutingAssembly().Location.Substring(0, System.Reflection.Assembly.GetExecutingAssembly().Location.LastIndexOf("\\")));
+            // The processing code path is the directory of the executing assembly.
+            imgProc = new ImageProcessing(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location));
             aCommands = new ArrayList();
             this.imageWidth = imageWidth;
             this.imageHeight = imageHeight;
@@ -308,7 +307,7 @@ namespace fenvavik.utils.Image
                             r = (fenvavik.utils.Image.ImageEdit.Rotate)aCommands[i];
                             // Rotates with the resize flag set and fills exposed corners with
                             // white.
-                            imgProc.Rotate(img, r.GradosRotacion, true, System.Drawing.Color.White);
+                            imgProc.Rotate(img, r.GradosRotacion * 100, true, System.Drawing.Color.White);
                             Thread.Sleep(100);
                             break;
                         case ImageEdit.EditCommand.ImageCommandType.COLORS:

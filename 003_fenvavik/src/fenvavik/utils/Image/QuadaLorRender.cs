@@ -3,7 +3,6 @@ using System.Linq;
 using System.Drawing;
 using Leadtools.ImageProcessing.Color;
 using Leadtools;
-using Leadtools.ImageProcessing.Effects;
 using System.IO;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Drawing;
 using Leadtools.ImageProcessing;
-using Leadtools.ImageProcessing.Effects;
 using System.Windows.Forms;
 using Leadtools.ImageProcessing.Color;
 
@@ -44,7 +43,7 @@ namespace fenvavik.utils.Image
 
                     if (g.MeasureString(sb.ToString(), f, (int)rect.Width, sf).Height > fHeight)
                     {
-                        if (rect.Height >= fHeight && !(g.MeasureString(s, f, (int)rect.Width, sf).Height <= rect.Height))
+                        if (rect.Height >= fHeight)
                         {
                             if (sb.ToString().IndexOf(System.Environment.NewLine) > 0)
                             {
@@ -55,19 +54,24 @@ namespace fenvavik.utils.Image
                                 sb.Insert(length - 1, System.Environment.NewLine);
                             }
                             
+                            g.DrawString(sb.ToString(0, sb.ToString().IndexOf(System.Environment.NewLine)), f, b, rect, sf);
+                            rect.Y += fHeight;
                             rect.Height -= fHeight;
                             sb.Remove(0, sb.ToString().IndexOf(System.Environment.NewLine) + 2);
                         }
                         else
                         {
                             sb.Remove(length, sb.Length - length);
-                            // The text does not need wrapping or there is no room left, so the
-                            // last word is removed and the same word is retried.
-                            i--;
+                            // There is no room left, so the last word is removed and the
+                            // paragraph ends.
+                            i = wordArray.Length;
                         }
                     }
                     i++;
                 }
+                g.DrawString(sb.ToString(), f, b, rect, sf);
+                rect.Y += fHeight;
+                rect.Height -= fHeight;
             }
         }
     }

@@ -1,7 +1,6 @@
 using Leadtools;
 using System.Drawing;
 using Leadtools.ImageProcessing;
-using Leadtools.Codecs;
 using Leadtools.ImageProcessing.Color;
 
 namespace fenvavik.utils.Image.Editing
