@@ -57,7 +57,7 @@ namespace fenvavik.iDesk
         /// status update or a failed output returns early, which leaves the summary shown and skips
         /// the reset.
         /// </summary>
-        private void sendOrder(bool bEstadoPendientePago)
+        private void sendOrder(bool bEstadoPendientePago = false)
         {
             oMessageBoxProgressBar.ShowProgress(null, MyTranslator.Literal("MSGRegistrandoPedido", myOrder.DealerOrderNumber), true);
             oMessageBoxProgressBar.Progress = 0;
