@@ -340,7 +340,7 @@ namespace fenvavik.iDesk {
                 // config.xml. Later starts then begin there without repeating this check.
                 oSelectFolderControl.InitialPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
                 oConfig.InitialPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
-                iDeskConfigManager.save(oConfig, System.IO.Path.Combine(this.sDataFolder,@"Config\config.xml"), "CONFIG_KEY_PLACEHOLDER", true);
+                iDeskConfigManager.save(oConfig, System.IO.Path.Combine(this.sDataFolder,@"Config\config.xml"), "YOUR_PASSWORD", true);
             }
 
             oSelectFolderControl.OnRight1Click += new EventHandler(SelectFolder_OnRight1Click);

@@ -422,7 +422,7 @@ namespace fenvavik.iDesk
 					this.oSelectFolderControl.EnableContinue = false;
 					this.oSelectFolderControl.StopLoading();
 					this.oConfig.InitialPath = this.oSelectFolderControl.LastSelectedPath;
-					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "LEXAMI", true);
+					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "YOUR_PASSWORD", true);
 					this.createOrder();
 					this.oSelectFolderControl.EnableContinue = true;
 					this.oSelectProductControl.EnableContinue = false;
@@ -538,7 +538,7 @@ namespace fenvavik.iDesk
 					this.oSelectFolderControl.StopLoading();
 					this.oSelectFolderControl.ClearAll(null, null);
 					this.oConfig.InitialPath = this.oSelectFolderControl.LastSelectedPath;
-					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "LEXAMI", true);
+					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "YOUR_PASSWORD", true);
 					this.createOrder();
 					array = this.constructCatalog(strArray2, bitmapArray2);
 					this.oSelectFolderControl.EnableContinue = true;
@@ -574,7 +574,7 @@ namespace fenvavik.iDesk
 				this.oConfig.InitialPath = this.oSelectFolderControl.LastSelectedPath;
 				try
 				{
-					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "LEXAMI", true);
+					iDeskConfigManager.save(this.oConfig, Path.Combine(this.sDataFolder, @"Config\config.xml"), "YOUR_PASSWORD", true);
 				}
 				catch
 				{

@@ -25,13 +25,12 @@ namespace fenvavik.Splash
 			string sImage = Path.Combine(imagesFolder, appearance.ImagePath);
 			if (File.Exists(sImage))
 			{
-				m_oForm.BackgroundImage = Image.FromFile(sImage);
+				m_oForm.BackgroundImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(sImage)));
 				m_oForm.ClientSize = m_oForm.BackgroundImage.Size;
 			}
 			m_oText = new Label();
 			m_oText.Dock = DockStyle.Bottom;
 			m_oText.Height = 24;
-			m_oText.BackColor = Color.Transparent;
 			m_oForm.Controls.Add(m_oText);
 		}
 

@@ -38,10 +38,8 @@ namespace fenvavik.iDesk
 				PictureBox oIcon = new PictureBox();
 				oIcon.SetBounds(16, 16, 32, 32);
 				oIcon.Image = GetIcon(type).ToBitmap();
-				oIcon.BackColor = Color.Transparent;
 				Label oText = new Label();
 				oText.SetBounds(64, 16, 340, 110);
-				oText.BackColor = Color.Transparent;
 				oText.Text = text;
 				oForm.Controls.Add(oIcon);
 				oForm.Controls.Add(oText);
@@ -73,7 +71,6 @@ namespace fenvavik.iDesk
 			m_oProgressForm.Owner = owner as Form;
 			m_oProgressLabel = new Label();
 			m_oProgressLabel.SetBounds(16, 16, 388, 60);
-			m_oProgressLabel.BackColor = Color.Transparent;
 			m_oProgressLabel.Text = title;
 			m_oProgressBar = new ProgressBar();
 			m_oProgressBar.SetBounds(16, 90, 388, 24);
@@ -166,7 +163,7 @@ namespace fenvavik.iDesk
 			string sImage = Path.Combine(m_sImagesFolder, m_oAppearance.BackgroundImage);
 			if (m_oAppearance.BackgroundImage != "" && File.Exists(sImage))
 			{
-				oForm.BackgroundImage = Image.FromFile(sImage);
+				oForm.BackgroundImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(sImage)));
 				oForm.BackgroundImageLayout = ImageLayout.Stretch;
 			}
 			return oForm;
