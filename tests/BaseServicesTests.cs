@@ -66,6 +66,7 @@ public class BaseServicesTests
 		Assert.True(oConfig.UseActivationKey);
 		Assert.False(oConfig.UseWebService);
 		Assert.Equal("iDesk.db", oConfig.DataBaseFile);
+		Assert.Null(oConfig.RetailKey);
 		Assert.Contains("//127.0.0.1", oConfig.OrderServicesUrl);
 
 		oConfig.InitialPath = "/tmp/pictures";

@@ -17,8 +17,8 @@ namespace fenvavik.iDesk
 		public bool UseTecnolabWS;
 		/// <summary>Activation key (overridden by configLock.xml).</summary>
 		public string ActivationKey = "";
-		/// <summary>Retail (shop) identifier.</summary>
-		public string RetailKey = "";
+		/// <summary>Retail (shop) identifier; null until one is stored.</summary>
+		public string RetailKey;
 		/// <summary>The shop's dealer number on the server.</summary>
 		public int DealerId;
 		/// <summary>Database file name, relative to the Data folder.</summary>
