@@ -315,11 +315,11 @@ namespace fenvavik.Burning
                 bo.listaGrabadoras.Items.Add(unit);
             }
             bo.listaGrabadoras.SelectedIndex = 0;
-            // When the content is larger than a CD, the code tries to drop the first (CD) choice
-            // so only DVD remains.
+            // When the content is larger than a CD, the first (CD) choice is dropped so only DVD
+            // remains.
             if (needToBurn > CDSize)
             {
-                bo.CDDVD.Items.Remove(0);
+                bo.CDDVD.Items.RemoveAt(0);
             }
             bo.CDDVD.SelectedIndex = 0;
             bo.btnBurn.Click += new EventHandler(btnBurn2_Click);
@@ -381,7 +381,7 @@ namespace fenvavik.Burning
                     // construction fails.
                     if (i == startFolderCD)
                     {
-                        throw new Exception(LocaleTooBigForCD);
+                        throw new Exception(sizes[i] > this.DVDSize ? LocaleTooBigForDVD : LocaleTooBigForCD);
                     }
                     // Closes the previous disc at i - 1 and starts a new one holding only folder
                     // i.
@@ -464,7 +464,7 @@ namespace fenvavik.Burning
         {
             deleteAfterBurn = bo.checkBorrarTrasProcesar.Checked;
             checkData = bo.checkData.Checked;
-            mediaType = bo.CDDVD.SelectedIndex == 0 ? MediaTypes.CDR : MediaTypes.DVDPlusRW;
+            mediaType = bo.CDDVD.SelectedItem.Equals("CD") ? MediaTypes.CDR : MediaTypes.DVDPlusRW;
             burner.EjectAfterBurn = true;
             burner.SetActiveUnit((BurnUnit)bo.listaGrabadoras.SelectedItem);
             burner.FinalizeDisc += new FinalizeHandler(burner_FinalizeDisc);
@@ -881,7 +881,7 @@ namespace fenvavik.Burning
         {
             // The check compares sizes only, with no content comparison: each folder's stored Size
             // against the sum of files on the disc.
-            string path = System.IO.Path.Combine(letter + ":\\", baseFolder);
+            string path = System.IO.Path.Combine(burner.GetActivateUnit().Drive, baseFolder);
             if (!Directory.Exists(path))
             {
                 return false;
