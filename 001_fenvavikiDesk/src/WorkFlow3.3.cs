@@ -17,8 +17,6 @@ using fenvavik.iDeskPrintProduct;
 using fenvavik.iDeskSelectModule;
 using fenvavik.iDeskSelectProduct;
 using fenvavik.iDeskSummary;
-using fenvavik.ManagementWebServices.DownDrvService;
-using fenvavik.ManagementWebServices.PrizesService;
 using fenvavik.OrderModel;
 using fenvavik.OrderWebServices;
 using fenvavik.ProductModel.Products;

@@ -18,7 +18,6 @@ using fenvavik.utils.Image;
 
 using ActiveUp.Mail;
 using ActiveUp.Mail.Smtp;
-using ActiveUp.Mail.Common;
 using Fenvavik.ImageAlbum.Catalogacion.Imagenes;
 using Fenvavik.ImageAlbum.Catalogacion.Imagenes.Informacion;
 using Infragistics.Win;

@@ -28,7 +28,6 @@ using fenvavik.OrderWebServices;
 using fenvavik.utils.SendOrder;
 using fenvavik.ManagementWebServices;
 
-using updater.management;
 using ActiveUp.Mail;
 using System.Net.Mail;
 using Fenvavik.ImageAlbum.Catalogacion.Imagenes;
