@@ -1,0 +1,254 @@
+using System;
+using System.Data;
+using System.IO;
+using System.IO.Compression;
+using fenvavik.ProductModel.Products;
+using fenvavik.utils;
+using fenvavik.utils.Database;
+
+namespace fenvavik.Catalog
+{
+	/// <summary>
+	/// The laboratory's web catalogue. It downloads the catalogue file (catalog.zip) by FTP and
+	/// updates the product tables with it, and downloads a product's template when it is chosen.
+	/// catalog.zip holds catalog.xml, whose root holds one element per row, named after its table
+	/// (e.g. PRPRODUCTS), with one child element per column, and the files of the Catalogo folder
+	/// (thumbnails, ProductsLangCodes.xml...), unpacked into the Data folder.
+	/// </summary>
+	public class WebCatalogManager
+	{
+		/// <summary>The catalogue download starts.</summary>
+		public delegate void OnDownloadStarted();
+		/// <summary>The catalogue download and update have ended.</summary>
+		public delegate void OnDownloadEnded();
+		/// <summary>The update of iLength products starts, or has ended.</summary>
+		public delegate void OnDownloadProductsStarted(int iLength, Object product);
+		/// <summary>Progress (percent) of the download (product is the file) or of the update (product is its PRPRODUCTS row).</summary>
+		public delegate void OnDownloadingProducts(int iProgress, Object product);
+		/// <summary>The download or update failed (product is the exception).</summary>
+		public delegate void OnDownloadProductsFailed(Object product);
+		/// <summary>The template download of prod has ended, with or without error.</summary>
+		public delegate void OnDownloadTemplateEnded(bool error, Product prod);
+
+		/// <summary>Raised when the catalogue download starts.</summary>
+		public event OnDownloadStarted OnDownloadStart;
+		/// <summary>Raised when the catalogue is downloaded and the products updated.</summary>
+		public event OnDownloadEnded OnDownloadEnd;
+		/// <summary>Raised before the products are updated, with their number.</summary>
+		public event OnDownloadProductsStarted OnDownloadProductsStart;
+		/// <summary>Raised after the products are updated, with their number.</summary>
+		public event OnDownloadProductsStarted OnDownloadProductsEnd;
+		/// <summary>Raised as the download and the update go on.</summary>
+		public event OnDownloadingProducts OnDownloadProducts;
+		/// <summary>Raised when the download or the update fails.</summary>
+		public event OnDownloadProductsFailed OnDownloadProductsError;
+		/// <summary>Raised when a template download ends.</summary>
+		public event OnDownloadTemplateEnded OnDownloadTemplateEnd;
+
+		private CatalogConfig m_oConfig;
+		private AccessDatabase m_bd;
+		private string m_sDataFolder;
+		private Product m_oTemplate;
+		private DownloadTemplate m_frmDownload;
+		private WebCatalogManagerLocalization m_oLocale = new WebCatalogManagerLocalization();
+
+		/// <summary>
+		/// A catalogue read with the settings given into the database given.
+		/// </summary>
+		public WebCatalogManager(CatalogConfig config, AccessDatabase bd, string productServicesUrl, string managementServicesUrl,
+			int dealerId, bool colecciones, string dataFolder)
+		{
+			m_oConfig = config;
+			m_bd = bd;
+			m_sDataFolder = dataFolder;
+		}
+
+		/// <summary>The template download dialog.</summary>
+		public DownloadTemplate FormDownload
+		{
+			get { return m_frmDownload; }
+			set { m_frmDownload = value; }
+		}
+
+		/// <summary>Texts of the template download dialog.</summary>
+		public WebCatalogManagerLocalization Locale
+		{
+			get { return m_oLocale; }
+			set { m_oLocale = value; }
+		}
+
+		private FtpClient ftp()
+		{
+			return new FtpClient(m_oConfig.IP, m_oConfig.Port, m_oConfig.Login, m_oConfig.Password, m_oConfig.Timeout);
+		}
+
+		/// <summary>
+		/// Downloads a file, trying up to Retries times.
+		/// </summary>
+		private void download(string remotePath, string localFile, FtpProgress progress)
+		{
+			for (int i = 1; ; i++)
+			{
+				try
+				{
+					ftp().Download(remotePath, localFile, progress);
+					return;
+				}
+				catch (Exception)
+				{
+					if (i >= m_oConfig.Retries)
+						throw;
+				}
+			}
+		}
+
+		private void downloadProgress(int percent)
+		{
+			if (OnDownloadProducts != null)
+				OnDownloadProducts(percent, m_oConfig.DownloadFile);
+		}
+
+		/// <summary>
+		/// Downloads the catalogue and updates the product tables with it. Raises the download events;
+		/// a failure raises OnDownloadProductsError and returns false.
+		/// </summary>
+		public bool DownloadCatalog()
+		{
+			if (!m_oConfig.ActivarDescarga)
+				return true;
+			if (OnDownloadStart != null)
+				OnDownloadStart();
+			try
+			{
+				string sZip = Path.Combine(m_oConfig.LocalPathDownload, m_oConfig.DownloadFile);
+				download(m_oConfig.DownloadFile, sZip, new FtpProgress(downloadProgress));
+				DataSet oCatalog = new DataSet();
+				using (ZipArchive oZip = ZipFile.OpenRead(sZip))
+				{
+					foreach (ZipArchiveEntry oEntry in oZip.Entries)
+					{
+						if (oEntry.FullName == "catalog.xml")
+						{
+							using (Stream oStream = oEntry.Open())
+								oCatalog.ReadXml(oStream);
+						}
+						else if (oEntry.Name != "")
+						{
+							string sFile = Path.Combine(m_oConfig.LocalPathDownload, oEntry.FullName.Replace('/', Path.DirectorySeparatorChar));
+							Directory.CreateDirectory(Path.GetDirectoryName(sFile));
+							oEntry.ExtractToFile(sFile, true);
+						}
+					}
+				}
+				updateTables(oCatalog);
+			}
+			catch (Exception e)
+			{
+				if (OnDownloadProductsError != null)
+					OnDownloadProductsError(e);
+				return false;
+			}
+			if (OnDownloadEnd != null)
+				OnDownloadEnd();
+			return true;
+		}
+
+		/// <summary>
+		/// Writes the rows of the catalogue into their tables, in one transaction.
+		/// </summary>
+		private void updateTables(DataSet catalog)
+		{
+			DataTable oProducts = catalog.Tables["PRPRODUCTS"];
+			int iLength = oProducts == null ? 0 : oProducts.Rows.Count;
+			if (OnDownloadProductsStart != null)
+				OnDownloadProductsStart(iLength, null);
+			m_bd.BeginTransaction();
+			foreach (DataTable oTable in catalog.Tables)
+			{
+				if (oTable.TableName == "PRPRIZES" && !m_oConfig.DownloadPrizes)
+					continue;
+				if (m_oConfig.DeleteRemoteProducts)
+					m_bd.DoNonQuery(String.Format("DELETE FROM {0}", oTable.TableName));
+				string sColumns = "";
+				string sMarks = "";
+				foreach (DataColumn oColumn in oTable.Columns)
+				{
+					sColumns += (sColumns == "" ? "" : ", ") + oColumn.ColumnName;
+					sMarks += (sMarks == "" ? "?" : ", ?");
+				}
+				string sSQL = String.Format("INSERT OR REPLACE INTO {0} ({1}) VALUES ({2})", oTable.TableName, sColumns, sMarks);
+				for (int i = 0; i < oTable.Rows.Count; i++)
+				{
+					m_bd.DoNonQuery(sSQL, oTable.Rows[i].ItemArray);
+					if (oTable == oProducts && OnDownloadProducts != null)
+						OnDownloadProducts((i + 1) * 100 / iLength, oTable.Rows[i]);
+				}
+			}
+			m_bd.CommitTransaction();
+			if (OnDownloadProductsEnd != null)
+				OnDownloadProductsEnd(iLength, null);
+		}
+
+		/// <summary>
+		/// After a failed or cancelled catalogue download: every product's template is to be
+		/// downloaded again when it is chosen.
+		/// </summary>
+		public void setProductsBDToUpdate()
+		{
+			m_bd.DoNonQuery("UPDATE PRPRODUCTS SET ToDownload = ?", true);
+		}
+
+		/// <summary>Tells whether the album's template has to be downloaded, and prepares its download.</summary>
+		public bool DownloadTemplate(Album album)
+		{
+			return prepareTemplate(album);
+		}
+
+		/// <summary>Tells whether the gift's template has to be downloaded, and prepares its download.</summary>
+		public bool DownloadTemplate(Gift gift)
+		{
+			return prepareTemplate(gift);
+		}
+
+		/// <summary>Tells whether the composition's template has to be downloaded, and prepares its download.</summary>
+		public bool DownloadTemplate(Composition composition)
+		{
+			return prepareTemplate(composition);
+		}
+
+		private bool prepareTemplate(Product prod)
+		{
+			if (!prod.ToDownload && File.Exists(prod.Path.Replace('\\', Path.DirectorySeparatorChar)))
+				return false;
+			m_oTemplate = prod;
+			return true;
+		}
+
+		/// <summary>
+		/// Downloads the template prepared by DownloadTemplate (Catalogo\... on the server, under the
+		/// same path in the Data folder), telling the progress, and raises OnDownloadTemplateEnd (on the thread of
+		/// FormDownload).
+		/// </summary>
+		public void downloadPreparedTemplate(FtpProgress progress)
+		{
+			Product prod = m_oTemplate;
+			bool bError = false;
+			try
+			{
+				string sCatalogo = m_sDataFolder + "Catalogo";
+				string sRelative = prod.Path.StartsWith(sCatalogo) ? prod.Path.Substring(sCatalogo.Length) : prod.Path;
+				download("Catalogo" + sRelative, (sCatalogo + sRelative).Replace('\\', Path.DirectorySeparatorChar), progress);
+			}
+			catch (Exception)
+			{
+				bError = true;
+			}
+			if (OnDownloadTemplateEnd == null)
+				return;
+			if (m_frmDownload != null && m_frmDownload.InvokeRequired)
+				m_frmDownload.Invoke(OnDownloadTemplateEnd, new object[] { bError, prod });
+			else
+				OnDownloadTemplateEnd(bError, prod);
+		}
+	}
+}
