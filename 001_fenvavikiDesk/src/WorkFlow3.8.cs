@@ -41,11 +41,7 @@ namespace fenvavik.iDesk
             {
                 try
                 {
-                    OrderWebServices.OrderWebServices ows = new OrderWebServices.OrderWebServices(oConfig.OrderServicesUrl);
-                    if (!ows.updateOrder(myOrder, status))
-                    {
-                        throw new Exception("updateOrder");
-                    }
+                    new OrderWebServices.OrderWebServices(oConfig.OrderServicesUrl).updateOrder(myOrder, status);
                 }
                 catch
                 {
@@ -67,11 +63,7 @@ namespace fenvavik.iDesk
             {
                 try
                 {
-                    OrderWebServices.OrderWebServices ows = new OrderWebServices.OrderWebServices(oConfig.OrderServicesUrl);
-                    if (!ows.changeOrderStatus(dealerOrderNumber, status))
-                    {
-                        throw new Exception("changeOrderStatus");
-                    }
+                    new OrderWebServices.OrderWebServices(oConfig.OrderServicesUrl).changeOrderStatus(dealerOrderNumber, status);
                 }
                 catch
                 {
@@ -107,15 +99,11 @@ namespace fenvavik.iDesk
         }
 
         /// <summary>
-        /// An order has left the kiosk by the second FTP method, whose sender registers it on the
-        /// order service itself; only a failure is marked here.
+        /// The same for the second FTP method (the sender with the order service).
         /// </summary>
         private void ftpSend_OnOrderSendedFTP2(bool bSended, string dealerOrderNumber)
         {
-            if (!bSended)
-            {
-                changeOrderStatus(dealerOrderNumber, 2);
-            }
+            ftpSend_OnOrderSended(bSended, dealerOrderNumber);
         }
 
         /// <summary>

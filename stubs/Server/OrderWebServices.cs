@@ -77,6 +77,27 @@ namespace fenvavik.OrderWebServices
 		}
 
 		/// <summary>
+		/// Registers an order with its status; this server keeps the status of each order number.
+		/// </summary>
+		public void updateOrder(Order order, byte status)
+		{
+			changeOrderStatus(order.DealerOrderNumber, status);
+		}
+
+		/// <summary>
+		/// Sets the status of an order (kept in OrderStatus as "number:status", newest last).
+		/// </summary>
+		public void changeOrderStatus(string dealerOrderNumber, int status)
+		{
+			ServerData oData = ServerData.Load();
+			string[] aStatus = new string[oData.OrderStatus.Length + 1];
+			oData.OrderStatus.CopyTo(aStatus, 0);
+			aStatus[oData.OrderStatus.Length] = String.Format("{0}:{1}", dealerOrderNumber, status);
+			oData.OrderStatus = aStatus;
+			oData.Save();
+		}
+
+		/// <summary>
 		/// A new order id and number, one more than the last one given out.
 		/// </summary>
 		public Order getAvaliableOrder(uint dealerId)

@@ -16,6 +16,8 @@ namespace fenvavik.Server
 	{
 		/// <summary>Id and number of the last order given out.</summary>
 		public int LastOrderID;
+		/// <summary>Status of each order registered, as "number:status", newest last.</summary>
+		public string[] OrderStatus = new string[0];
 		/// <summary>Settings of the kiosk (management service).</summary>
 		public fenvavik.ManagementWebServices.ManagementService.IDeskConfig IDeskConfig;
 		/// <summary>The dealer's laboratory.</summary>
