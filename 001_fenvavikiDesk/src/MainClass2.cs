@@ -6,7 +6,6 @@ using System.Threading;
 using System.IO;
 using System.Diagnostics;
 using fenvavik.ODBDManager;
-using fenvavik.CatalogManager;
 using fenvavik.iDeskCart;
 using fenvavik.iDeskAlbum;
 using fenvavik.Splash;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using fenvavik.Catalog;
 using fenvavik.iDeskAlbum;
 using fenvavik.iDeskCart;
-using fenvavik.iDeskConfig;
 using fenvavik.iDeskMoreProducts;
 using fenvavik.iDeskOrderOutput;
 using fenvavik.iDeskPrint;

@@ -2,7 +2,6 @@ namespace fenvavik.iDesk
 {
     using Fenvavik.ImageAlbum.Catalogacion.Imagenes;
     using GardeRio;
-    using FenvavikSendFTPOrder;
     using iDeskAlbum;
     using iDeskCart;
     using iDeskMoreProducts;

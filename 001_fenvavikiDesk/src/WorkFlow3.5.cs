@@ -15,17 +15,10 @@ namespace fenvavik.iDesk
 	using fenvavik.utils.MultiLanguage;
 	using fenvavik.ProfessionalAlbumModel;
     using fenvavik.utils.Image;
-    using fenvavik.PRBDManager.Prinxes;
-	using fenvavik.PrinxModel;
-    using fenvavik.PRBDManager.Templates;
-    using CatalogManager;
     using GardeRio;
 	using ManagementWebServices;
 	using fenvavik.UpdaterWebServices;
     using fenvavik.PRBDManager.Prizes;
-    using fenvavik.iDeskConfig;
-    using fenvavik.utils.Debug;
-    using fenvavik.utils.Serial;
     #endregion using statements
 
     /// <summary>

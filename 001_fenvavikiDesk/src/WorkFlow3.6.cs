@@ -13,7 +13,6 @@ namespace fenvavik.iDesk
     using fenvavik.utils.SendOrder;
     using iDeskAlbum;
     using iDeskCart;
-    using iDeskConfig;
     using iDeskMoreProducts;
     using iDeskPrint;
     using iDeskPrintProduct;
@@ -21,11 +20,7 @@ namespace fenvavik.iDesk
     using iDeskSelectProduct;
     using iDeskSummary;
     using GardeRio;
-    using FenvavikDatabases;
     using QuadaLor;
-    using fenvavik.ProductModel.Composer;
-    using Fenvavik.ImageAlbum.Albumes;
-    using OrderOutput;
     using SelectFolder;
     using System;
     using System.IO;

@@ -15,18 +15,13 @@ using fenvavik.ProductModel.Products;
 using fenvavik.utils.MultiLanguage;
 using fenvavik.utils.SendOrder;
 using fenvavik.utils.Image;
+using fenvavik.iDeskOrderOutput;
 
 using ActiveUp.Mail;
 using ActiveUp.Mail.Smtp;
 using Fenvavik.ImageAlbum.Catalogacion.Imagenes;
-using Fenvavik.ImageAlbum.Catalogacion.Imagenes.Informacion;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Photo.Catalog;
-using fenvavik.iDesk.Catalog;
-using System.Windows.Forms.DataVisualization;
-using System.Windows.Forms.DataVisualization.Charting;
-using fenvavik.Quality.BD;
 
 #endregion
 
@@ -422,6 +417,7 @@ namespace fenvavik.iDesk
             else
             {
                 oSelectModuleControl.Enabled = true;
+                oSelectModuleControl.DisableCopias = myPrints.Length == 0;
 
                 // In the first test the gift check is ORed outside the product check, so it reads
                 // as (no prints and (compositions or albums)) or gifts. Any gifts therefore hide

@@ -10,13 +10,17 @@ namespace fenvavik.iDesk
     using ActiveUp.Mail;
     using fenvavik.Splash;
     using fenvavik.EmbeddedNavigator;
+    using fenvavik.iDeskAlbum;
+    using fenvavik.iDeskPrint;
+    using fenvavik.iDeskPrintProduct;
+    using fenvavik.iDeskSummary;
+    using fenvavik.iDeskTermsOfUse;
     using fenvavik.utils;
     using fenvavik.utils.MultiLanguage;
     using fenvavik.utils.Database;
     using fenvavik.utils.License;
     using fenvavik.utils.NetConnection;
     using fenvavik.OrderModel;
-    using fenvavik.ODBDManager.ConfigDatos;
     using fenvavik.ManagementWebServices;
     using fenvavik.OrderWebServices;
     using fenvavik.OrderManager;

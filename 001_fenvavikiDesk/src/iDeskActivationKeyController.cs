@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using FenvavikUtils;
 using System.Resources;
 using System.Drawing;
 
