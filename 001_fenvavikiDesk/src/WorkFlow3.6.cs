@@ -524,7 +524,7 @@ namespace fenvavik.iDesk
             {
                 Order tempOrder = new Order(myOrder);
                 OrderManager.purgue2(tempOrder);
-                ConfigManager.Save(Path.Combine(this.sDataFolder, "WorkFolder\\" + this.myOrder.DealerOrderNumber) + "\\order.xml", "ORDER_FILE_KEY_PLACEHOLDER", tempOrder);
+                ConfigManager.Save(Path.Combine(this.sDataFolder, "WorkFolder\\" + this.myOrder.DealerOrderNumber) + "\\order.xml", "LEXAMI", tempOrder);
                 ConfigManager.Save(Path.Combine(this.sDataFolder, "WorkFolder\\" + this.myOrder.DealerOrderNumber) + "\\album.xml", this.myAlbum);
                 oSelectModuleControl.VisibleLoadAlbum = true;
             }

@@ -485,7 +485,7 @@ namespace fenvavik.iDesk
 			bool result = false;
 			try
 			{
-				FileManagement.FileManager.copyDirectory(Src, Dst);
+				fenvavik.utils.FileManagement.FileManager.copyDirectory(Src, Dst);
 				result = true;
 			}
 			catch
@@ -580,7 +580,7 @@ namespace fenvavik.iDesk
 					{
 						fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
 						order.EnvelopeName = ((object)row[3]).ToString();
-						ConfigManager.Save(text, order);
+						ConfigManager.Save(text, "LEXAMI", order);
 					}
 				}
 			}

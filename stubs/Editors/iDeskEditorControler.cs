@@ -220,8 +220,12 @@ namespace fenvavik.iDeskAlbum
             {
                 foreach (Control oBox in oControl.Controls)
                 {
-                    if (oBox is PictureBox && ((PictureBox)oBox).Image != null)
-                        ((PictureBox)oBox).Image.Dispose();
+                    Image oImage = oBox is PictureBox ? ((PictureBox)oBox).Image : null;
+                    if (oImage != null)
+                    {
+                        ((PictureBox)oBox).Image = null;
+                        oImage.Dispose();
+                    }
                 }
             }
             if (!m_bFinished)

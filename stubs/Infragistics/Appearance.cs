@@ -30,6 +30,16 @@ namespace Infragistics.Win
         public VAlign TextVAlign = VAlign.Default;
         /// <summary>Transparency, 0 (none) to 255.</summary>
         public int AlphaLevel;
+        /// <summary>Background colour, and the second colour of a gradient.</summary>
+        public Color BackColor = Color.Empty, BackColor2 = Color.Empty;
+        /// <summary>Direction of the background gradient.</summary>
+        public GradientStyle BackGradientStyle;
+        /// <summary>How the background image fills the control.</summary>
+        public ImageBackgroundStyle ImageBackgroundStyle;
+        /// <summary>Blending of themed parts.</summary>
+        public Alpha ThemedElementAlpha;
+        /// <summary>The font.</summary>
+        public FontData FontData = new FontData();
 
         /// <summary>The alignment of the text as a ContentAlignment.</summary>
         public ContentAlignment TextAlign

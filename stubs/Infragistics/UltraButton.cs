@@ -17,32 +17,21 @@ namespace Infragistics.Win.Misc
     /// <summary>
     /// A button whose look comes from Appearance objects.
     /// </summary>
-    public class UltraButton : Button
+    public class UltraButton : UltraButtonBase
     {
         private Appearance appearance = new Appearance();
         private Appearance hotTrackAppearance;
         private Appearance pressedAppearance;
 
-        /// <summary>Drawing style of the button.</summary>
-        public UIElementButtonStyle ButtonStyle;
-        /// <summary>Whether HotTrackAppearance is shown under the mouse.</summary>
-        public bool HotTracking;
-        /// <summary>Whether the focus rectangle is drawn.</summary>
-        public bool ShowFocusRect = true;
-        /// <summary>Whether the outline is drawn.</summary>
-        public bool ShowOutline = true;
-        /// <summary>Whether the system theme draws the button.</summary>
-        public bool SupportThemes = true;
-
         /// <summary>The normal look.</summary>
-        public Appearance Appearance
+        public override Appearance Appearance
         {
             get { return appearance; }
             set { appearance = value; Apply(value); }
         }
 
         /// <summary>The look under the mouse.</summary>
-        public Appearance HotTrackAppearance
+        public override Appearance HotTrackAppearance
         {
             get { return hotTrackAppearance; }
             set { hotTrackAppearance = value; }
