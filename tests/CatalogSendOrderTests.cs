@@ -139,18 +139,13 @@ public class CatalogSendOrderTests
 				using (StreamWriter oXml = new StreamWriter(oZip.CreateEntry("catalog.xml").Open()))
 					oXml.Write("<catalog><PRPRODUCTS><IDProducto>7</IDProducto><CodigoProducto>A7</CodigoProducto><ProductName>Album nuevo</ProductName>"
 						+ "<iWorkType>2</iWorkType><Path>\\Albums\\a7.alb</Path><PathMiniatura>\\Albums\\a7.jpg</PathMiniatura><IdListProduct>1</IdListProduct>"
-						+ "</PRPRODUCTS><PRPRODUCTS><IDProducto>8</IDProducto><CodigoProducto>G8</CodigoProducto><ProductName>Taza</ProductName>"
-						+ "<iWorkType>3</iWorkType><IdListProduct>1</IdListProduct></PRPRODUCTS></catalog>");
+						+ "</PRPRODUCTS><PRPRODUCTS><IDProducto>8</IDProducto><CodigoProducto>P8</CodigoProducto><ProductName>Copia 9x13</ProductName><iWorkType>1</iWorkType>"
+						+ "<IdListProduct>1</IdListProduct></PRPRODUCTS><PRPRINTS><IDProducto>8</IDProducto><PrintWidth>127</PrintWidth><PaperSurface>11</PaperSurface></PRPRINTS></catalog>");
 				using (Stream oJpg = oZip.CreateEntry("Catalogo/Albums/a7.jpg").Open())
 					oJpg.Write(new byte[] { 1, 2, 3 }, 0, 3);
 			}
-			File.WriteAllBytes(sData + "iDesk.db", new byte[0]);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/iDesk.db"), sData + "iDesk.db");
 			AccessDatabase bd = new AccessDatabase(String.Format("Data Source={0};Provider=\"Microsoft.Jet.OLEDB.4.0\";Jet OLEDB:Database Password={1}", sData + "iDesk.db", "YOUR_PASSWORD"));
-			bd.DoNonQuery("CREATE TABLE PRDEALERLISTPRODUCTS (IdListProduct INTEGER, DealerID INTEGER)");
-			bd.DoNonQuery("CREATE TABLE PRPRODUCTS (IDProducto INTEGER PRIMARY KEY, CodigoProducto TEXT, ProductName TEXT, iWorkType INTEGER, "
-				+ "Path TEXT, PathMiniatura TEXT, IdListProduct INTEGER, ToDownload BOOLEAN DEFAULT 0, Downloaded BOOLEAN DEFAULT 0)");
-			bd.DoNonQuery("INSERT INTO PRDEALERLISTPRODUCTS VALUES (1, 1)");
-			bd.DoNonQuery("INSERT INTO PRPRODUCTS (IDProducto, CodigoProducto, ProductName, iWorkType, IdListProduct) VALUES (3, 'A3', 'Album viejo', 2, 1)");
 
 			CatalogConfig oCatalogConfig = new CatalogConfig();
 			oCatalogConfig.ActivarDescarga = true;
@@ -175,6 +170,7 @@ public class CatalogSendOrderTests
 			Assert.Single(albums);
 			Assert.Equal("Album nuevo", albums[0].ProductName);
 			Assert.Equal(@"\Albums\a7.alb", albums[0].Path);
+			Assert.Equal(11, Assert.Single(new fenvavik.PRBDManager.Prints.PrintControl(bd).findAllPrintsOrderBy("PRPRINTS.PRINTWIDTH")).PaperSurface);
 			Assert.Equal(3, new FileInfo(sData + "Catalogo/Albums/a7.jpg").Length);
 			bd.Disconnect();
 			Directory.Delete(sData, true);

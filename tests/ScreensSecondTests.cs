@@ -146,6 +146,7 @@ public class ScreensSecondTests : IDisposable
 		iDeskPrintLocalization loc = new iDeskPrintLocalization();
 		loc.LocaleModifyChart = "Modificar"; loc.LocaleDeleteCopies = "Borrar"; loc.LocaleButtonRight1 = "Aceptar";
 		loc.LocaleOKQualityAll = "OK"; loc.LocaleNoQualitys = "Poca calidad"; loc.LocaleNoQualityAll = "Ninguna";
+		loc.LocalePapers.Add(4, "Brillo");
 		iDeskPrintController print = new iDeskPrintController(Path.Combine(sData, "Img"),
 			(iDeskPrintAppearance)ConfigManager.Load(Path.Combine(sData, "Config/iDeskPrint/iDeskPrintConfig.xml"), typeof(iDeskPrintAppearance)),
 			loc, new iDeskMessageBoxController(sData, new iDeskMessageBoxAppearance()));
@@ -186,7 +187,7 @@ public class ScreensSecondTests : IDisposable
 		Order order = new Order();
 		order.JobList = new Job[0];
 		iDeskPrintProductLocalization ploc = new iDeskPrintProductLocalization();
-		ploc.LocaleButtonRight1 = "Aceptar";
+		ploc.LocaleButtonRight1 = "Aceptar"; ploc.LocalePaperBrillo = "Brillo";
 		iDeskPrintProductController product = new iDeskPrintProductController(Path.Combine(sData, "Img"), ploc,
 			(iDeskPrintProductAppearance)ConfigManager.Load(Path.Combine(sData, "Config/PrintProduct/PrintProductConfig.xml"), typeof(iDeskPrintProductAppearance)));
 		iDeskPrintController print = LoadPrint(prices, prints, order, 1800, 1200, 600, 400);
@@ -198,7 +199,7 @@ public class ScreensSecondTests : IDisposable
 		ListBox sizes = Find<ListBox>(product, null);
 		Assert.False(Find<Button>(product, "Aceptar").Enabled);
 		sizes.SelectedIndex = 0;
-		Assert.StartsWith("Copia 10x15", sizes.Text);
+		Assert.StartsWith("Copia 10x15  Brillo", sizes.Text);
 		// DeskPrintProduct_ButtonRight1
 		Counter accepted = new Counter();
 		product.ButtonRight1 += new EventHandler(accepted.Handle);
@@ -210,6 +211,7 @@ public class ScreensSecondTests : IDisposable
 
 		Modify(print, "foto1.jpg", "Copia 10x15", 60, "Modificar");
 		Modify(print, "foto2.jpg", "Copia 20x30", 2, "Modificar");
+		Assert.Equal("Brillo", Find<ListView>(print, null).Items[0].SubItems[2].Text);
 		Assert.Equal(2, order.FrameList.Length);
 		Assert.Equal("imx00000001.jpg", order.FrameList[1].ImageID);
 		Assert.Equal(2, order.JobList.Length);

@@ -25,7 +25,7 @@ CREATE TABLE PRFOLDERSTRUCTS (IdFolder INTEGER PRIMARY KEY, FolderName TEXT, Wor
 CREATE TABLE PRPRODUCTS (IDProducto INTEGER PRIMARY KEY, CodigoProducto TEXT, ProductName TEXT, ProductDescription TEXT,
   iWorkType INTEGER, Width DOUBLE, Height DOUBLE, MinDPI INTEGER, Path TEXT, PathMiniatura TEXT, IdFolder INTEGER,
   IdListProduct INTEGER, ToDownload BOOLEAN DEFAULT 0, Downloaded BOOLEAN DEFAULT 0);
-CREATE TABLE PRPRINTS (IDProducto INTEGER PRIMARY KEY, PrintWidth DOUBLE, PrintHeight DOUBLE, NivelOptimizacion INTEGER);
+CREATE TABLE PRPRINTS (IDProducto INTEGER PRIMARY KEY, PrintWidth DOUBLE, PrintHeight DOUBLE, NivelOptimizacion INTEGER, PaperSurface INTEGER);
 -- BillingMode: 0 mandatory tiers, 1 each copy, 2 whole job
 CREATE TABLE PRPRIZES (PriceID INTEGER PRIMARY KEY, IDProducto INTEGER, PriceFrom INTEGER, PriceTo INTEGER,
   PriceValue TEXT, PriceNumericalValue DOUBLE, BillingMode INTEGER);
@@ -49,7 +49,7 @@ INSERT INTO PRPRODUCTS (IDProducto, CodigoProducto, ProductName, ProductDescript
   (4, 'A2020', 'Álbum 20x20', 'Álbum de 20 páginas de 20x20 cm', 2, 200, 200, 150, '\Albums\A2020.xml', '\Albums\A2020.jpg', 1, 1, 1),
   (5, 'G-TAZA', 'Taza', 'Taza de cerámica con su foto', 3, 200, 85, 150, '\Gifts\G-TAZA.xml', '\Gifts\G-TAZA.jpg', 1, 1, 1),
   (6, 'C3040', 'Collage 30x40', 'Composición de fotos en 30x40 cm', 4, 400, 300, 150, '\Compositions\C3040.xml', '\Compositions\C3040.jpg', 1, 1, 1);
-INSERT INTO PRPRINTS VALUES (1, 152, 102, 80), (2, 178, 127, 80), (3, 305, 203, 90);
+INSERT INTO PRPRINTS VALUES (1, 152, 102, 80, 4), (2, 178, 127, 80, 2), (3, 305, 203, 90, 8);
 INSERT INTO PRPRIZES VALUES
   (1, 1, 1, 49, '0.30', 0.30, 1), (2, 1, 50, 999, '0.20', 0.20, 1),
   (3, 2, 1, 49, '0.60', 0.60, 1), (4, 2, 50, 999, '0.45', 0.45, 1),

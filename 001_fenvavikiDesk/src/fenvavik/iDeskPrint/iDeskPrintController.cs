@@ -16,7 +16,7 @@ namespace fenvavik.iDeskPrint
 	public delegate void OnSetImageProgress(int percent);
 
 	/// <summary>
-	/// Print console: each chosen picture with its size, adjust and copies. Every change is
+	/// Print console: each chosen picture with its size, paper, adjust and copies. Every change is
 	/// written at once into the order as jobs (one per size and adjust) and frames (one per
 	/// picture), priced with the product's price tiers; the pictures too small for their size
 	/// are marked.
@@ -72,7 +72,7 @@ namespace fenvavik.iDeskPrint
 			m_oList.FullRowSelect = true;
 			m_oList.HideSelection = false;
 			m_oList.SmallImageList = m_oThumbs;
-			int[] aWidths = new int[] { 200, 160, 100, 60, 80, 30 };
+			int[] aWidths = new int[] { 170, 120, 100, 90, 50, 80, 30 };
 			foreach (int iWidth in aWidths)
 				m_oList.Columns.Add("", iWidth);
 			m_oSize.SetBounds(680, 45, 200, 24);
@@ -229,7 +229,7 @@ namespace fenvavik.iDeskPrint
 			{
 				m_oLocales = value;
 				m_oTitle.Text = value.LocaleTitle;
-				string[] aHeaders = new string[] { value.LocaleSelect, value.LocaleTamaño, value.LocaleAjuste, value.LocaleCopias, value.LocalePrecio, "" };
+				string[] aHeaders = new string[] { value.LocaleSelect, value.LocaleTamaño, value.LocalePaper, value.LocaleAjuste, value.LocaleCopias, value.LocalePrecio, "" };
 				for (int i = 0; i < aHeaders.Length; i++)
 					m_oList.Columns[i].Text = aHeaders[i];
 				m_oModify.Text = value.LocaleModifyChart;
@@ -387,6 +387,7 @@ namespace fenvavik.iDeskPrint
 				double dPrice = oLine.Job == null ? 0 : oLine.Copies * oLine.Job.UnitPrice;
 				ListViewItem oItem = new ListViewItem(oLine.Image.OriginalName, oLine.Image.Id.ToString());
 				oItem.SubItems.Add(oLine.Print.ProductName);
+				oItem.SubItems.Add(Convert.ToString(m_oLocales.LocalePapers[oLine.Print.PaperSurface]));
 				oItem.SubItems.Add(AdjustName(oLine.Adjust));
 				oItem.SubItems.Add(oLine.Copies.ToString());
 				oItem.SubItems.Add(Money(dPrice));

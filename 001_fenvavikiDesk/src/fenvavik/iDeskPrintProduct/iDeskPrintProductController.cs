@@ -84,7 +84,7 @@ namespace fenvavik.iDeskPrintProduct
 					aPrints[oPrint.Orden] = oPrint;
 				m_oProducts.Items.Clear();
 				foreach (Print oPrint in aPrints)
-					m_oProducts.Items.Add(new PrintItem(oPrint, (Price[])m_oPrices[oPrint.CodigoProducto]));
+					m_oProducts.Items.Add(new PrintItem(oPrint, PaperName(oPrint.PaperSurface), (Price[])m_oPrices[oPrint.CodigoProducto]));
 			}
 		}
 
@@ -140,6 +140,16 @@ namespace fenvavik.iDeskPrintProduct
 			m_oAccept.Enabled = false;
 		}
 
+		/// <summary>The name of a paper surface (2..15), or the "other" text.</summary>
+		private string PaperName(int surface)
+		{
+			string[] aNames = new string[] { m_oLocales.LocalePaperMate, m_oLocales.LocalePaperSemimate, m_oLocales.LocalePaperBrillo,
+				m_oLocales.LocalePaperSmoothluster, m_oLocales.LocalePaperUltrasmoothhiluster, m_oLocales.LocalePaperFinegrainedluster,
+				m_oLocales.LocalePaperSeda, m_oLocales.LocalePaperLuster, m_oLocales.LocalePaperDeepmate, m_oLocales.LocalePaperHighgloss,
+				m_oLocales.LocalePaperMateseda, m_oLocales.LocalePaperMetalico, m_oLocales.LocalePaperDuratrans, m_oLocales.LocalePaperSinplastificar };
+			return surface >= 2 && surface <= 15 ? aNames[surface - 2] : m_oLocales.LocalePaperOtro;
+		}
+
 		private void Products_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			m_oAccept.Enabled = SelectedProduct != null;
@@ -168,19 +178,19 @@ namespace fenvavik.iDeskPrintProduct
 		}
 
 		/// <summary>
-		/// A size in the list: its name and the price of the first tier.
+		/// A size in the list: its name, its paper and the price of the first tier.
 		/// </summary>
 		private class PrintItem
 		{
 			public Print Print;
 			private string m_sText;
 
-			public PrintItem(Print print, Price[] prices)
+			public PrintItem(Print print, string paper, Price[] prices)
 			{
 				Print = print;
-				m_sText = print.ProductName;
+				m_sText = String.Format("{0}  {1}", print.ProductName, paper);
 				if (prices != null && prices.Length > 0)
-					m_sText = String.Format("{0}  ({1})", print.ProductName, prices[0].PriceValue);
+					m_sText = String.Format("{0}  {1}  ({2})", print.ProductName, paper, prices[0].PriceValue);
 			}
 
 			public override string ToString()

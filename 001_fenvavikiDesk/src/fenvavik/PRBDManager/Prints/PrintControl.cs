@@ -23,7 +23,7 @@ namespace fenvavik.PRBDManager.Prints
 		/// </summary>
 		public Print[] findAllPrintsOrderBy(string orderBy)
 		{
-			return (Print[])RowMapper.FillAll(m_bd.DoQuery("SELECT PRPRODUCTS.*, PRPRINTS.PrintWidth, PRPRINTS.PrintHeight, PRPRINTS.NivelOptimizacion FROM PRPRODUCTS INNER JOIN PRPRINTS ON PRPRINTS.IDProducto = PRPRODUCTS.IDProducto WHERE PRPRODUCTS.IdListProduct IN (SELECT IdListProduct FROM PRDEALERLISTPRODUCTS) ORDER BY " + orderBy), typeof(Print));
+			return (Print[])RowMapper.FillAll(m_bd.DoQuery("SELECT PRPRODUCTS.*, PRPRINTS.PrintWidth, PRPRINTS.PrintHeight, PRPRINTS.NivelOptimizacion, PRPRINTS.PaperSurface FROM PRPRODUCTS INNER JOIN PRPRINTS ON PRPRINTS.IDProducto = PRPRODUCTS.IDProducto WHERE PRPRODUCTS.IdListProduct IN (SELECT IdListProduct FROM PRDEALERLISTPRODUCTS) ORDER BY " + orderBy), typeof(Print));
 		}
 	}
 }

@@ -13,5 +13,7 @@ namespace fenvavik.ProductModel.Products
 		public int NivelOptimizacion;
 		/// <summary>Position in the list shown.</summary>
 		public int Orden;
+		/// <summary>Paper surface, 2..15 (the texts PaperSurface2..PaperSurface15); another is unknown.</summary>
+		public int PaperSurface;
 	}
 }
