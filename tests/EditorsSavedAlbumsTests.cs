@@ -160,7 +160,12 @@ public class EditorsSavedAlbumsTests
     static void Select(DataGridView grid, string path)
     {
         grid.CurrentCell = Row(grid, path).Cells["Order"];
-        Application.DoEvents();
+        // The preview makes its thumbnails on a timer; Delete is enabled once they are made.
+        for (int i = 0; i < 50; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
     }
 
     static Order LoadOrder(string folder)
