@@ -499,6 +499,7 @@ namespace fenvavik.iDesk
             if (DialogResult.OK == oMessageBoxControl.ShowMessage(myForm, MyTranslator.Literal("MSGNeedAcceptConditions"), MessageType.Warning, MyTranslator.Literal("LocaleYes"), MyTranslator.Literal("LocaleNon")))
             {
                 myOrder = null;
+                hideViews();
                 oSelectModuleControl.Show();
                 oTermsOfUseControl.Hide();
             }

@@ -26,8 +26,13 @@ namespace PrintModule
 	/// </summary>
 	public class PrintModule
 	{
+		/// <summary>
+		/// The controller each new module sends its pages to (the standard one: the printer).
+		/// </summary>
+		public static PrintController DefaultPrintController = new StandardPrintController();
+
 		private DiccionarioPlus MyTranslator;
-		private PrintController m_oPrintController = new StandardPrintController();
+		private PrintController m_oPrintController = DefaultPrintController;
 		private string[] m_aLines;
 		private int m_iLine;
 		private Font m_oFont;

@@ -189,8 +189,9 @@ namespace fenvavik.iDeskPrint
 				foreach (Item oItem in m_oSize.Items)
 					if (oItem.Value == value)
 						m_oSize.SelectedItem = oItem;
-				if (m_oAdjust.Items.Count > 0)
-					m_oAdjust.SelectedIndex = 0;
+				foreach (Item oItem in m_oAdjust.Items)
+					if ((string)oItem.Value == m_aAdjust[0].Adjust)
+						m_oAdjust.SelectedItem = oItem;
 				m_oCopies.Value = 1;
 				foreach (object oKey in SortedKeys())
 				{

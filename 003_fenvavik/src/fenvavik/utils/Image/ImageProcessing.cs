@@ -62,7 +62,9 @@ namespace fenvavik.utils.Image
                     jpeg = c;
             EncoderParameters ep = new EncoderParameters(1);
             ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
-            bmp.Save(path, jpeg, ep);
+            // Through a stream: GDI+ opens a path itself, and under Mono a backslash path fails there.
+            using (FileStream fs = File.Create(path))
+                bmp.Save(fs, jpeg, ep);
         }
 
         /// <summary>Writes a PNG.</summary>
