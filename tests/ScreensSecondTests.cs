@@ -215,6 +215,7 @@ public class ScreensSecondTests : IDisposable
 		Assert.Equal(2, order.FrameList.Length);
 		Assert.Equal("imx00000001.jpg", order.FrameList[1].ImageID);
 		Assert.Equal(2, order.JobList.Length);
+		Assert.Equal(2, order.NumberOfJobs);
 		Assert.Equal("P10x15", order.JobList[0].LocalProductCode);
 		Assert.Equal(60, order.JobList[0].PrintsRequested);
 		Assert.Equal(12.00, order.JobList[0].JobPrice, 2);

@@ -319,6 +319,7 @@ namespace fenvavik.iDeskPrint
 					m_oOrder.OrderPriceAmount += oJob.JobPrice;
 				}
 				m_oOrder.JobList = (Job[])aJobs.ToArray(typeof(Job));
+				m_oOrder.NumberOfJobs = aJobs.Count;
 				m_oOrder.FrameList = (Frame[])aFrames.ToArray(typeof(Frame));
 			}
 			FillList();
