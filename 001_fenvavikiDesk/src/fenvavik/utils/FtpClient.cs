@@ -32,7 +32,8 @@ namespace fenvavik.utils
 
 		private FtpWebRequest request(string remotePath, string method)
 		{
-			FtpWebRequest oRequest = (FtpWebRequest)WebRequest.Create(String.Format("ftp://{0}:{1}/{2}", m_sHost, m_iPort, remotePath.Replace('\\', '/').TrimStart('/')));
+			// A host given as host:port (a catalogue address setting) keeps its own port.
+			FtpWebRequest oRequest = (FtpWebRequest)WebRequest.Create(String.Format(m_sHost.IndexOf(':') < 0 ? "ftp://{0}:{1}/{2}" : "ftp://{0}/{2}", m_sHost, m_iPort, remotePath.Replace('\\', '/').TrimStart('/')));
 			oRequest.Method = method;
 			oRequest.Credentials = m_oCredential;
 			oRequest.UsePassive = true;
