@@ -259,7 +259,8 @@ namespace fenvavik.SelectFolder
 		}
 
 		/// <summary>
-		/// The pictures chosen and their thumbnails, in the order they were chosen.
+		/// The pictures chosen and copies of their thumbnails (the caller disposes them), in the
+		/// order they were chosen.
 		/// </summary>
 		public void GetSelectedPathsAndBitmaps(ref string[] paths, ref Bitmap[] thumbs)
 		{
@@ -267,7 +268,7 @@ namespace fenvavik.SelectFolder
 			paths = (string[])m_alSelected.ToArray(typeof(string));
 			thumbs = new Bitmap[paths.Length];
 			for (int i = 0; i < paths.Length; i++)
-				thumbs[i] = (Bitmap)m_htThumbs[paths[i]];
+				thumbs[i] = m_htThumbs[paths[i]] == null ? null : new Bitmap((Bitmap)m_htThumbs[paths[i]]);
 		}
 
 		/// <summary>Leaves every chosen picture (also the handler of its button).</summary>

@@ -65,10 +65,10 @@ namespace fenvavik.utils.Image
             bmp.Save(path, jpeg, ep);
         }
 
-        /// <summary>Writes a PNG.</summary>
+        /// <summary>Writes a PNG (the path may have backslashes).</summary>
         public static void SaveBitmapAsPng(Bitmap bmp, string path)
         {
-            bmp.Save(path, ImageFormat.Png);
+            bmp.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Png);
         }
 
         /// <summary>Date the picture was taken (EXIF), else the file's last write time.</summary>
