@@ -48,7 +48,10 @@ public class OrderEditorsFlowTests
 		finally
 		{
 			foreach (string sFile in SHIPPED)
+			{
 				File.Copy(sFile + ".h11c", sFile, true);
+				File.Delete(sFile + ".h11c");
+			}
 		}
 	}
 
