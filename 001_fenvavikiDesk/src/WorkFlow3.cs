@@ -625,6 +625,10 @@ namespace fenvavik.iDesk
                     , myLaboratory.LaboratoryFtpAddress
                     , 21, sDataFolder + "SendOrders", MyTranslator);
                 }
+                else
+                {
+                    ftpSend = new SendOrder(sDataFolder + "Orders\\");
+                }
             }
             SendOrderLocalization oSendOrderLocalization = new SendOrderLocalization();
             ftpSend.Locale = loadSendOrderLocalization(oSendOrderLocalization);

@@ -4,7 +4,8 @@ namespace fenvavik.iDesk
 {
 	/// <summary>
 	/// How orders leave the kiosk (Config.SendMethod). FTP and FOLDER are the names
-	/// sendOrder uses for ftp and folder: one value each, written as ftp and folder.
+	/// sendOrder uses for ftp and folder, FolderBurnCD the summary's name for CDROM: one value
+	/// each, written as ftp, folder and CDROM.
 	/// </summary>
 	public enum enumSendMethods
 	{
@@ -26,13 +27,14 @@ namespace fenvavik.iDesk
 		PRINT,
 		/// <summary>Write a PDF.</summary>
 		PDF,
-		/// <summary>Copy to a folder and burn a CD.</summary>
-		FolderBurnCD,
 		/// <summary>Same as ftp.</summary>
 		[XmlIgnore]
 		FTP = ftp,
 		/// <summary>Same as folder.</summary>
 		[XmlIgnore]
-		FOLDER = folder
+		FOLDER = folder,
+		/// <summary>Same as CDROM: the output screen burns a CD or copies to a folder.</summary>
+		[XmlIgnore]
+		FolderBurnCD = CDROM
 	}
 }
