@@ -51,6 +51,14 @@ public class OrderSendMethodsTests
 		iDeskConfigManager.save(oConfig, sConfig, "YOUR_PASSWORD", true);
 		WorkFlowHarness h = new WorkFlowHarness();
 		h.Start();
+		return Order(h, answers);
+	}
+
+	/// <summary>
+	/// The same user's next order, in the same run of the program.
+	/// </summary>
+	private static WorkFlowHarness Order(WorkFlowHarness h, params string[] answers)
+	{
 		Control oModule = (Control)h.Get("oSelectModuleControl");
 		WorkFlowHarness.Raise(oModule, "CopiasButtonClick", oModule, EventArgs.Empty);
 		SelectFolderController oFolder = (SelectFolderController)h.Get("oSelectFolderControl");
@@ -123,7 +131,8 @@ public class OrderSendMethodsTests
 	/// <summary>
 	/// FOLDER copies the order to SendFolder; FTP queues it in SendOrders and the sending window
 	/// uploads it to the laboratory's server of the database; CDROM shows the output screen, where
-	/// CD burns it on the burner and Folder copies it to the folder chosen and marks it sent; PRINT
+	/// CD burns it on the burner and Folder copies it to the folder chosen and marks it sent (two CD
+	/// orders and a folder order in one run); PRINT
 	/// and PDF copy it to SendPrint and SendPDF and show the sending window. Each ends on module choice.
 	/// </summary>
 	public static void Send()
@@ -172,9 +181,16 @@ public class OrderSendMethodsTests
 			Assert.EndsWith(Number(h) + "/iof.xml", Directory.GetFiles(Burner.GetDrivePath("E"), "iof.xml", SearchOption.AllDirectories)[0]);
 			Assert.True(((Control)h.Get("oSelectModuleControl")).Visible);
 
-			h = Finish(enumSendMethods.CDROM);
+			Burner.InsertDisc("E", "CD-R");
+			h = Order(h);
 			alNumbers.Add(Number(h));
-			oOutput = (Control)h.Get("oOutputController");
+			Assert.True(oOutput.Visible);
+			((Button)oOutput.Controls[2]).PerformClick();
+			Assert.EndsWith(Number(h) + "/iof.xml", Directory.GetFiles(Burner.GetDrivePath("E"), "iof.xml", SearchOption.AllDirectories)[0]);
+			Assert.True(((Control)h.Get("oSelectModuleControl")).Visible);
+
+			h = Order(h);
+			alNumbers.Add(Number(h));
 			((Button)oOutput.Controls[3]).PerformClick();
 			Assert.True(File.Exists(Path.Combine(sWork, Number(h) + "/imx00000000.jpg")));
 			Assert.True(File.Exists(sData + "Orders/" + Number(h) + "/end.xml"));

@@ -52,6 +52,15 @@ namespace fenvavik.iDeskOrderOutput
 			get { return this; }
 		}
 
+		/// <summary>
+		/// Ends the output of an order: the screen is hidden and stays in the main window, to be
+		/// shown again for the next order.
+		/// </summary>
+		public new void Dispose()
+		{
+			Hide();
+		}
+
 		/// <summary>The output the customer chose last.</summary>
 		public OutputTypes selected
 		{
