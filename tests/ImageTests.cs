@@ -111,17 +111,30 @@ public class ImageTests
         Bitmap fit = render.BitmapRenderGdiPlus(file, Color.White, sheet, QuadaLorRender.ImageToPaperAdjust.AdjustImageToPaper, out changed);
         Assert.Equal(Color.White.ToArgb(), fit.GetPixel(10, 25).ToArgb());
         Assert.Equal(Color.Blue.ToArgb(), fit.GetPixel(50, 25).ToArgb());
-        render.BitmapRenderGdiPlus(file, Color.White, new Sheet(254, 254, 10, 0, Color.Red), QuadaLorRender.ImageToPaperAdjust.AdjustPaperToImageSizeKeepWidth, out changed);
-        Assert.Equal(254, changed.PaperWidth);
-        Assert.Equal(381, changed.PaperHeight);
+        // 200x300 after turning, 5 px border: the paper (and the bitmap) grows or shrinks to the photo
+        QuadaLorRender.ImageToPaperAdjust[] modes = { QuadaLorRender.ImageToPaperAdjust.AdjustPaperToImageSizeKeepWidth, QuadaLorRender.ImageToPaperAdjust.AdjustPaperToImageSizeKeepHeight };
+        Size[] sizes = { new Size(100, 145), new Size(70, 100) };
+        for (int m = 0; m < 2; m++)
+        {
+            Bitmap adj = render.BitmapRenderGdiPlus(file, Color.White, new Sheet(254, 254, 10, 13, Color.Red), modes[m], out changed);
+            Assert.Equal(sizes[m], ImageProcessing.CalculatePixelsStatic(10, changed.PaperWidth, changed.PaperHeight));
+            Assert.Equal(sizes[m], adj.Size);
+            int w = adj.Width, h = adj.Height;
+            Assert.Equal(Color.Blue.ToArgb(), adj.GetPixel(w / 2, h / 2).ToArgb());
+            foreach (Point p in new Point[] { new Point(2, h / 2), new Point(w - 3, h / 2), new Point(w / 2, 2), new Point(w / 2, h - 3) })
+                Assert.Equal(Color.Red.ToArgb(), adj.GetPixel(p.X, p.Y).ToArgb());
+        }
     }
 
     [Fact]
     public void BothWaterMarkOverloadsStampTheLogo()
     {
-        string photo = Temp("wm-photo.png"), logo = Temp("wm-logo.png"), outFile = Temp("wm-out.png");
+        string png = Temp("wm-photo.png"), photo = Temp("wm-photo.jpg"), logo = Temp("wm-logo.png"), outFile = Temp("wm-out.png");
         using (Bitmap b = Filled(200, 100, Color.Black))
-            b.Save(photo, ImageFormat.Png);
+            b.Save(png, ImageFormat.Png);
+        // a JPEG written by the render (no resolution in it)
+        Sheet changed;
+        new QuadaLorRender().BitmapRenderGdiPlus(png, photo, 90, Color.Black, new Sheet(508, 254, 10, 0, Color.Black), QuadaLorRender.ImageToPaperAdjust.FillImageInPaper, out changed);
         using (Bitmap b = Filled(40, 20, Color.White))
             b.Save(logo, ImageFormat.Png);
         ConfigImageWaterMark config = new ConfigImageWaterMark();

@@ -37,7 +37,11 @@ namespace QuadaLor.WaterMark
                 // image, so that indexed or otherwise unsupported source formats can still be
                 // drawn on.
                 Bitmap bitmap = new Bitmap(phWidth, phHeight, PixelFormat.Format32bppPArgb);
-                bitmap.SetResolution(bmPhoto.HorizontalResolution, bmPhoto.VerticalResolution);
+                // Mono reads 0 dpi from a JPEG without a density, and SetResolution(0, 0) throws:
+                // the source's resolution is kept only when it has one.
+                bool hasResolution = bmPhoto.HorizontalResolution > 0 && bmPhoto.VerticalResolution > 0;
+                if (hasResolution)
+                    bitmap.SetResolution(bmPhoto.HorizontalResolution, bmPhoto.VerticalResolution);
 
                 Graphics grPhoto = Graphics.FromImage(bitmap);
                 //-----------------------------------------------
@@ -50,8 +54,8 @@ namespace QuadaLor.WaterMark
 
                 //------------------------------------------------
                 grPhoto.SmoothingMode = SmoothingMode.AntiAlias;
-                // Copies the photo 1:1 at pixel scale; the resolution was set to match above so
-                // that DrawImage does not rescale it by DPI.
+                // Copies the photo 1:1 at pixel scale; the resolution, when it has one, was set to
+                // match above so that DrawImage does not rescale it by DPI.
                 grPhoto.DrawImage(bmPhoto, new Rectangle(0, 0, phWidth, phHeight), 0, 0, phWidth, phHeight, GraphicsUnit.Pixel);
                 //-------------------------------------------------------------
                 //(3) Add watermark
@@ -78,7 +82,8 @@ namespace QuadaLor.WaterMark
                 //(4) Set the attributes 
                 //------------------------------------------------
                 Bitmap bitmapf = new Bitmap(bitmap);
-                bitmapf.SetResolution(bmPhoto.HorizontalResolution, bmPhoto.VerticalResolution);
+                if (hasResolution)
+                    bitmapf.SetResolution(bmPhoto.HorizontalResolution, bmPhoto.VerticalResolution);
                 Graphics _grWater = Graphics.FromImage(bitmapf);
 
                 ImageAttributes imageAttributes = new ImageAttributes();

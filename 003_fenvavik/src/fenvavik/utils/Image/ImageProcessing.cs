@@ -145,42 +145,42 @@ namespace fenvavik.utils.Image
             b.Dispose();
         }
 
-        static Bitmap Resize(Bitmap b, int w, int h)
+        private static Bitmap Resize(Bitmap bitmap, int width, int height)
         {
-            Bitmap r = new Bitmap(Math.Max(1, w), Math.Max(1, h), PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(r))
+            Bitmap resized = new Bitmap(Math.Max(1, width), Math.Max(1, height), PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(resized))
             {
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                g.DrawImage(b, 0, 0, r.Width, r.Height);
+                g.DrawImage(bitmap, 0, 0, resized.Width, resized.Height);
             }
-            return r;
+            return resized;
         }
 
         #endregion
 
         #region colour corrections
 
-        static byte Clamp(double v)
+        private static byte Clamp(double value)
         {
-            return (byte)(v < 0 ? 0 : (v > 255 ? 255 : v + 0.5));
+            return (byte)(value < 0 ? 0 : (value > 255 ? 255 : value + 0.5));
         }
 
         /// <summary>Maps every B, G and R value through its own table.</summary>
-        static void ApplyTables(IRasterImage img, byte[] r, byte[] g, byte[] b)
+        private static void ApplyTables(IRasterImage img, byte[] redTable, byte[] greenTable, byte[] blueTable)
         {
             byte[] px = img.GetBits();
             for (int i = 0; i < px.Length; i += 4)
             {
-                px[i] = b[px[i]];
-                px[i + 1] = g[px[i + 1]];
-                px[i + 2] = r[px[i + 2]];
+                px[i] = blueTable[px[i]];
+                px[i + 1] = greenTable[px[i + 1]];
+                px[i + 2] = redTable[px[i + 2]];
             }
             img.SetBits(px, img.Width, img.Height);
         }
 
-        static void ApplyTable(IRasterImage img, byte[] t)
+        private static void ApplyTable(IRasterImage img, byte[] table)
         {
-            ApplyTables(img, t, t, t);
+            ApplyTables(img, table, table, table);
         }
 
         /// <summary>Adds value * 255 / 1000 to each channel.</summary>
@@ -262,9 +262,9 @@ namespace fenvavik.utils.Image
             ApplyTable(img, t);
         }
 
-        static byte Luma(byte[] px, int i)
+        private static byte Luma(byte[] px, int index)
         {
-            return Clamp(0.114 * px[i] + 0.587 * px[i + 1] + 0.299 * px[i + 2]);
+            return Clamp(0.114 * px[index] + 0.587 * px[index + 1] + 0.299 * px[index + 2]);
         }
 
         /// <summary>Moves each colour away from (positive) or towards (negative) its grey.</summary>
@@ -359,41 +359,41 @@ namespace fenvavik.utils.Image
             img.SetBits(px, img.Width, img.Height);
         }
 
-        static byte[] Blur(byte[] px, int w, int h, int r)
+        private static byte[] Blur(byte[] px, int width, int height, int radius)
         {
-            byte[] a = (byte[])px.Clone();
-            for (int n = 0; n < 3 && r > 0; n++)
+            byte[] blurred = (byte[])px.Clone();
+            for (int n = 0; n < 3 && radius > 0; n++)
             {
-                a = BoxPass(a, w, h, r, true);
-                a = BoxPass(a, w, h, r, false);
+                blurred = BoxPass(blurred, width, height, radius, true);
+                blurred = BoxPass(blurred, width, height, radius, false);
             }
-            return a;
+            return blurred;
         }
 
         /// <summary>Mean of the 2r+1 neighbours along rows (horizontal) or columns.</summary>
-        static byte[] BoxPass(byte[] px, int w, int h, int r, bool horizontal)
+        private static byte[] BoxPass(byte[] px, int width, int height, int radius, bool horizontal)
         {
-            byte[] o = (byte[])px.Clone();
-            int lines = horizontal ? h : w, len = horizontal ? w : h;
+            byte[] result = (byte[])px.Clone();
+            int lines = horizontal ? height : width, len = horizontal ? width : height;
             for (int line = 0; line < lines; line++)
                 for (int c = 0; c < 3; c++)
                 {
                     int sum = 0;
-                    for (int k = -r; k <= r; k++)
-                        sum += px[Index(line, Math.Max(0, Math.Min(len - 1, k)), w, horizontal) + c];
+                    for (int k = -radius; k <= radius; k++)
+                        sum += px[Index(line, Math.Max(0, Math.Min(len - 1, k)), width, horizontal) + c];
                     for (int p = 0; p < len; p++)
                     {
-                        o[Index(line, p, w, horizontal) + c] = (byte)(sum / (2 * r + 1));
-                        sum += px[Index(line, Math.Min(len - 1, p + r + 1), w, horizontal) + c]
-                            - px[Index(line, Math.Max(0, p - r), w, horizontal) + c];
+                        result[Index(line, p, width, horizontal) + c] = (byte)(sum / (2 * radius + 1));
+                        sum += px[Index(line, Math.Min(len - 1, p + radius + 1), width, horizontal) + c]
+                            - px[Index(line, Math.Max(0, p - radius), width, horizontal) + c];
                     }
                 }
-            return o;
+            return result;
         }
 
-        static int Index(int line, int p, int w, bool horizontal)
+        private static int Index(int line, int position, int width, bool horizontal)
         {
-            return horizontal ? (line * w + p) * 4 : (p * w + line) * 4;
+            return horizontal ? (line * width + position) * 4 : (position * width + line) * 4;
         }
 
         #endregion

@@ -91,6 +91,13 @@ namespace fenvavik.utils.Image
 
             if (adjustImageSize)
             {
+                // The paper changed size: the image is drawn again on a canvas of the new size.
+                g.Dispose();
+                bitmapPaper.Dispose();
+                bitmapPaper = new Bitmap(finalSize.Width, finalSize.Height, image.PixelFormat);
+                g = Graphics.FromImage(bitmapPaper);
+                g.Clear(backColor);
+                RenderAdjustPaperToImageGdiPlus(g, sizePixels, image, paperSheet.Dpi, paperSheet.BorderWidth, paperSheet.BorderColor, adjust, out finalSize);
                 changedPaperSheet = new Sheet(paperSheet);
                 // Pixels are converted back to millimetres. For example, 2480 px at 300 dpi gives
                 // 2480 * 25.4 / 300 = 209.97, which rounds to 210 mm.
