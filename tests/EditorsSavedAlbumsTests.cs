@@ -183,16 +183,21 @@ public class EditorsSavedAlbumsTests
         string dbFile = Path.Combine(data, "iDesk.db");
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/iDesk.db"), dbFile);
         AccessDatabase db = new AccessDatabase("Data Source=" + dbFile);
-        string first = SaveProject(work, db, "Boda");
-        SaveProject(work, db, "Viaje");
+        string first = SaveProject(work, db, "");
+        string second = SaveProject(work, db, "Viaje");
         Config config = new Config();
         config.DealerId = 7;
 
-        iDeskSavedAlbums albums = new iDeskSavedAlbums(work, data, new iDeskSavedAlbumsLocalization(), null, orders, db, config, null);
+        iDeskSavedAlbumsLocalization locale = new iDeskSavedAlbumsLocalization();
+        locale.localeCellOrder = "Pedido";
+        locale.localeProjectName = "Nombre del proyecto";
+        iDeskSavedAlbums albums = new iDeskSavedAlbums(work, data, locale, null, orders, db, config, null);
         albums.Show();
         Application.DoEvents();
         DataGridView grid = albums.uGridSavedAlbums;
         Assert.Equal(2, grid.Rows.Count);
+        Assert.Equal("Pedido", grid.Columns["Order"].HeaderText);
+        Assert.Equal("Nombre del proyecto", grid.Columns["Name"].HeaderText);
 
         Select(grid, first);
         SelectPicturesViewControl preview = (SelectPicturesViewControl)albums.Controls.Find("selectedPicturesViewer", true)[0];
@@ -201,9 +206,13 @@ public class EditorsSavedAlbumsTests
 
         grid.CurrentCell = Row(grid, first).Cells["Name"];
         grid.BeginEdit(true);
-        grid.EditingControl.Text = "Boda 2";
+        grid.EditingControl.Text = "Zoo";
         grid.EndEdit();
-        Assert.Equal("Boda 2", LoadOrder(first).EnvelopeName);
+        Application.DoEvents();
+        Assert.Equal("Zoo", LoadOrder(first).EnvelopeName);
+        Assert.Equal("Viaje", LoadOrder(second).EnvelopeName);
+        Assert.Equal("Zoo", Row(grid, first).Cells["Name"].Value);
+        Assert.Equal("Viaje", Row(grid, second).Cells["Name"].Value);
 
         Timer timer = new Timer();
         timer.Interval = 200;

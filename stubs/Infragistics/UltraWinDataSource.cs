@@ -136,6 +136,7 @@ namespace Infragistics.Win.UltraWinDataSource
     public class UltraDataRowsCollection
     {
         private DataTable m_oTable;
+        internal string m_sSortKey;
 
         internal UltraDataRowsCollection(DataTable table)
         {
@@ -154,10 +155,19 @@ namespace Infragistics.Win.UltraWinDataSource
             get { return new UltraDataRow(m_oTable.Rows[index]); }
         }
 
-        /// <summary>Adds a row of values, in column order.</summary>
+        /// <summary>
+        /// Adds a row of values, in column order, before the first row that the grid's sort puts after it.
+        /// </summary>
         public UltraDataRow Add(object[] values)
         {
-            return new UltraDataRow(m_oTable.Rows.Add(values));
+            DataRow oRow = m_oTable.NewRow();
+            oRow.ItemArray = values;
+            int i = 0;
+            while (m_sSortKey != null && i < m_oTable.Rows.Count
+                && String.Compare(m_oTable.Rows[i][m_sSortKey].ToString(), oRow[m_sSortKey].ToString()) <= 0)
+                i++;
+            m_oTable.Rows.InsertAt(oRow, i);
+            return new UltraDataRow(oRow);
         }
 
         /// <summary>Removes a row.</summary>

@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinGrid
 
     /// <summary>
     /// A grid over an UltraDataSource. The data source is bound at EndInit, when its columns and
-    /// the layout are set.
+    /// the layout are set; the layout is put on the columns each time the grid makes them anew.
     /// </summary>
     public class UltraGridBase : DataGridView, ISupportInitialize
     {
@@ -233,6 +233,11 @@ namespace Infragistics.Win.UltraWinGrid
             if (m_oSource == null)
                 return;
             base.DataSource = m_oSource.Table;
+        }
+
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
             if (DisplayLayout.Bands.Count == 0)
                 return;
             ColumnsCollection aColumns = DisplayLayout.Bands[0].Columns;
@@ -248,7 +253,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (aColumns[i].Header.Caption != null)
                     oColumn.HeaderText = aColumns[i].Header.Caption;
                 if (aColumns[i].SortIndicator == SortIndicator.Ascending)
-                    m_oSource.Table.DefaultView.Sort = aColumns[i].Key;
+                    m_oSource.Rows.m_sSortKey = aColumns[i].Key;
             }
         }
     }
