@@ -16,7 +16,7 @@ using Xunit;
 public class OrderOnlineTests
 {
 	[Fact]
-	public void OnlineStartAndUnpaidCardPaymentGoBackToTheSummary() { WorkFlowHarness.Run("OrderOnlineTests.CardPayment"); }
+	public void OnlineStartAndUnpaidCardOrAccountPaymentGoBackToTheSummary() { WorkFlowHarness.Run("OrderOnlineTests.CardPayment"); }
 
 	/// <summary>The index-th control of the type under root, depth first.</summary>
 	private static T Find<T>(Control root, int index = 0) where T : Control
@@ -46,7 +46,8 @@ public class OrderOnlineTests
 	/// <summary>
 	/// Start-up takes its settings and terms of use from the services, checks the version and
 	/// downloads the catalogue (a new price) from the FTP server; two prints paid by card open
-	/// the payment page, which answers unpaid, and the order goes back to the summary.
+	/// the payment page, which answers unpaid, and the order goes back to the summary; the charge
+	/// to the customer's prepaid account answers unpaid too and the order stays on the summary.
 	/// </summary>
 	public static void CardPayment()
 	{
@@ -135,6 +136,17 @@ public class OrderOnlineTests
 				Assert.True(oSummary.Visible);
 				Assert.False(oOrder.Paid);
 				Assert.Equal(oOrder.DealerOrderNumber + ":6", Assert.Single(ServerData.Load().OrderStatus));
+
+				// Paid from the customer's prepaid account instead: the charge answers unpaid.
+				Raise(h, "oSummaryControl", "ButtonRight2");
+				oPayment.SelectedIndex = oPayment.Items.IndexOf("Cuenta");
+				Find<TextBox>(oCart, 12).Text = Find<TextBox>(oCart, 13).Text = "cliente";
+				Raise(h, "oCartControl", "ButtonRight1Click");
+				h.Answer(h.Translator.Literal("accept"), h.Translator.Literal("accept"));
+				Raise(h, "oSummaryControl", "ButtonRight1");
+				Assert.Contains(h.Translator.Literal("MSGNoCompletePayment"), (string)h.Shown[h.Shown.Count - 1]);
+				Assert.True(oSummary.Visible);
+				Assert.Equal(50, ServerData.Load().FindCustomer("cliente").CustomerBalance);
 			}
 			finally
 			{

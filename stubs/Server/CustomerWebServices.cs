@@ -1,5 +1,6 @@
 // Stand-in for the maker's customer web services (the dealer's own and the Tecnolab one): account
-// customers from the stand-in server's data file (ServerData.xml); no HTTP.
+// customers from the stand-in server's data file (ServerData.xml); no HTTP. A charge to a prepaid
+// account is billing: it answers unpaid unless a test sets AcceptCharges.
 using fenvavik.OrderModel;
 using fenvavik.Server;
 
@@ -38,11 +39,18 @@ namespace fenvavik.CustomerWebServices
 		}
 
 		/// <summary>
-		/// Charges the amount to the customer's prepaid account; false when the login is wrong or
-		/// the balance is too small.
+		/// Whether a charge to a prepaid account is accepted; false (unpaid) unless a test sets it.
+		/// </summary>
+		public static bool AcceptCharges = false;
+
+		/// <summary>
+		/// Charges the amount to the customer's prepaid account; false (unpaid) unless AcceptCharges
+		/// is set, when the login is wrong or the balance is too small.
 		/// </summary>
 		public bool modifyCustomerBalance(string login, string password, double amount)
 		{
+			if (!AcceptCharges)
+				return false;
 			ServerData oData = ServerData.Load();
 			Customer oCustomer = oData.FindCustomer(login);
 			if (oCustomer == null || oCustomer.CustomerPassword != password || oCustomer.CustomerBalance < amount)
