@@ -7,10 +7,10 @@ namespace Infragistics.Win
     public enum DefaultableBoolean { Default, True, False }
 
     /// <summary>Direction of a background gradient.</summary>
-    public enum GradientStyle { Default, None, Vertical, Horizontal }
+    public enum GradientStyle { Vertical }
 
     /// <summary>How a background image fills its area.</summary>
-    public enum ImageBackgroundStyle { Default, Centered, Stretched, Tiled }
+    public enum ImageBackgroundStyle { Stretched }
 
     /// <summary>The font of an appearance.</summary>
     public class FontData

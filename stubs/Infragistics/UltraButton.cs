@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
     /// <summary>Drawing style of a button.</summary>
-    public enum UIElementButtonStyle { Default, Flat, Button3D, ButtonSoft, ButtonSoftExtended }
+    public enum UIElementButtonStyle { Button3D, ButtonSoftExtended }
 }
 
 namespace Infragistics.Win.Misc

@@ -10,19 +10,19 @@ using Infragistics.Win.UltraWinDataSource;
 namespace Infragistics.Win.UltraWinGrid
 {
     /// <summary>Sort order shown on a column.</summary>
-    public enum SortIndicator { None, Ascending, Descending }
+    public enum SortIndicator { None, Ascending }
 
     /// <summary>What a click on a cell does.</summary>
-    public enum CellClickAction { Default, Edit, RowSelect }
+    public enum CellClickAction { RowSelect }
 
     /// <summary>Whether the user may add rows.</summary>
-    public enum AllowAddNew { Default, No, Yes }
+    public enum AllowAddNew { No, Yes }
 
     /// <summary>What a click on a header does.</summary>
-    public enum HeaderClickAction { Default, Select, SortSingle }
+    public enum HeaderClickAction { SortSingle }
 
     /// <summary>How many items may be selected.</summary>
-    public enum SelectType { Default, None, Single, Extended }
+    public enum SelectType { None, Extended }
 
     /// <summary>Handler of a change of the selection.</summary>
     public delegate void AfterSelectChangeEventHandler(object sender, AfterSelectChangeEventArgs e);

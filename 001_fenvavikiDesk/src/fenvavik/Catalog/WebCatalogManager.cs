@@ -17,31 +17,13 @@ namespace fenvavik.Catalog
 	/// </summary>
 	public class WebCatalogManager
 	{
-		/// <summary>The catalogue download starts.</summary>
-		public delegate void OnDownloadStarted();
-		/// <summary>The catalogue download and update have ended.</summary>
-		public delegate void OnDownloadEnded();
-		/// <summary>The update of iLength products starts, or has ended.</summary>
-		public delegate void OnDownloadProductsStarted(int iLength, Object product);
 		/// <summary>Progress (percent) of the download (product is the file) or of the update (product is its PRPRODUCTS row).</summary>
 		public delegate void OnDownloadingProducts(int iProgress, Object product);
-		/// <summary>The download or update failed (product is the exception).</summary>
-		public delegate void OnDownloadProductsFailed(Object product);
 		/// <summary>The template download of prod has ended, with or without error.</summary>
 		public delegate void OnDownloadTemplateEnded(bool error, Product prod);
 
-		/// <summary>Raised when the catalogue download starts.</summary>
-		public event OnDownloadStarted OnDownloadStart;
-		/// <summary>Raised when the catalogue is downloaded and the products updated.</summary>
-		public event OnDownloadEnded OnDownloadEnd;
-		/// <summary>Raised before the products are updated, with their number.</summary>
-		public event OnDownloadProductsStarted OnDownloadProductsStart;
-		/// <summary>Raised after the products are updated, with their number.</summary>
-		public event OnDownloadProductsStarted OnDownloadProductsEnd;
 		/// <summary>Raised as the download and the update go on.</summary>
 		public event OnDownloadingProducts OnDownloadProducts;
-		/// <summary>Raised when the download or the update fails.</summary>
-		public event OnDownloadProductsFailed OnDownloadProductsError;
 		/// <summary>Raised when a template download ends.</summary>
 		public event OnDownloadTemplateEnded OnDownloadTemplateEnd;
 
@@ -109,15 +91,13 @@ namespace fenvavik.Catalog
 		}
 
 		/// <summary>
-		/// Downloads the catalogue and updates the product tables with it. Raises the download events;
-		/// a failure raises OnDownloadProductsError and returns false.
+		/// Downloads the catalogue and updates the product tables with it. Raises OnDownloadProducts as
+		/// it goes on; a failure returns false.
 		/// </summary>
 		public bool DownloadCatalog()
 		{
 			if (!m_oConfig.ActivarDescarga)
 				return true;
-			if (OnDownloadStart != null)
-				OnDownloadStart();
 			try
 			{
 				string sZip = Path.Combine(m_oConfig.LocalPathDownload, m_oConfig.DownloadFile);
@@ -142,14 +122,10 @@ namespace fenvavik.Catalog
 				}
 				updateTables(oCatalog);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				if (OnDownloadProductsError != null)
-					OnDownloadProductsError(e);
 				return false;
 			}
-			if (OnDownloadEnd != null)
-				OnDownloadEnd();
 			return true;
 		}
 
@@ -160,8 +136,6 @@ namespace fenvavik.Catalog
 		{
 			DataTable oProducts = catalog.Tables["PRPRODUCTS"];
 			int iLength = oProducts == null ? 0 : oProducts.Rows.Count;
-			if (OnDownloadProductsStart != null)
-				OnDownloadProductsStart(iLength, null);
 			m_bd.BeginTransaction();
 			foreach (DataTable oTable in catalog.Tables)
 			{
@@ -185,8 +159,6 @@ namespace fenvavik.Catalog
 				}
 			}
 			m_bd.CommitTransaction();
-			if (OnDownloadProductsEnd != null)
-				OnDownloadProductsEnd(iLength, null);
 		}
 
 		/// <summary>

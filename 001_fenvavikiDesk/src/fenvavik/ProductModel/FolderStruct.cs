@@ -11,8 +11,6 @@ namespace fenvavik.ProductModel
 		public int IdFolder;
 		/// <summary>Name.</summary>
 		public string FolderName;
-		/// <summary>Kind of the products (enumWorkTypes).</summary>
-		public int WorkType;
 		/// <summary>Current language code (upper case).</summary>
 		public string LangCode;
 		/// <summary>Texts per language: ObjectLangCode by upper-case language code.</summary>

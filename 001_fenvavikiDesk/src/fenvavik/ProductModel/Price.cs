@@ -20,8 +20,6 @@ namespace fenvavik.ProductModel
 	{
 		/// <summary>Id.</summary>
 		public int PriceID;
-		/// <summary>Product.</summary>
-		public int IDProducto;
 		/// <summary>Fewest copies of the tier.</summary>
 		public int PriceFrom;
 		/// <summary>Most copies of the tier.</summary>

@@ -91,7 +91,6 @@ namespace fenvavik.iDeskPrintProduct
 		/// <summary>The order the prints are for.</summary>
 		public Order Order
 		{
-			get { return m_oOrder; }
 			set { m_oOrder = value; }
 		}
 

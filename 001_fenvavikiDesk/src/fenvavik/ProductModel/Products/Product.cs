@@ -32,8 +32,6 @@ namespace fenvavik.ProductModel.Products
 		public int IdFolder;
 		/// <summary>True while the template has still to be downloaded.</summary>
 		public bool ToDownload;
-		/// <summary>True once the template is downloaded.</summary>
-		public bool Downloaded;
 		/// <summary>Current language code (upper case).</summary>
 		public string LangCode;
 		/// <summary>Texts per language: ObjectLangCode by upper-case language code.</summary>

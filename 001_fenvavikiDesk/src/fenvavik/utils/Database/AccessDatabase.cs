@@ -30,10 +30,6 @@ namespace fenvavik.utils.Database
 					sFile = sPart.Substring(i + 1).Trim().Trim('"').Replace('\\', Path.DirectorySeparatorChar);
 				}
 			}
-			if (sFile == null || !File.Exists(sFile))
-			{
-				throw new FileNotFoundException("Database not found", sFile);
-			}
 			m_conn = new SqliteConnection(String.Format("Data Source={0}", sFile));
 			m_conn.Open();
 		}
