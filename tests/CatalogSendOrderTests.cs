@@ -29,7 +29,9 @@ public class CatalogSendOrderTests
 		return sFolder;
 	}
 
-	/// <summary>Shows the dialog until it closes itself or the sending ends, 30 s at most.</summary>
+	/// <summary>
+	/// Shows the dialog until it closes itself or the sending ends, 30 s at most.
+	/// </summary>
 	private void showDialog(Form dialog)
 	{
 		m_oDialog = dialog;
@@ -58,7 +60,9 @@ public class CatalogSendOrderTests
 		m_sFTPError = message;
 	}
 
-	/// <summary>The FTP sender of loadFtpConfig with an order queued in SendOrders as sendOrder queues it.</summary>
+	/// <summary>
+	/// The FTP sender of loadFtpConfig with an order queued in SendOrders as sendOrder queues it.
+	/// </summary>
 	private SendOrder queueOrder(string sData, int port, string password)
 	{
 		SendOrder ftpSend = new SendOrder(FtpTestServer.User, password, "127.0.0.1", port, sData + "SendOrders", new DiccionarioPlus("ImageDesk"));

@@ -29,7 +29,9 @@ public class EditorsSavedAlbumsTests
         return dir;
     }
 
-    /// <summary>Two pictures under folder\ORIGINAL with their catalog entries (SCREEN not yet written).</summary>
+    /// <summary>
+    /// Two pictures under folder\ORIGINAL with their catalog entries (SCREEN not yet written).
+    /// </summary>
     static InfoPicture[] Pictures(string folder)
     {
         Directory.CreateDirectory(Path.Combine(folder, "ORIGINAL"));
@@ -56,7 +58,9 @@ public class EditorsSavedAlbumsTests
     Order project;
     string savePath;
 
-    /// <summary>What the workflow does on SaveStarteded: order.xml and album.xml beside the editor's catalog.xml.</summary>
+    /// <summary>
+    /// What the workflow does on SaveStarteded: order.xml and album.xml beside the editor's catalog.xml.
+    /// </summary>
     void OnSaved(object sender, iDeskAlbumStateEventArgs e)
     {
         if (e.State == iDeskAlbumState.SaveStarteded)
@@ -66,7 +70,9 @@ public class EditorsSavedAlbumsTests
         }
     }
 
-    /// <summary>A project saved from the album editor into work\(order number the database gives).</summary>
+    /// <summary>
+    /// A project saved from the album editor into work\(order number the database gives).
+    /// </summary>
     string SaveProject(string work, AccessDatabase db, string name)
     {
         project = new OrderControl(db).getAvailableOrder(7);
@@ -88,7 +94,9 @@ public class EditorsSavedAlbumsTests
 
     string answer;
 
-    /// <summary>Answers the modal dialog that is open: the name dialog with the name, a message box with Yes.</summary>
+    /// <summary>
+    /// Answers the modal dialog that is open: the name dialog with the name, a message box with Yes.
+    /// </summary>
     void Answer(object sender, EventArgs e)
     {
         Form form = Application.OpenForms[Application.OpenForms.Count - 1];

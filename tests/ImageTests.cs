@@ -11,7 +11,9 @@ using Leadtools.ImageProcessing.Color;
 using QuadaLor.WaterMark;
 using Xunit;
 
-/// <summary>The image part (003_fenvavik) through its own classes.</summary>
+/// <summary>
+/// The image part (003_fenvavik) through its own classes.
+/// </summary>
 public class ImageTests
 {
     static string Temp(string name)

@@ -30,7 +30,9 @@ public class OrderEditorsFlowTests
 
 	private static readonly string[] SHIPPED = { Data("Config/config.xml"), Data("iDesk.db") };
 
-	/// <summary>Keeps the shipped config.xml and iDesk.db (Stop puts them back).</summary>
+	/// <summary>
+	/// Keeps the shipped config.xml and iDesk.db (Stop puts them back).
+	/// </summary>
 	private static WorkFlowHarness Keep()
 	{
 		foreach (string sFile in SHIPPED)
@@ -38,7 +40,9 @@ public class OrderEditorsFlowTests
 		return new WorkFlowHarness();
 	}
 
-	/// <summary>Ends the workflow and puts the shipped files back.</summary>
+	/// <summary>
+	/// Ends the workflow and puts the shipped files back.
+	/// </summary>
 	private static void Stop(WorkFlowHarness h)
 	{
 		try
@@ -55,7 +59,9 @@ public class OrderEditorsFlowTests
 		}
 	}
 
-	/// <summary>Others on module choice, two pictures chosen in the folder screen, continue.</summary>
+	/// <summary>
+	/// Others on module choice, two pictures chosen in the folder screen, continue.
+	/// </summary>
 	private static void ChoosePictures(WorkFlowHarness h)
 	{
 		string sFolder = Path.Combine(Path.GetTempPath(), "OrderEditorsFlowTests");
@@ -73,7 +79,9 @@ public class OrderEditorsFlowTests
 		WorkFlowHarness.Raise(oFolder, "OnRight1Click", oFolder, EventArgs.Empty);
 	}
 
-	/// <summary>Chooses the product of the type in the product tree and clicks continue.</summary>
+	/// <summary>
+	/// Chooses the product of the type in the product tree and clicks continue.
+	/// </summary>
 	private static Product ChooseProduct(WorkFlowHarness h, Type type)
 	{
 		Control oProducts = (Control)h.Get("oSelectProductControl");
@@ -88,7 +96,9 @@ public class OrderEditorsFlowTests
 		return (Product)oTree.SelectedNode.Tag;
 	}
 
-	/// <summary>Clicks a button of the editor window that is open.</summary>
+	/// <summary>
+	/// Clicks a button of the editor window that is open.
+	/// </summary>
 	private static void Editor(string button)
 	{
 		Form oEditor = Application.OpenForms[Application.OpenForms.Count - 1];

@@ -18,7 +18,9 @@ public class OrderOnlineTests
 	[Fact]
 	public void OnlineStartAndUnpaidCardOrAccountPaymentGoBackToTheSummary() { WorkFlowHarness.Run("OrderOnlineTests.CardPayment"); }
 
-	/// <summary>The index-th control of the type under root, depth first.</summary>
+	/// <summary>
+	/// The index-th control of the type under root, depth first.
+	/// </summary>
 	private static T Find<T>(Control root, int index = 0) where T : Control
 	{
 		return (T)Find(root, typeof(T), ref index);

@@ -29,7 +29,9 @@ public class OrderPrintsFlowTests
 		return Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"), path);
 	}
 
-	/// <summary>A private field of a screen.</summary>
+	/// <summary>
+	/// A private field of a screen.
+	/// </summary>
 	private static object F(object screen, string field)
 	{
 		return screen.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
@@ -88,7 +90,9 @@ public class OrderPrintsFlowTests
 		WorkFlowHarness.Pump(300);
 	}
 
-	/// <summary>The first size (its paper shown with it), accepted; then copies of every picture, modified.</summary>
+	/// <summary>
+	/// The first size (its paper shown with it), accepted; then copies of every picture, modified.
+	/// </summary>
 	private static void ChooseSizeAndCopies(WorkFlowHarness h, int copies)
 	{
 		object oProduct = h.Get("oPrintProductControl");
@@ -100,7 +104,9 @@ public class OrderPrintsFlowTests
 		Click(oPrint, "m_oModify");
 	}
 
-	/// <summary>Accept prints, finish on more products, the customer typed in the cart, "next".</summary>
+	/// <summary>
+	/// Accept prints, finish on more products, the customer typed in the cart, "next".
+	/// </summary>
 	private static void ToSummary(WorkFlowHarness h)
 	{
 		Click(h.Get("oPrintControl"), "m_oAccept");
@@ -219,7 +225,9 @@ public class OrderPrintsFlowTests
 		});
 	}
 
-	/// <summary>A printer that draws the pages on a bitmap and counts them.</summary>
+	/// <summary>
+	/// A printer that draws the pages on a bitmap and counts them.
+	/// </summary>
 	private class Pages : PrintController
 	{
 		public int Count;

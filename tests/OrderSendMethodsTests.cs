@@ -121,7 +121,9 @@ public class OrderSendMethodsTests
 		((Form)sender).DialogResult = DialogResult.OK;
 	}
 
-	/// <summary>Whether the sending window lists the order as sent.</summary>
+	/// <summary>
+	/// Whether the sending window lists the order as sent.
+	/// </summary>
 	private static bool Sent(WorkFlowHarness h)
 	{
 		ListView lv = (ListView)((Form)h.Get("ftpSend")).Controls.Find("lvHistorial", true)[0];

@@ -24,9 +24,7 @@ public class WorkFlowHarness
 {
 	private const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-	/// <summary>The workflow driven.</summary>
 	public WorkFlow3 Flow = new WorkFlow3();
-	/// <summary>Texts of each modal window answered (its caption and controls), in order.</summary>
 	public ArrayList Shown = new ArrayList();
 
 	private string[] m_aAnswers = new string[0];
@@ -110,13 +108,14 @@ public class WorkFlowHarness
 		Pump(300);
 	}
 
-	/// <summary>The workflow's translator.</summary>
 	public DiccionarioPlus Translator
 	{
 		get { return (DiccionarioPlus)Get("MyTranslator"); }
 	}
 
-	/// <summary>Calls a method of WorkFlow3 by name (the overload with as many arguments).</summary>
+	/// <summary>
+	/// Calls a method of WorkFlow3 by name (the overload with as many arguments).
+	/// </summary>
 	public object Call(string method, params object[] args)
 	{
 		foreach (MethodInfo oMethod in typeof(WorkFlow3).GetMethods(ALL))
@@ -125,13 +124,17 @@ public class WorkFlowHarness
 		throw new MissingMethodException("WorkFlow3", method);
 	}
 
-	/// <summary>A field of WorkFlow3 by name.</summary>
+	/// <summary>
+	/// A field of WorkFlow3 by name.
+	/// </summary>
 	public object Get(string field)
 	{
 		return typeof(WorkFlow3).GetField(field, ALL).GetValue(Flow);
 	}
 
-	/// <summary>Sets a field of WorkFlow3 by name.</summary>
+	/// <summary>
+	/// Sets a field of WorkFlow3 by name.
+	/// </summary>
 	public void Set(string field, object value)
 	{
 		typeof(WorkFlow3).GetField(field, ALL).SetValue(Flow, value);
@@ -152,7 +155,9 @@ public class WorkFlowHarness
 		throw new MissingMemberException(source.GetType().Name, eventName);
 	}
 
-	/// <summary>Runs the message loop for the given milliseconds.</summary>
+	/// <summary>
+	/// Runs the message loop for the given milliseconds.
+	/// </summary>
 	public static void Pump(int milliseconds)
 	{
 		DateTime dEnd = DateTime.Now.AddMilliseconds(milliseconds);

@@ -17,10 +17,8 @@ namespace Browser
     /// </summary>
     public class WebBrowser : UserControl
     {
-        /// <summary>Handler of DocumentCompleted: the URL of the page loaded.</summary>
         public delegate void DocumentCompletedHandler(object sender, string url);
 
-        /// <summary>Raised on the control's thread when a page has loaded.</summary>
         public event DocumentCompletedHandler DocumentCompleted;
 
         private delegate void Loaded(int nav, string url, string text);
@@ -42,13 +40,11 @@ namespace Browser
             Controls.Add(m_oText);
         }
 
-        /// <summary>URL of the page shown.</summary>
         public string Url
         {
             get { return m_sUrl; }
         }
 
-        /// <summary>Text of the page shown.</summary>
         public string DocumentText
         {
             get { return m_oText.Text; }

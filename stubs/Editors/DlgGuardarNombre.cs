@@ -27,7 +27,9 @@ namespace fenvavik.iDeskAlbum.Presentacion.Dialogos
         private Button btnAceptar;
         private Button btnCancelar;
 
-        /// <summary>Makes the dialog.</summary>
+        /// <summary>
+        /// Makes the dialog.
+        /// </summary>
         public DlgGuardarNombre()
         {
             txtNombre = new TextBox();
@@ -51,7 +53,6 @@ namespace fenvavik.iDeskAlbum.Presentacion.Dialogos
             Controls.Add(btnCancelar);
         }
 
-        /// <summary>The name typed.</summary>
         public string ProjectNameText
         {
             get { return txtNombre.Text; }

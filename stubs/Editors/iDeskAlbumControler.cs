@@ -11,31 +11,39 @@ using fenvavik.utils;
 
 namespace fenvavik.iDeskAlbum
 {
-    /// <summary>State an album editor reports.</summary>
+    /// <summary>
+    /// State an album editor reports.
+    /// </summary>
     public enum iDeskAlbumState { Finished, Cancelled, Error, SaveStarteded }
 
-    /// <summary>State of the album editor.</summary>
+    /// <summary>
+    /// State of the album editor.
+    /// </summary>
     public class iDeskAlbumStateEventArgs : EventArgs
     {
-        /// <summary>The new state.</summary>
         public iDeskAlbumState State;
 
-        /// <summary>Makes the arguments of a state.</summary>
+        /// <summary>
+        /// Makes the arguments of a state.
+        /// </summary>
         public iDeskAlbumStateEventArgs(iDeskAlbumState state)
         {
             State = state;
         }
     }
 
-    /// <summary>Handler of the album editor's state changes.</summary>
     public delegate void iDeskAlbumStateEventHandler(object sender, iDeskAlbumStateEventArgs e);
 
-    /// <summary>Folders of the album editor.</summary>
+    /// <summary>
+    /// Folders of the album editor.
+    /// </summary>
     public class iDeskAlbumAppearance : iDeskEditorAppearance
     {
     }
 
-    /// <summary>Language of the album editor.</summary>
+    /// <summary>
+    /// Language of the album editor.
+    /// </summary>
     public class iDeskAlbumLocalization : iDeskEditorLocalization
     {
     }
@@ -50,37 +58,34 @@ namespace fenvavik.iDeskAlbum
         private string m_sSavePath = "";
         private bool m_bEnableAutoSave;
 
-        /// <summary>Raised on Finished, Cancelled, Error and when the project is saved.</summary>
         public event iDeskAlbumStateEventHandler StateChanged;
 
-        /// <summary>Makes the editor with its folders and language.</summary>
+        /// <summary>
+        /// Makes the editor with its folders and language.
+        /// </summary>
         public iDeskAlbumControler(iDeskAlbumAppearance appearance, iDeskAlbumLocalization localization)
             : base(appearance, localization)
         {
         }
 
-        /// <summary>The album product.</summary>
         public Album Album
         {
             get { return m_oAlbum; }
             set { m_oAlbum = value; }
         }
 
-        /// <summary>Folder of a saved project to go on with, or "" for a new one.</summary>
         public string LoadPath
         {
             get { return m_sLoadPath; }
             set { m_sLoadPath = value; }
         }
 
-        /// <summary>Folder the project is saved in.</summary>
         public string SavePath
         {
             get { return m_sSavePath; }
             set { m_sSavePath = value; }
         }
 
-        /// <summary>Whether the project is saved when the editor opens.</summary>
         public bool EnableAutoSave
         {
             get { return m_bEnableAutoSave; }
@@ -105,19 +110,22 @@ namespace fenvavik.iDeskAlbum
                 Save();
         }
 
-        /// <summary>The product being designed.</summary>
         protected override Product Product
         {
             get { return m_oAlbum; }
         }
 
-        /// <summary>Raises the state.</summary>
+        /// <summary>
+        /// Raises the state.
+        /// </summary>
         protected override void RaiseState(int state)
         {
             Raise((iDeskAlbumState)state);
         }
 
-        /// <summary>Adds the Save button.</summary>
+        /// <summary>
+        /// Adds the Save button.
+        /// </summary>
         protected override void AddButtons(Control panel)
         {
             Button oSave = new Button();

@@ -7,12 +7,16 @@ namespace fenvavik.iDeskAlbum
     /// </summary>
     public static class iDeskAlbumModule
     {
-        /// <summary>Prepares the editors.</summary>
+        /// <summary>
+        /// Prepares the editors.
+        /// </summary>
         public static void Initialize()
         {
         }
 
-        /// <summary>Closes the editor windows still open.</summary>
+        /// <summary>
+        /// Closes the editor windows still open.
+        /// </summary>
         public static void Terminate()
         {
             iDeskEditorControler.CloseAll();

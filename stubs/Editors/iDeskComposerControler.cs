@@ -5,31 +5,39 @@ using fenvavik.ProductModel.Products;
 
 namespace fenvavik.iDeskAlbum
 {
-    /// <summary>State a composer editor reports.</summary>
+    /// <summary>
+    /// State a composer editor reports.
+    /// </summary>
     public enum iDeskComposerState { Finished, Cancelled, Error }
 
-    /// <summary>State of the composer editor.</summary>
+    /// <summary>
+    /// State of the composer editor.
+    /// </summary>
     public class iDeskComposerStateEventArgs : EventArgs
     {
-        /// <summary>The new state.</summary>
         public iDeskComposerState State;
 
-        /// <summary>Makes the arguments of a state.</summary>
+        /// <summary>
+        /// Makes the arguments of a state.
+        /// </summary>
         public iDeskComposerStateEventArgs(iDeskComposerState state)
         {
             State = state;
         }
     }
 
-    /// <summary>Handler of the composer editor's state changes.</summary>
     public delegate void iDeskComposerStateEventHandler(object sender, iDeskComposerStateEventArgs e);
 
-    /// <summary>Folders of the composer editor.</summary>
+    /// <summary>
+    /// Folders of the composer editor.
+    /// </summary>
     public class iDeskComposerAppearance : iDeskEditorAppearance
     {
     }
 
-    /// <summary>Language of the composer editor.</summary>
+    /// <summary>
+    /// Language of the composer editor.
+    /// </summary>
     public class iDeskComposerLocalization : iDeskEditorLocalization
     {
     }
@@ -41,29 +49,30 @@ namespace fenvavik.iDeskAlbum
     {
         private Composition m_oComposition;
 
-        /// <summary>Raised on Finished, Cancelled and Error.</summary>
         public event iDeskComposerStateEventHandler StateChanged;
 
-        /// <summary>Makes the editor with its folders and language.</summary>
+        /// <summary>
+        /// Makes the editor with its folders and language.
+        /// </summary>
         public iDeskComposerControler(iDeskComposerAppearance appearance, iDeskComposerLocalization localization)
             : base(appearance, localization)
         {
         }
 
-        /// <summary>The composer product.</summary>
         public Composition Composition
         {
             get { return m_oComposition; }
             set { m_oComposition = value; }
         }
 
-        /// <summary>The product being designed.</summary>
         protected override Product Product
         {
             get { return m_oComposition; }
         }
 
-        /// <summary>Raises the state.</summary>
+        /// <summary>
+        /// Raises the state.
+        /// </summary>
         protected override void RaiseState(int state)
         {
             if (StateChanged != null)

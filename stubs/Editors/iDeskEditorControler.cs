@@ -19,11 +19,8 @@ namespace fenvavik.iDeskAlbum
     /// </summary>
     public class iDeskEditorAppearance
     {
-        /// <summary>Folder of the image codecs.</summary>
         public string CodecsFolder = "";
-        /// <summary>Folder of the design materials (templates, frames).</summary>
         public string MaterialFolder = "";
-        /// <summary>Folder of the log.</summary>
         public string LogFolder = "";
     }
 
@@ -32,9 +29,7 @@ namespace fenvavik.iDeskAlbum
     /// </summary>
     public class iDeskEditorLocalization
     {
-        /// <summary>Folder of the editors' translation files.</summary>
         public string LanguageFolder = "";
-        /// <summary>Code of the language, e.g. es-ES.</summary>
         public string LanguageCode = "";
     }
 
@@ -45,9 +40,7 @@ namespace fenvavik.iDeskAlbum
     {
         private static ArrayList m_aOpenWindows = new ArrayList();
 
-        /// <summary>Folders given at construction.</summary>
         protected iDeskEditorAppearance m_oAppearance;
-        /// <summary>Language given at construction.</summary>
         protected iDeskEditorLocalization m_oLocalization;
         private string m_sWorkPath = "";
         private Order m_oOrder;
@@ -60,81 +53,83 @@ namespace fenvavik.iDeskAlbum
         private Form m_oWindow;
         private bool m_bFinished;
 
-        /// <summary>Keeps the folders and the language.</summary>
+        /// <summary>
+        /// Keeps the folders and the language.
+        /// </summary>
         protected iDeskEditorControler(iDeskEditorAppearance appearance, iDeskEditorLocalization localization)
         {
             m_oAppearance = appearance;
             m_oLocalization = localization;
         }
 
-        /// <summary>Folder where the project's pictures are.</summary>
         public string WorkPath
         {
             get { return m_sWorkPath; }
             set { m_sWorkPath = value; }
         }
 
-        /// <summary>The order the job is added to.</summary>
         public Order Order
         {
             get { return m_oOrder; }
             set { m_oOrder = value; }
         }
 
-        /// <summary>The pictures of the project.</summary>
         public InfoPicture[] Catalog
         {
             get { return m_aCatalog; }
             set { m_aCatalog = value == null ? new InfoPicture[0] : value; }
         }
 
-        /// <summary>Price tiers of the product.</summary>
         public Price[] PriceList
         {
             get { return m_aPriceList; }
             set { m_aPriceList = value; }
         }
 
-        /// <summary>Whether the pictures are encrypted.</summary>
         public bool Cript
         {
             get { return m_bCript; }
             set { m_bCript = value; }
         }
 
-        /// <summary>Word the pictures are encrypted with.</summary>
         public string CryptWord
         {
             get { return m_sCryptWord; }
             set { m_sCryptWord = value; }
         }
 
-        /// <summary>Whether advanced colour tools are offered.</summary>
         public bool AdvancedColor
         {
             get { return m_bAdvancedColor; }
             set { m_bAdvancedColor = value; }
         }
 
-        /// <summary>Changes the language of the editor.</summary>
+        /// <summary>
+        /// Changes the language of the editor.
+        /// </summary>
         public void SetLanguageCode(string code)
         {
             m_oLocalization.LanguageCode = code;
         }
 
-        /// <summary>Name shown in the editor's title.</summary>
+        /// <summary>
+        /// Name shown in the editor's title.
+        /// </summary>
         public void SetApplicationName(string name)
         {
             m_sApplicationName = name;
         }
 
-        /// <summary>The product being designed.</summary>
         protected abstract Product Product { get; }
 
-        /// <summary>Raises the state Finished, Cancelled (state 1) or Error (state 2).</summary>
+        /// <summary>
+        /// Raises the state Finished, Cancelled (state 1) or Error (state 2).
+        /// </summary>
         protected abstract void RaiseState(int state);
 
-        /// <summary>Adds the editor's own buttons to the window.</summary>
+        /// <summary>
+        /// Adds the editor's own buttons to the window.
+        /// </summary>
         protected virtual void AddButtons(Control panel)
         {
         }
@@ -193,7 +188,9 @@ namespace fenvavik.iDeskAlbum
             m_oWindow.Show();
         }
 
-        /// <summary>Closes every editor window still open.</summary>
+        /// <summary>
+        /// Closes every editor window still open.
+        /// </summary>
         internal static void CloseAll()
         {
             foreach (Form oWindow in (ArrayList)m_aOpenWindows.Clone())
@@ -284,7 +281,9 @@ namespace fenvavik.iDeskAlbum
             m_oOrder.OrderPriceAmount += oJob.JobPrice;
         }
 
-        /// <summary>Price of the tier that holds the number of copies, 0 without one.</summary>
+        /// <summary>
+        /// Price of the tier that holds the number of copies, 0 without one.
+        /// </summary>
         private double GetPrice(int copies)
         {
             if (m_aPriceList != null)
@@ -320,13 +319,17 @@ namespace fenvavik.iDeskAlbum
             }
         }
 
-        /// <summary>The path with the separators of this system (the program writes backslashes).</summary>
+        /// <summary>
+        /// The path with the separators of this system (the program writes backslashes).
+        /// </summary>
         protected static string Local(string path)
         {
             return path == null ? "" : path.Replace('\\', Path.DirectorySeparatorChar);
         }
 
-        /// <summary>Loads a picture without keeping its file open; null when it can't be read.</summary>
+        /// <summary>
+        /// Loads a picture without keeping its file open; null when it can't be read.
+        /// </summary>
         protected static Image LoadImage(string path)
         {
             try

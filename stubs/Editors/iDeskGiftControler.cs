@@ -5,31 +5,39 @@ using fenvavik.ProductModel.Products;
 
 namespace fenvavik.iDeskAlbum
 {
-    /// <summary>State a gift editor reports.</summary>
+    /// <summary>
+    /// State a gift editor reports.
+    /// </summary>
     public enum iDeskGiftState { Finished, Cancelled, Error }
 
-    /// <summary>State of the gift editor.</summary>
+    /// <summary>
+    /// State of the gift editor.
+    /// </summary>
     public class iDeskGiftStateEventArgs : EventArgs
     {
-        /// <summary>The new state.</summary>
         public iDeskGiftState State;
 
-        /// <summary>Makes the arguments of a state.</summary>
+        /// <summary>
+        /// Makes the arguments of a state.
+        /// </summary>
         public iDeskGiftStateEventArgs(iDeskGiftState state)
         {
             State = state;
         }
     }
 
-    /// <summary>Handler of the gift editor's state changes.</summary>
     public delegate void iDeskGiftStateEventHandler(object sender, iDeskGiftStateEventArgs e);
 
-    /// <summary>Folders of the gift editor.</summary>
+    /// <summary>
+    /// Folders of the gift editor.
+    /// </summary>
     public class iDeskGiftAppearance : iDeskEditorAppearance
     {
     }
 
-    /// <summary>Language of the gift editor.</summary>
+    /// <summary>
+    /// Language of the gift editor.
+    /// </summary>
     public class iDeskGiftLocalization : iDeskEditorLocalization
     {
     }
@@ -41,29 +49,30 @@ namespace fenvavik.iDeskAlbum
     {
         private Gift m_oGift;
 
-        /// <summary>Raised on Finished, Cancelled and Error.</summary>
         public event iDeskGiftStateEventHandler StateChanged;
 
-        /// <summary>Makes the editor with its folders and language.</summary>
+        /// <summary>
+        /// Makes the editor with its folders and language.
+        /// </summary>
         public iDeskGiftControler(iDeskGiftAppearance appearance, iDeskGiftLocalization localization)
             : base(appearance, localization)
         {
         }
 
-        /// <summary>The gift product.</summary>
         public Gift Gift
         {
             get { return m_oGift; }
             set { m_oGift = value; }
         }
 
-        /// <summary>The product being designed.</summary>
         protected override Product Product
         {
             get { return m_oGift; }
         }
 
-        /// <summary>Raises the state.</summary>
+        /// <summary>
+        /// Raises the state.
+        /// </summary>
         protected override void RaiseState(int state)
         {
             if (StateChanged != null)

@@ -3,23 +3,28 @@
 // FontData), with only what the project's files use.
 namespace Infragistics.Win
 {
-    /// <summary>True, False or left to the default.</summary>
+    /// <summary>
+    /// True, False or left to the default.
+    /// </summary>
     public enum DefaultableBoolean { Default, True, False }
 
-    /// <summary>Direction of a background gradient.</summary>
+    /// <summary>
+    /// Direction of a background gradient.
+    /// </summary>
     public enum GradientStyle { Vertical }
 
-    /// <summary>How a background image fills its area.</summary>
+    /// <summary>
+    /// How a background image fills its area.
+    /// </summary>
     public enum ImageBackgroundStyle { Stretched }
 
-    /// <summary>The font of an appearance.</summary>
+    /// <summary>
+    /// The font of an appearance.
+    /// </summary>
     public class FontData
     {
-        /// <summary>"True" for bold.</summary>
         public string BoldAsString;
-        /// <summary>Name of the font.</summary>
         public string Name;
-        /// <summary>Size in points.</summary>
         public float SizeInPoints;
     }
 }

@@ -6,7 +6,9 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-    /// <summary>Drawing style of a button.</summary>
+    /// <summary>
+    /// Drawing style of a button.
+    /// </summary>
     public enum UIElementButtonStyle { Button3D, ButtonSoftExtended }
 }
 
@@ -23,21 +25,18 @@ namespace Infragistics.Win.Misc
         private Appearance hotTrackAppearance;
         private Appearance pressedAppearance;
 
-        /// <summary>The normal look.</summary>
         public override Appearance Appearance
         {
             get { return appearance; }
             set { appearance = value; Apply(value); }
         }
 
-        /// <summary>The look under the mouse.</summary>
         public override Appearance HotTrackAppearance
         {
             get { return hotTrackAppearance; }
             set { hotTrackAppearance = value; }
         }
 
-        /// <summary>The look while pressed.</summary>
         public Appearance PressedAppearance
         {
             get { return pressedAppearance; }

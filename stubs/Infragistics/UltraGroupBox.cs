@@ -9,16 +9,19 @@ namespace Infragistics.Win.Misc
     /// </summary>
     public class UltraGroupBox : GroupBox, ISupportInitialize
     {
-        /// <summary>Whether the system theme draws the box.</summary>
         public bool SupportThemes = true;
 
-        /// <summary>Starts the designer's initialization.</summary>
+        /// <summary>
+        /// Starts the designer's initialization.
+        /// </summary>
         public void BeginInit()
         {
             SuspendLayout();
         }
 
-        /// <summary>Ends the designer's initialization.</summary>
+        /// <summary>
+        /// Ends the designer's initialization.
+        /// </summary>
         public void EndInit()
         {
             ResumeLayout(false);

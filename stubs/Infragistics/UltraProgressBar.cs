@@ -13,13 +13,14 @@ namespace Infragistics.Win.UltraWinProgressBar
     {
         private int value;
 
-        /// <summary>Makes a bar at 0.</summary>
+        /// <summary>
+        /// Makes a bar at 0.
+        /// </summary>
         public UltraProgressBar()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
         }
 
-        /// <summary>The progress, from 0 to 100.</summary>
         public int Value
         {
             get { return value; }

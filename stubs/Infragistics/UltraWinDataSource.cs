@@ -6,13 +6,13 @@ using System.Data;
 
 namespace Infragistics.Win.UltraWinDataSource
 {
-    /// <summary>Handler of a change of a row's values.</summary>
     public delegate void CellDataUpdatedEventHandler(object sender, CellDataUpdatedEventArgs e);
 
-    /// <summary>The row whose values changed.</summary>
+    /// <summary>
+    /// The row whose values changed.
+    /// </summary>
     public class CellDataUpdatedEventArgs : EventArgs
     {
-        /// <summary>The changed row.</summary>
         public UltraDataRow Row;
     }
 
@@ -23,15 +23,14 @@ namespace Infragistics.Win.UltraWinDataSource
     {
         private DataTable m_oTable = new DataTable();
 
-        /// <summary>The columns.</summary>
         public UltraDataBand Band;
-        /// <summary>The rows.</summary>
         public UltraDataRowsCollection Rows;
 
-        /// <summary>Raised when a value of a row is changed.</summary>
         public event CellDataUpdatedEventHandler CellDataUpdated;
 
-        /// <summary>Makes an empty source.</summary>
+        /// <summary>
+        /// Makes an empty source.
+        /// </summary>
         public UltraDataSource()
         {
             Band = new UltraDataBand(m_oTable);
@@ -39,18 +38,21 @@ namespace Infragistics.Win.UltraWinDataSource
             m_oTable.ColumnChanged += new DataColumnChangeEventHandler(Table_ColumnChanged);
         }
 
-        /// <summary>The table that holds the rows, bound by the grid.</summary>
         public DataTable Table
         {
             get { return m_oTable; }
         }
 
-        /// <summary>Starts the designer's initialization.</summary>
+        /// <summary>
+        /// Starts the designer's initialization.
+        /// </summary>
         public void BeginInit()
         {
         }
 
-        /// <summary>Ends the designer's initialization.</summary>
+        /// <summary>
+        /// Ends the designer's initialization.
+        /// </summary>
         public void EndInit()
         {
         }
@@ -66,10 +68,11 @@ namespace Infragistics.Win.UltraWinDataSource
         }
     }
 
-    /// <summary>The columns of a data source.</summary>
+    /// <summary>
+    /// The columns of a data source.
+    /// </summary>
     public class UltraDataBand
     {
-        /// <summary>The columns.</summary>
         public UltraDataColumnsCollection Columns;
 
         internal UltraDataBand(DataTable table)
@@ -78,22 +81,26 @@ namespace Infragistics.Win.UltraWinDataSource
         }
     }
 
-    /// <summary>A named column.</summary>
+    /// <summary>
+    /// A named column.
+    /// </summary>
     public class UltraDataColumn
     {
-        /// <summary>Name of the column.</summary>
         public string Key;
-        /// <summary>Whether the grid may change its values.</summary>
         public DefaultableBoolean ReadOnly = DefaultableBoolean.Default;
 
-        /// <summary>Makes a column.</summary>
+        /// <summary>
+        /// Makes a column.
+        /// </summary>
         public UltraDataColumn(string key)
         {
             Key = key;
         }
     }
 
-    /// <summary>The columns of a band.</summary>
+    /// <summary>
+    /// The columns of a band.
+    /// </summary>
     public class UltraDataColumnsCollection
     {
         private DataTable m_oTable;
@@ -103,7 +110,9 @@ namespace Infragistics.Win.UltraWinDataSource
             m_oTable = table;
         }
 
-        /// <summary>Adds UltraDataColumn objects.</summary>
+        /// <summary>
+        /// Adds UltraDataColumn objects.
+        /// </summary>
         public void AddRange(object[] columns)
         {
             foreach (UltraDataColumn oColumn in columns)
@@ -114,7 +123,9 @@ namespace Infragistics.Win.UltraWinDataSource
         }
     }
 
-    /// <summary>A row; its values are read and set by column index.</summary>
+    /// <summary>
+    /// A row; its values are read and set by column index.
+    /// </summary>
     public class UltraDataRow
     {
         internal DataRow m_oRow;
@@ -124,7 +135,6 @@ namespace Infragistics.Win.UltraWinDataSource
             m_oRow = row;
         }
 
-        /// <summary>The value of a column.</summary>
         public object this[int column]
         {
             get { return m_oRow[column]; }
@@ -132,7 +142,9 @@ namespace Infragistics.Win.UltraWinDataSource
         }
     }
 
-    /// <summary>The rows of a data source.</summary>
+    /// <summary>
+    /// The rows of a data source.
+    /// </summary>
     public class UltraDataRowsCollection
     {
         private DataTable m_oTable;
@@ -143,13 +155,11 @@ namespace Infragistics.Win.UltraWinDataSource
             m_oTable = table;
         }
 
-        /// <summary>Number of rows.</summary>
         public int Count
         {
             get { return m_oTable.Rows.Count; }
         }
 
-        /// <summary>The row at an index.</summary>
         public UltraDataRow this[int index]
         {
             get { return new UltraDataRow(m_oTable.Rows[index]); }
@@ -170,7 +180,9 @@ namespace Infragistics.Win.UltraWinDataSource
             return new UltraDataRow(oRow);
         }
 
-        /// <summary>Removes a row.</summary>
+        /// <summary>
+        /// Removes a row.
+        /// </summary>
         public void Remove(UltraDataRow row, bool suppressNotification)
         {
             m_oTable.Rows.Remove(row.m_oRow);

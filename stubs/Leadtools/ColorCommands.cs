@@ -8,11 +8,15 @@ namespace Leadtools.ImageProcessing.Color
     /// Contrast stretches all channels together.</summary>
     public enum AutoColorLevelCommandType { Level, Contrast }
 
-    /// <summary>Options of the automatic level correction.</summary>
+    /// <summary>
+    /// Options of the automatic level correction.
+    /// </summary>
     [Flags]
     public enum AutoColorLevelCommandFlags { None = 0 }
 
-    /// <summary>Selective colour settings; held by the colour edits, carries no values.</summary>
+    /// <summary>
+    /// Selective colour settings; held by the colour edits, carries no values.
+    /// </summary>
     [Serializable]
     public class SelectiveColorCommand
     {

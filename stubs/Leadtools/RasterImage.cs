@@ -9,17 +9,25 @@ using System.Runtime.InteropServices;
 
 namespace Leadtools
 {
-    /// <summary>Memory options of a raster image; User means the caller supplies the pixels.</summary>
+    /// <summary>
+    /// Memory options of a raster image; User means the caller supplies the pixels.
+    /// </summary>
     [Flags]
     public enum RasterMemoryFlags { Conventional = 1, User = 2 }
 
-    /// <summary>Byte order of the pixels in memory.</summary>
+    /// <summary>
+    /// Byte order of the pixels in memory.
+    /// </summary>
     public enum RasterByteOrder { Bgr }
 
-    /// <summary>LeftTop: rows run top-down in memory; LeftBottom: rows run bottom-up.</summary>
+    /// <summary>
+    /// LeftTop: rows run top-down in memory; LeftBottom: rows run bottom-up.
+    /// </summary>
     public enum RasterViewPerspective { LeftTop, LeftBottom }
 
-    /// <summary>How a new shape joins the region.</summary>
+    /// <summary>
+    /// How a new shape joins the region.
+    /// </summary>
     public enum RasterRegionCombineMode { Or }
 
     /// <summary>
@@ -32,7 +40,9 @@ namespace Leadtools
         int Height { get; }
         void AddEllipseToRegion(object xform, Rectangle rc, RasterRegionCombineMode mode);
         void MakeRegionEmpty();
-        /// <summary>Returns a copy of the pixels.</summary>
+        /// <summary>
+        /// Returns a copy of the pixels.
+        /// </summary>
         byte[] GetBits();
         /// <summary>
         /// Replaces the pixels. At the same size only pixels inside the region (if any) change;
@@ -41,7 +51,9 @@ namespace Leadtools
         void SetBits(byte[] bits, int width, int height);
     }
 
-    /// <summary>32-bit raster image, with its own pixels or a caller's buffer.</summary>
+    /// <summary>
+    /// 32-bit raster image, with its own pixels or a caller's buffer.
+    /// </summary>
     public class RasterImage : IRasterImage, IDisposable
     {
         int width;
@@ -51,7 +63,9 @@ namespace Leadtools
         bool bottomUp;
         ArrayList region = new ArrayList();
 
-        /// <summary>Creates an image header; with RasterMemoryFlags.User the pixels come from SetUserData.</summary>
+        /// <summary>
+        /// Creates an image header; with RasterMemoryFlags.User the pixels come from SetUserData.
+        /// </summary>
         public RasterImage(RasterMemoryFlags flags, int width, int height, int bitsPerPixel, RasterByteOrder order,
             RasterViewPerspective view, object palette, object userData)
         {
@@ -64,7 +78,9 @@ namespace Leadtools
                 bits = new byte[width * height * 4];
         }
 
-        /// <summary>Creates an image holding a copy of the bitmap's pixels.</summary>
+        /// <summary>
+        /// Creates an image holding a copy of the bitmap's pixels.
+        /// </summary>
         public RasterImage(Bitmap bitmap)
         {
             width = bitmap.Width;
@@ -79,7 +95,9 @@ namespace Leadtools
         public int Width { get { return width; } }
         public int Height { get { return height; } }
 
-        /// <summary>Uses the caller's buffer as the pixels from now on, without copying it.</summary>
+        /// <summary>
+        /// Uses the caller's buffer as the pixels from now on, without copying it.
+        /// </summary>
         public int SetUserData(IntPtr data, int size)
         {
             userData = data;
@@ -97,7 +115,9 @@ namespace Leadtools
             region.Clear();
         }
 
-        /// <summary>True when the region is empty or the pixel centre lies in one of its ellipses.</summary>
+        /// <summary>
+        /// True when the region is empty or the pixel centre lies in one of its ellipses.
+        /// </summary>
         bool InRegion(int x, int y)
         {
             if (region.Count == 0)
@@ -154,7 +174,9 @@ namespace Leadtools
                     Marshal.Copy(newBits, y * width * 4, Row(y), width * 4);
         }
 
-        /// <summary>Returns a new 32bppArgb bitmap with a copy of the pixels.</summary>
+        /// <summary>
+        /// Returns a new 32bppArgb bitmap with a copy of the pixels.
+        /// </summary>
         public Bitmap ToBitmap()
         {
             Bitmap bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);
@@ -166,7 +188,9 @@ namespace Leadtools
             return bmp;
         }
 
-        /// <summary>Releases the pixels; a caller's buffer stays the caller's.</summary>
+        /// <summary>
+        /// Releases the pixels; a caller's buffer stays the caller's.
+        /// </summary>
         public void Dispose()
         {
             userData = IntPtr.Zero;

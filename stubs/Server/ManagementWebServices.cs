@@ -10,11 +10,8 @@ namespace fenvavik.ManagementWebServices.ManagementService
 	/// </summary>
 	public enum enumSendMethods
 	{
-		/// <summary>Orders are left in a folder.</summary>
 		folder,
-		/// <summary>Orders are uploaded by FTP.</summary>
 		ftp,
-		/// <summary>Orders are uploaded by FTP and registered on the order service.</summary>
 		ftp2
 	}
 
@@ -23,35 +20,20 @@ namespace fenvavik.ManagementWebServices.ManagementService
 	/// </summary>
 	public class IDeskConfig
 	{
-		/// <summary>Promotion page.</summary>
 		public string PromoURL = "";
-		/// <summary>Catalogue FTP server.</summary>
 		public string CatalogFtpAddress = "";
-		/// <summary>Catalogue FTP user.</summary>
 		public string CatalogFtpUser = "";
-		/// <summary>Catalogue FTP password.</summary>
 		public string CatalogFtpPsw = "";
-		/// <summary>Terms-of-use text.</summary>
 		public string TermsOfUse = "";
-		/// <summary>Language code.</summary>
 		public string Language = "";
-		/// <summary>How orders leave the kiosk.</summary>
 		public enumSendMethods SendMethod;
-		/// <summary>Card-payment page.</summary>
 		public string VirtualTpvUrl = "";
-		/// <summary>Page a failed payment lands on.</summary>
 		public string VirtualTpvUrlKo = "";
-		/// <summary>Page a good payment lands on.</summary>
 		public string VirtualTpvUrlOk = "";
-		/// <summary>Album module switch.</summary>
 		public bool AlbumModule;
-		/// <summary>Print module switch.</summary>
 		public bool PrintModule;
-		/// <summary>Composer module switch.</summary>
 		public bool ComposerModule;
-		/// <summary>Gift module switch.</summary>
 		public bool GiftModule;
-		/// <summary>Upload module switch.</summary>
 		public bool UploadModule;
 	}
 }

@@ -14,27 +14,16 @@ namespace fenvavik.Server
 	/// </summary>
 	public class ServerData
 	{
-		/// <summary>Id and number of the last order given out.</summary>
 		public int LastOrderID;
-		/// <summary>Status of each order registered, as "number:status", newest last.</summary>
 		public string[] OrderStatus = new string[0];
-		/// <summary>Settings of the kiosk (management service).</summary>
 		public fenvavik.ManagementWebServices.ManagementService.IDeskConfig IDeskConfig;
-		/// <summary>The dealer's laboratory.</summary>
 		public Laboratory Laboratory;
-		/// <summary>The dealer, with its delivery, payment and pick-up choices.</summary>
 		public Dealer Dealer;
-		/// <summary>The dealer's retails.</summary>
 		public Retail[] Retails;
-		/// <summary>The customers with an account.</summary>
 		public Customer[] Customers;
-		/// <summary>Application the updater knows.</summary>
 		public string Application = "";
-		/// <summary>Newest version of that application.</summary>
 		public string LatestVersion = "";
-		/// <summary>True when the newest version must be installed.</summary>
 		public bool MandatoryUpdate;
-		/// <summary>Update offered to older versions.</summary>
 		public fenvavik.UpdaterWebServices.UpdaterService.Version Update;
 
 		/// <summary>

@@ -9,11 +9,8 @@ namespace fenvavik.UpdaterWebServices.UpdaterService
 	/// </summary>
 	public class Version
 	{
-		/// <summary>Message shown to the user.</summary>
 		public string Missatge = "";
-		/// <summary>Download address, ending with its separator.</summary>
 		public string Ruta = "";
-		/// <summary>File to download.</summary>
 		public string Fitxer = "";
 	}
 }

@@ -14,9 +14,7 @@ namespace PrintModule
 	/// </summary>
 	public class PrintLayout
 	{
-		/// <summary>Font name.</summary>
 		public string FontName = "Arial";
-		/// <summary>Font size in points.</summary>
 		public float FontSize = 10;
 	}
 

@@ -41,7 +41,9 @@ namespace fenvavik.Catalog
 			m_oCatalog.OnDownloadTemplateEnd += new WebCatalogManager.OnDownloadTemplateEnded(m_oCatalog_OnDownloadTemplateEnd);
 		}
 
-		/// <summary>Starts the download, with the catalogue's texts.</summary>
+		/// <summary>
+		/// Starts the download, with the catalogue's texts.
+		/// </summary>
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);

@@ -17,14 +17,10 @@ namespace fenvavik.Catalog
 	/// </summary>
 	public class WebCatalogManager
 	{
-		/// <summary>Progress (percent) of the download (product is the file) or of the update (product is its PRPRODUCTS row).</summary>
 		public delegate void OnDownloadingProducts(int iProgress, Object product);
-		/// <summary>The template download of prod has ended, with or without error.</summary>
 		public delegate void OnDownloadTemplateEnded(bool error, Product prod);
 
-		/// <summary>Raised as the download and the update go on.</summary>
 		public event OnDownloadingProducts OnDownloadProducts;
-		/// <summary>Raised when a template download ends.</summary>
 		public event OnDownloadTemplateEnded OnDownloadTemplateEnd;
 
 		private CatalogConfig m_oConfig;
@@ -45,14 +41,12 @@ namespace fenvavik.Catalog
 			m_sDataFolder = dataFolder;
 		}
 
-		/// <summary>The template download dialog.</summary>
 		public DownloadTemplate FormDownload
 		{
 			get { return m_frmDownload; }
 			set { m_frmDownload = value; }
 		}
 
-		/// <summary>Texts of the template download dialog.</summary>
 		public WebCatalogManagerLocalization Locale
 		{
 			get { return m_oLocale; }
@@ -170,19 +164,25 @@ namespace fenvavik.Catalog
 			m_bd.DoNonQuery("UPDATE PRPRODUCTS SET ToDownload = ?", true);
 		}
 
-		/// <summary>Tells whether the album's template has to be downloaded, and prepares its download.</summary>
+		/// <summary>
+		/// Tells whether the album's template has to be downloaded, and prepares its download.
+		/// </summary>
 		public bool DownloadTemplate(Album album)
 		{
 			return prepareTemplate(album);
 		}
 
-		/// <summary>Tells whether the gift's template has to be downloaded, and prepares its download.</summary>
+		/// <summary>
+		/// Tells whether the gift's template has to be downloaded, and prepares its download.
+		/// </summary>
 		public bool DownloadTemplate(Gift gift)
 		{
 			return prepareTemplate(gift);
 		}
 
-		/// <summary>Tells whether the composition's template has to be downloaded, and prepares its download.</summary>
+		/// <summary>
+		/// Tells whether the composition's template has to be downloaded, and prepares its download.
+		/// </summary>
 		public bool DownloadTemplate(Composition composition)
 		{
 			return prepareTemplate(composition);

@@ -13,9 +13,7 @@ namespace fenvavik.Catalog
 	/// </summary>
 	public class iDeskDownloadCatalog : Form
 	{
-		/// <summary>The catalogue is downloaded and the products updated.</summary>
 		public delegate void delegateCatalogDownloadEnd();
-		/// <summary>Raised when the catalogue is downloaded and the products updated.</summary>
 		public event delegateCatalogDownloadEnd CatalogDownloadEnd;
 
 		private WebCatalogManager m_oCatalog;
@@ -58,13 +56,14 @@ namespace fenvavik.Catalog
 			m_oCatalog.OnDownloadProducts += new WebCatalogManager.OnDownloadingProducts(m_oCatalog_OnDownloadProducts);
 		}
 
-		/// <summary>True when the last download and update went well.</summary>
 		public bool DownloadOK
 		{
 			get { return m_bDownloadOK; }
 		}
 
-		/// <summary>Starts the download.</summary>
+		/// <summary>
+		/// Starts the download.
+		/// </summary>
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);

@@ -12,18 +12,12 @@ namespace fenvavik.EmbeddedNavigator
 	/// </summary>
 	public class EmbeddedNavigatorControler : UserControl
 	{
-		/// <summary>Handler of documentComplete.</summary>
 		public delegate void DocumentCompleteHandler(string url);
-		/// <summary>Handler of closing.</summary>
 		public delegate void ClosingHandler(CancelEventArgs e);
 
-		/// <summary>A page has loaded, or timed out.</summary>
 		public event DocumentCompleteHandler documentComplete;
-		/// <summary>The screen is about to be hidden; it stays when the handler cancels.</summary>
 		public event ClosingHandler closing;
-		/// <summary>The first button was clicked.</summary>
 		public event EventHandler button1Clicked;
-		/// <summary>The cancel button was clicked.</summary>
 		public event EventHandler CancelarTPV;
 
 		private Browser.WebBrowser m_oBrowser;
@@ -69,13 +63,11 @@ namespace fenvavik.EmbeddedNavigator
 			Localization = localization;
 		}
 
-		/// <summary>The screen.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Texts of the buttons.</summary>
 		public EmbeddedNavigatorLocalization Localization
 		{
 			get { return m_oLocalization; }
@@ -87,32 +79,27 @@ namespace fenvavik.EmbeddedNavigator
 			}
 		}
 
-		/// <summary>Address of the page.</summary>
 		public string Url
 		{
 			get { return m_sUrl; }
 			set { m_sUrl = value; }
 		}
 
-		/// <summary>Query added to the address ("a=1&amp;b=2", or "").</summary>
 		public string GetParameters
 		{
 			set { m_sGetParameters = value; }
 		}
 
-		/// <summary>Form posted to the page ("a=1&amp;b=2", or "" to post nothing).</summary>
 		public string PostParameters
 		{
 			set { m_sPostParameters = value; }
 		}
 
-		/// <summary>Shows or hides the cancel button.</summary>
 		public bool CancelButtonVisible
 		{
 			set { m_btnCancel.Visible = value; }
 		}
 
-		/// <summary>True when the last page did not load within the time-out.</summary>
 		public bool BrowserTimeOut
 		{
 			get { return m_bTimeOut; }
@@ -135,14 +122,18 @@ namespace fenvavik.EmbeddedNavigator
 			m_oBrowser.Navigate(sUrl, aPost);
 		}
 
-		/// <summary>Shows the screen.</summary>
+		/// <summary>
+		/// Shows the screen.
+		/// </summary>
 		public void show()
 		{
 			Show();
 			BringToFront();
 		}
 
-		/// <summary>Hides the screen unless a closing handler cancels.</summary>
+		/// <summary>
+		/// Hides the screen unless a closing handler cancels.
+		/// </summary>
 		public void hide()
 		{
 			CancelEventArgs e = new CancelEventArgs();

@@ -6,19 +6,12 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class Dealer
 	{
-		/// <summary>Dealer id (the configuration's DealerId).</summary>
 		public int DealerInternalID;
-		/// <summary>Laboratory of the dealer.</summary>
 		public int IdLaboratory;
-		/// <summary>Name.</summary>
 		public string DealerName;
-		/// <summary>Promotion page shown at the start.</summary>
 		public string DealerPromoURL;
-		/// <summary>Delivery methods.</summary>
 		public DeliveryMethod[] DeliveryMethodList;
-		/// <summary>Payment methods.</summary>
 		public PaymentMethod[] PaymentMethodList;
-		/// <summary>Pick points.</summary>
 		public PickPoint[] PickPointList;
 	}
 }

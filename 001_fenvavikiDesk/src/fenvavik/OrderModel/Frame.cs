@@ -5,11 +5,8 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class Frame
 	{
-		/// <summary>Frame id within the order.</summary>
 		public int FrameID;
-		/// <summary>Order the frame belongs to.</summary>
 		public int OrderID;
-		/// <summary>File name of the picture in the order folder.</summary>
 		public string ImageID;
 	}
 }

@@ -5,9 +5,7 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class FramesJob
 	{
-		/// <summary>Frame used (Frame.FrameID).</summary>
 		public int FrameInternalID;
-		/// <summary>Copies of the frame in the job.</summary>
 		public int Copies;
 	}
 }

@@ -6,19 +6,12 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class Laboratory
 	{
-		/// <summary>Laboratory id.</summary>
 		public int IdLaboratory;
-		/// <summary>Name.</summary>
 		public string LaboratoryName;
-		/// <summary>Word that encrypts the pictures (null: no encryption).</summary>
 		public string LaboratoryCryptWord;
-		/// <summary>FTP server of the orders.</summary>
 		public string LaboratoryFtpAddress;
-		/// <summary>FTP user.</summary>
 		public string LaboratoryFtpUser;
-		/// <summary>FTP password.</summary>
 		public string LaboratoryFtpPassword;
-		/// <summary>FTP port.</summary>
 		public int LaboratoryPort;
 	}
 }

@@ -5,15 +5,10 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class PickPoint
 	{
-		/// <summary>Id.</summary>
 		public int PickPointID;
-		/// <summary>Dealer.</summary>
 		public int DealerID;
-		/// <summary>Name shown.</summary>
 		public string PickPointName;
-		/// <summary>Address.</summary>
 		public string PickPointAddress;
-		/// <summary>Cost added to the order.</summary>
 		public double PickPointCost;
 	}
 }

@@ -5,13 +5,9 @@ namespace fenvavik.OrderModel
 	/// </summary>
 	public class Retail
 	{
-		/// <summary>Internal id.</summary>
 		public int RetailInternalID;
-		/// <summary>Retail key (the configuration's RetailKey).</summary>
 		public string RetailKey;
-		/// <summary>Dealer of the retail.</summary>
 		public int DealerID;
-		/// <summary>Name.</summary>
 		public string RetailName;
 	}
 }

@@ -7,13 +7,9 @@ namespace fenvavik.ProductModel
 	/// </summary>
 	public class FolderStruct
 	{
-		/// <summary>Id.</summary>
 		public int IdFolder;
-		/// <summary>Name.</summary>
 		public string FolderName;
-		/// <summary>Current language code (upper case).</summary>
 		public string LangCode;
-		/// <summary>Texts per language: ObjectLangCode by upper-case language code.</summary>
 		public Hashtable LangsHash;
 	}
 }

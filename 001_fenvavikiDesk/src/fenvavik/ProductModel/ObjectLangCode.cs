@@ -6,13 +6,9 @@ namespace fenvavik.ProductModel
 	/// </summary>
 	public class ObjectLangCode
 	{
-		/// <summary>Product (IDProducto) or collection (IdFolder).</summary>
 		public int IDObject;
-		/// <summary>Language code.</summary>
 		public string LangCode;
-		/// <summary>Name.</summary>
 		public string Name;
-		/// <summary>Description.</summary>
 		public string Description;
 	}
 }

@@ -5,7 +5,6 @@ namespace fenvavik.ProductModel
 	/// </summary>
 	public class ProductAdjust
 	{
-		/// <summary>"FILL" or "BESTFIT".</summary>
 		public string Adjust;
 
 		/// <summary>

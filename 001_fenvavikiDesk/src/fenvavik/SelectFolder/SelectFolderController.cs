@@ -15,9 +15,7 @@ namespace fenvavik.SelectFolder
 	/// </summary>
 	public class SelectFolderController : UserControl
 	{
-		/// <summary>Continue clicked.</summary>
 		public event EventHandler OnRight1Click;
-		/// <summary>Back clicked.</summary>
 		public event EventHandler OnRight2Click;
 
 		private SelectFolderLocalization m_oLocales;
@@ -98,13 +96,11 @@ namespace fenvavik.SelectFolder
 			return btn;
 		}
 
-		/// <summary>The screen.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Texts of the screen.</summary>
 		public SelectFolderLocalization Locales
 		{
 			get { return m_oLocales; }
@@ -123,7 +119,6 @@ namespace fenvavik.SelectFolder
 			}
 		}
 
-		/// <summary>Folder shown first; fills the tree and shows its pictures.</summary>
 		public string InitialPath
 		{
 			set
@@ -134,13 +129,11 @@ namespace fenvavik.SelectFolder
 			}
 		}
 
-		/// <summary>Folder whose pictures are shown.</summary>
 		public string LastSelectedPath
 		{
 			get { return m_sFolder; }
 		}
 
-		/// <summary>Whether continue may be clicked.</summary>
 		public bool EnableContinue
 		{
 			set { m_btnRight1.Enabled = value; }
@@ -271,7 +264,9 @@ namespace fenvavik.SelectFolder
 				thumbs[i] = m_htThumbs[paths[i]] == null ? null : new Bitmap((Bitmap)m_htThumbs[paths[i]]);
 		}
 
-		/// <summary>Leaves every chosen picture (also the handler of its button).</summary>
+		/// <summary>
+		/// Leaves every chosen picture (also the handler of its button).
+		/// </summary>
 		public void ClearAll(object sender, EventArgs e)
 		{
 			m_alSelected.Clear();
@@ -279,7 +274,9 @@ namespace fenvavik.SelectFolder
 			m_oPictures.UnSelectAll(false);
 		}
 
-		/// <summary>Leaves every chosen picture.</summary>
+		/// <summary>
+		/// Leaves every chosen picture.
+		/// </summary>
 		public void ClearAll()
 		{
 			ClearAll(null, null);
@@ -295,7 +292,9 @@ namespace fenvavik.SelectFolder
 			ShowFolder(m_sFolder != "" ? m_sFolder : m_sInitialPath);
 		}
 
-		/// <summary>Stops making thumbnails.</summary>
+		/// <summary>
+		/// Stops making thumbnails.
+		/// </summary>
 		public void StopLoading()
 		{
 			m_oPictures.StopLoading();

@@ -5,7 +5,6 @@ namespace fenvavik.Splash
 	/// </summary>
 	public class SplashAppearance
 	{
-		/// <summary>Splash image file, in the splash images folder.</summary>
 		public string ImagePath = "";
 	}
 }

@@ -34,27 +34,32 @@ namespace fenvavik.Splash
 			m_oForm.Controls.Add(m_oText);
 		}
 
-		/// <summary>Shows the splash.</summary>
+		/// <summary>
+		/// Shows the splash.
+		/// </summary>
 		public void ShowSplash()
 		{
 			m_oForm.Show();
 			m_oForm.Refresh();
 		}
 
-		/// <summary>Hides the splash.</summary>
+		/// <summary>
+		/// Hides the splash.
+		/// </summary>
 		public void HideSplash()
 		{
 			m_oForm.Hide();
 		}
 
-		/// <summary>Shows a text on the splash.</summary>
+		/// <summary>
+		/// Shows a text on the splash.
+		/// </summary>
 		public void setText(string text)
 		{
 			m_oText.Text = text;
 			m_oForm.Refresh();
 		}
 
-		/// <summary>True while the splash is shown.</summary>
 		public bool Visible
 		{
 			get { return m_oForm.Visible; }

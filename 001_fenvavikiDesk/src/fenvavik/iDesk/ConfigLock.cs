@@ -5,9 +5,7 @@ namespace fenvavik.iDesk
 	/// </summary>
 	public class ConfigLock
 	{
-		/// <summary>Activation key of the kiosk.</summary>
 		public string ActivationKey = "";
-		/// <summary>Retail (shop) key.</summary>
 		public string RetailKey = "";
 	}
 }

@@ -9,31 +9,19 @@ namespace fenvavik.iDesk
 	/// </summary>
 	public enum enumSendMethods
 	{
-		/// <summary>Copy to a folder.</summary>
 		folder,
-		/// <summary>Upload by FTP.</summary>
 		ftp,
-		/// <summary>Upload by the second FTP client.</summary>
 		ftp2,
-		/// <summary>Upload by FTP, AES-encrypted.</summary>
 		ftp_encriptado_aes,
-		/// <summary>Upload over HTTPS.</summary>
 		HTTPS,
-		/// <summary>Upload by FTP over HTTPS.</summary>
 		ftp_https,
-		/// <summary>Burn on a CD.</summary>
 		CDROM,
-		/// <summary>Print.</summary>
 		PRINT,
-		/// <summary>Write a PDF.</summary>
 		PDF,
-		/// <summary>Same as ftp.</summary>
 		[XmlIgnore]
 		FTP = ftp,
-		/// <summary>Same as folder.</summary>
 		[XmlIgnore]
 		FOLDER = folder,
-		/// <summary>Same as CDROM: the output screen burns a CD or copies to a folder.</summary>
 		[XmlIgnore]
 		FolderBurnCD = CDROM
 	}

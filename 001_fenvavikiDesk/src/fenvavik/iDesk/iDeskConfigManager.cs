@@ -7,7 +7,9 @@ namespace fenvavik.iDesk
 	/// </summary>
 	public class iDeskConfigManager
 	{
-		/// <summary>Reads the configuration file.</summary>
+		/// <summary>
+		/// Reads the configuration file.
+		/// </summary>
 		public static Config load(string path, string password, bool bCrypt)
 		{
 			if (bCrypt)
@@ -15,7 +17,9 @@ namespace fenvavik.iDesk
 			return (Config)ConfigManager.Load(path, typeof(Config));
 		}
 
-		/// <summary>Reads the lock file.</summary>
+		/// <summary>
+		/// Reads the lock file.
+		/// </summary>
 		public static ConfigLock loadLock(string path, string password, bool bCrypt)
 		{
 			if (bCrypt)
@@ -23,7 +27,9 @@ namespace fenvavik.iDesk
 			return (ConfigLock)ConfigManager.Load(path, typeof(ConfigLock));
 		}
 
-		/// <summary>Writes the configuration file.</summary>
+		/// <summary>
+		/// Writes the configuration file.
+		/// </summary>
 		public static void save(Config cfg, string path, string password, bool bCrypt)
 		{
 			if (bCrypt)
@@ -32,7 +38,9 @@ namespace fenvavik.iDesk
 				ConfigManager.Save(path, cfg);
 		}
 
-		/// <summary>Writes the lock file.</summary>
+		/// <summary>
+		/// Writes the lock file.
+		/// </summary>
 		public static void saveLock(ConfigLock lck, string path, string password, bool bCrypt)
 		{
 			if (bCrypt)

@@ -5,7 +5,6 @@ namespace fenvavik.iDesk
 	/// </summary>
 	public class iDeskMessageBoxAppearance
 	{
-		/// <summary>Background image file, in the message-box images folder.</summary>
 		public string BackgroundImage = "";
 	}
 }

@@ -16,11 +16,8 @@ namespace fenvavik.iDeskCart
 	/// </summary>
 	public class iDeskCartControler : UserControl
 	{
-		/// <summary>Raised by "next".</summary>
 		public event EventHandler ButtonRight1Click;
-		/// <summary>Raised by "cancel" or "back".</summary>
 		public event EventHandler ButtonRight2Click;
-		/// <summary>Raised by "check" with the typed login and password.</summary>
 		public event OnCheckLogPass CheckLoginPassword;
 
 		private const int NAME = 0, SURNAME = 1, PHONE = 2, MOBILE = 3, EMAIL = 4, ADDRESS = 5, CITY = 6, POSTAL = 7,
@@ -102,25 +99,21 @@ namespace fenvavik.iDeskCart
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Login typed.</summary>
 		public string Login
 		{
 			get { return m_aFields[USER].Text; }
 		}
 
-		/// <summary>Password typed.</summary>
 		public string Password
 		{
 			get { return m_aFields[PASS].Text; }
 		}
 
-		/// <summary>The dealer whose pick points, delivery and payment methods are offered.</summary>
 		public Dealer Dealer
 		{
 			set
@@ -186,7 +179,6 @@ namespace fenvavik.iDeskCart
 			}
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskCartLocalization Locales
 		{
 			get { return m_oLocales; }
@@ -217,25 +209,33 @@ namespace fenvavik.iDeskCart
 
 		#region Checks
 
-		/// <summary>True when name, surname and telephone are typed.</summary>
+		/// <summary>
+		/// True when name, surname and telephone are typed.
+		/// </summary>
 		public bool checkCustomerData()
 		{
 			return Required(new int[] { NAME, SURNAME, PHONE });
 		}
 
-		/// <summary>True unless other billing data is asked for and company or NIF is missing.</summary>
+		/// <summary>
+		/// True unless other billing data is asked for and company or NIF is missing.
+		/// </summary>
 		public bool checkBillingData()
 		{
 			return !m_oBilling.Checked || Required(new int[] { COMPANY, NIF });
 		}
 
-		/// <summary>True unless the order is picked up and no pick point is chosen.</summary>
+		/// <summary>
+		/// True unless the order is picked up and no pick point is chosen.
+		/// </summary>
 		public bool checkPickpointSelected()
 		{
 			return !m_oPick.Checked || m_oPickPoint.SelectedIndex >= 0;
 		}
 
-		/// <summary>True unless the order is delivered and address, city or postal code is missing.</summary>
+		/// <summary>
+		/// True unless the order is delivered and address, city or postal code is missing.
+		/// </summary>
 		public bool checkAddressData()
 		{
 			return !m_oSend.Checked || Required(new int[] { ADDRESS, CITY, POSTAL });
@@ -261,27 +261,35 @@ namespace fenvavik.iDeskCart
 
 		#endregion
 
-		/// <summary>Shows a text under the form: in green when ok, in red when not.</summary>
+		/// <summary>
+		/// Shows a text under the form: in green when ok, in red when not.
+		/// </summary>
 		public void SetErrorText(string text, bool ok)
 		{
 			m_oError.Text = text;
 			m_oError.ForeColor = ok ? Color.DarkGreen : Color.Red;
 		}
 
-		/// <summary>Lets the customer change the payment method, or not.</summary>
+		/// <summary>
+		/// Lets the customer change the payment method, or not.
+		/// </summary>
 		public void SetComboPaymentMethodEnabled(bool enabled)
 		{
 			m_oPayment.Enabled = enabled;
 		}
 
-		/// <summary>Hides the help panels of delivery and payment (offline).</summary>
+		/// <summary>
+		/// Hides the help panels of delivery and payment (offline).
+		/// </summary>
 		public void HideInfoPanels23()
 		{
 			m_aInfo[1].Visible = false;
 			m_aInfo[2].Visible = false;
 		}
 
-		/// <summary>Shows the first payment method under the given name, with its instructions.</summary>
+		/// <summary>
+		/// Shows the first payment method under the given name, with its instructions.
+		/// </summary>
 		public void TraducirFormaPago(string description, string instructions)
 		{
 			if (m_oPayment.Items.Count == 0)
@@ -304,7 +312,9 @@ namespace fenvavik.iDeskCart
 				m_aFields[i].Text = aValues[i] == null ? "" : aValues[i];
 		}
 
-		/// <summary>Writes the delivery and payment choices into the order.</summary>
+		/// <summary>
+		/// Writes the delivery and payment choices into the order.
+		/// </summary>
 		private void Choice_Changed(object sender, EventArgs e)
 		{
 			if (m_bLoading || m_oOrder == null)

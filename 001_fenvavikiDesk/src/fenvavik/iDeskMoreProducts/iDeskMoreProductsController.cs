@@ -11,9 +11,7 @@ namespace fenvavik.iDeskMoreProducts
 	/// </summary>
 	public class iDeskMoreProductsController : UserControl
 	{
-		/// <summary>Raised by "add another product".</summary>
 		public event EventHandler AddMoreClick;
-		/// <summary>Raised by "finish the order".</summary>
 		public event EventHandler FinishClick;
 
 		private iDeskMoreProductsLocalization m_oLocales;
@@ -54,19 +52,16 @@ namespace fenvavik.iDeskMoreProducts
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Shows or hides "add another product".</summary>
 		public bool VisibleAddMore
 		{
 			set { m_oAddMore.Visible = value; }
 		}
 
-		/// <summary>The order whose products are listed.</summary>
 		public Order Order
 		{
 			set
@@ -76,7 +71,6 @@ namespace fenvavik.iDeskMoreProducts
 			}
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskMoreProductsLocalization Locales
 		{
 			get { return m_oLocales; }

@@ -5,9 +5,7 @@ namespace fenvavik.iDeskOrderOutput
 	/// </summary>
 	public enum OutputTypes
 	{
-		/// <summary>Burned to a CD.</summary>
 		CDRom,
-		/// <summary>Copied to a folder.</summary>
 		Folder
 	}
 }

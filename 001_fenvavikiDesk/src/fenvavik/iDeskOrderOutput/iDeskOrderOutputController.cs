@@ -10,11 +10,8 @@ namespace fenvavik.iDeskOrderOutput
 	/// </summary>
 	public class iDeskOrderOutputController : UserControl
 	{
-		/// <summary>Raised by "save to CD" (selected is then CDRom).</summary>
 		public event EventHandler SaveCDClick;
-		/// <summary>Raised by "save to folder" (selected is then Folder).</summary>
 		public event EventHandler SaveFolderClick;
-		/// <summary>Raised by "back".</summary>
 		public event EventHandler GoBackClick;
 
 		private OutputTypes m_eSelected = OutputTypes.CDRom;
@@ -46,7 +43,6 @@ namespace fenvavik.iDeskOrderOutput
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
@@ -61,13 +57,11 @@ namespace fenvavik.iDeskOrderOutput
 			Hide();
 		}
 
-		/// <summary>The output the customer chose last.</summary>
 		public OutputTypes selected
 		{
 			get { return m_eSelected; }
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskOrderOutputLocalization Locales
 		{
 			get { return m_oLocales; }

@@ -23,11 +23,8 @@ namespace fenvavik.iDeskPrint
 	/// </summary>
 	public class iDeskPrintController : UserControl
 	{
-		/// <summary>Raised by "accept" when the order holds copies.</summary>
 		public event EventHandler ButtonRight1;
-		/// <summary>Raised by "cancel".</summary>
 		public event EventHandler ButtonRight2;
-		/// <summary>Raised while the pictures are prepared.</summary>
 		public event OnSetImageProgress SetImageProgress;
 
 		private iDeskPrintLocalization m_oLocales;
@@ -103,19 +100,16 @@ namespace fenvavik.iDeskPrint
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Price tiers of each product (product code → Price[]).</summary>
 		public Hashtable Prices
 		{
 			set { m_oPrices = value; }
 		}
 
-		/// <summary>The print sizes (product code → Print), offered in their Orden.</summary>
 		public Hashtable Prints
 		{
 			set
@@ -129,7 +123,6 @@ namespace fenvavik.iDeskPrint
 			}
 		}
 
-		/// <summary>The adjusts offered; the first is the adjust of new prints.</summary>
 		public ProductAdjust[] Adjust
 		{
 			set
@@ -158,7 +151,6 @@ namespace fenvavik.iDeskPrint
 			}
 		}
 
-		/// <summary>The chosen pictures (number → ImageDisplayInfo).</summary>
 		public Hashtable Images
 		{
 			set
@@ -222,7 +214,6 @@ namespace fenvavik.iDeskPrint
 			}
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskPrintLocalization Localization
 		{
 			get { return m_oLocales; }
@@ -430,7 +421,9 @@ namespace fenvavik.iDeskPrint
 			return aKeys;
 		}
 
-		/// <summary>The chosen lines; when none, says so and answers an empty list.</summary>
+		/// <summary>
+		/// The chosen lines; when none, says so and answers an empty list.
+		/// </summary>
 		private ArrayList SelectedLines()
 		{
 			ArrayList aLines = new ArrayList();
@@ -498,7 +491,9 @@ namespace fenvavik.iDeskPrint
 
 		#endregion
 
-		/// <summary>Copies of one picture at one size and adjust.</summary>
+		/// <summary>
+		/// Copies of one picture at one size and adjust.
+		/// </summary>
 		private class PrintLine
 		{
 			public ImageDisplayInfo Image;
@@ -516,7 +511,9 @@ namespace fenvavik.iDeskPrint
 			}
 		}
 
-		/// <summary>An entry of a list: a value and the text shown.</summary>
+		/// <summary>
+		/// An entry of a list: a value and the text shown.
+		/// </summary>
 		private class Item
 		{
 			public object Value;

@@ -14,9 +14,7 @@ namespace fenvavik.iDeskPrintProduct
 	/// </summary>
 	public class iDeskPrintProductController : UserControl
 	{
-		/// <summary>Raised by "accept" once a size is chosen.</summary>
 		public event EventHandler ButtonRight1;
-		/// <summary>Raised by "cancel".</summary>
 		public event EventHandler ButtonRight2;
 
 		private iDeskPrintProductLocalization m_oLocales;
@@ -62,19 +60,16 @@ namespace fenvavik.iDeskPrintProduct
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Price tiers of each product (product code → Price[]).</summary>
 		public Hashtable Prices
 		{
 			set { m_oPrices = value; }
 		}
 
-		/// <summary>The print sizes (product code → Print), listed in their Orden.</summary>
 		public Hashtable Prints
 		{
 			set
@@ -88,7 +83,6 @@ namespace fenvavik.iDeskPrintProduct
 			}
 		}
 
-		/// <summary>The order the prints are for.</summary>
 		public Order Order
 		{
 			set { m_oOrder = value; }
@@ -103,7 +97,6 @@ namespace fenvavik.iDeskPrintProduct
 			set { m_aAdjust = value; }
 		}
 
-		/// <summary>The size chosen, or null.</summary>
 		public Print SelectedProduct
 		{
 			get
@@ -113,7 +106,6 @@ namespace fenvavik.iDeskPrintProduct
 			}
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskPrintProductLocalization Locales
 		{
 			get { return m_oLocales; }
@@ -132,14 +124,18 @@ namespace fenvavik.iDeskPrintProduct
 			}
 		}
 
-		/// <summary>Leaves no size chosen (and "accept" disabled).</summary>
+		/// <summary>
+		/// Leaves no size chosen (and "accept" disabled).
+		/// </summary>
 		public void UnselectAll()
 		{
 			m_oProducts.ClearSelected();
 			m_oAccept.Enabled = false;
 		}
 
-		/// <summary>The name of a paper surface (2..15), or the "other" text.</summary>
+		/// <summary>
+		/// The name of a paper surface (2..15), or the "other" text.
+		/// </summary>
 		private string PaperName(int surface)
 		{
 			string[] aNames = new string[] { m_oLocales.LocalePaperMate, m_oLocales.LocalePaperSemimate, m_oLocales.LocalePaperBrillo,

@@ -4,10 +4,8 @@ using fenvavik.utils.MultiLanguage;
 
 namespace fenvavik.iDeskSelectModule
 {
-	/// <summary>Handler of LangChanged: the code of the language chosen.</summary>
 	public delegate void OnLangChange(string newLangCode);
 
-	/// <summary>Handler of HelpClick.</summary>
 	public delegate void OnHelp(HelpSection hs);
 
 	/// <summary>
@@ -15,7 +13,6 @@ namespace fenvavik.iDeskSelectModule
 	/// </summary>
 	public enum HelpSection
 	{
-		/// <summary>The module choice.</summary>
 		SelectModule
 	}
 
@@ -25,19 +22,12 @@ namespace fenvavik.iDeskSelectModule
 	/// </summary>
 	public class iDeskSelectModuleController : UserControl
 	{
-		/// <summary>Prints chosen.</summary>
 		public event EventHandler CopiasButtonClick;
-		/// <summary>Albums, gifts and compositions chosen.</summary>
 		public event EventHandler OthersButtonClick;
-		/// <summary>A language chosen in the list.</summary>
 		public event OnLangChange LangChanged;
-		/// <summary>Open a saved project chosen.</summary>
 		public event EventHandler OpenAlbumClick;
-		/// <summary>The order queue chosen.</summary>
 		public event EventHandler ViewOrdersClick;
-		/// <summary>Back chosen.</summary>
 		public event EventHandler ViewGoBackClick;
-		/// <summary>Help asked.</summary>
 		public event OnHelp HelpClick;
 
 		private iDeskSelectModuleLocalization m_oLocalization;
@@ -101,13 +91,11 @@ namespace fenvavik.iDeskSelectModule
 			return btn;
 		}
 
-		/// <summary>The screen.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Texts of the screen.</summary>
 		public iDeskSelectModuleLocalization Localization
 		{
 			get { return m_oLocalization; }
@@ -126,7 +114,6 @@ namespace fenvavik.iDeskSelectModule
 			}
 		}
 
-		/// <summary>The languages offered in the list.</summary>
 		public LanguageDescription[] LanguageDescriptions
 		{
 			set
@@ -140,7 +127,6 @@ namespace fenvavik.iDeskSelectModule
 			}
 		}
 
-		/// <summary>Code of the language shown as chosen; raises no LangChanged.</summary>
 		public string CurrentLang
 		{
 			set
@@ -155,31 +141,26 @@ namespace fenvavik.iDeskSelectModule
 			}
 		}
 
-		/// <summary>Greys out the prints button.</summary>
 		public bool DisableCopias
 		{
 			set { m_btnCopias.Enabled = !value; }
 		}
 
-		/// <summary>Shows the prints button.</summary>
 		public bool VisibleCopias
 		{
 			set { m_btnCopias.Visible = value; }
 		}
 
-		/// <summary>Shows the albums, gifts and compositions button.</summary>
 		public bool VisibleAlbums
 		{
 			set { m_btnOthers.Visible = value; }
 		}
 
-		/// <summary>Shows the open project button.</summary>
 		public bool VisibleLoadAlbum
 		{
 			set { m_btnLoadAlbum.Visible = value; }
 		}
 
-		/// <summary>Shows the back button.</summary>
 		public bool VisibleGoBack
 		{
 			set { m_btnGoBack.Visible = value; }

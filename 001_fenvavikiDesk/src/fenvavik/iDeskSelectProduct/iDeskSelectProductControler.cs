@@ -14,11 +14,8 @@ namespace fenvavik.iDeskSelectProduct
 	/// </summary>
 	public class iDeskSelectProductControler : UserControl
 	{
-		/// <summary>Continue clicked.</summary>
 		public event EventHandler ClickButtonRight1;
-		/// <summary>Back clicked.</summary>
 		public event EventHandler ClickButtonRight2;
-		/// <summary>A node of the tree chosen.</summary>
 		public event EventHandler AfterSelectNode;
 
 		private iDeskSelectProductLocalization m_oLocales;
@@ -98,19 +95,16 @@ namespace fenvavik.iDeskSelectProduct
 			return lbl;
 		}
 
-		/// <summary>The screen.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>The view of the tree (its node captions).</summary>
 		public iDeskSelectProductControler View
 		{
 			get { return this; }
 		}
 
-		/// <summary>Texts of the screen.</summary>
 		public iDeskSelectProductLocalization Locales
 		{
 			get { return m_oLocales; }
@@ -129,61 +123,72 @@ namespace fenvavik.iDeskSelectProduct
 			}
 		}
 
-		/// <summary>Caption of the albums node.</summary>
 		public string LocaleTreeNodeAlbum
 		{
 			set { m_oAlbumNode.Text = value; }
 		}
 
-		/// <summary>Caption of the compositions node.</summary>
 		public string LocaleTreeNodeComposition
 		{
 			set { m_oCompositionNode.Text = value; }
 		}
 
-		/// <summary>Caption of the gifts node.</summary>
 		public string LocaleTreeNodeGift
 		{
 			set { m_oGiftNode.Text = value; }
 		}
 
-		/// <summary>Removes the albums node.</summary>
+		/// <summary>
+		/// Removes the albums node.
+		/// </summary>
 		public void removeAlbumNode()
 		{
 			m_oAlbumNode.Remove();
 		}
 
-		/// <summary>Removes the gifts node.</summary>
+		/// <summary>
+		/// Removes the gifts node.
+		/// </summary>
 		public void removeGiftNode()
 		{
 			m_oGiftNode.Remove();
 		}
 
-		/// <summary>Removes the compositions node.</summary>
+		/// <summary>
+		/// Removes the compositions node.
+		/// </summary>
 		public void removeCompositionNode()
 		{
 			m_oCompositionNode.Remove();
 		}
 
-		/// <summary>Lists the albums under their node; the collection is not shown.</summary>
+		/// <summary>
+		/// Lists the albums under their node; the collection is not shown.
+		/// </summary>
 		public void setAlbumList(FolderStruct folder, Album[] albums)
 		{
 			AddProducts(m_oAlbumNode, albums, -1);
 		}
 
-		/// <summary>Lists the gifts under their node.</summary>
+		/// <summary>
+		/// Lists the gifts under their node.
+		/// </summary>
 		public void setGiftList(Gift[] gifts)
 		{
 			AddProducts(m_oGiftNode, gifts, -1);
 		}
 
-		/// <summary>Lists the compositions under their node.</summary>
+		/// <summary>
+		/// Lists the compositions under their node.
+		/// </summary>
 		public void setCompositionList(Composition[] compositions)
 		{
 			AddProducts(m_oCompositionNode, compositions, -1);
 		}
 
-		/// <summary>Opens every node.</summary>
+		/// <summary>
+		/// Opens every node.
+		/// </summary>
 		public void ExpandAll()
 		{
 			m_oTree.ExpandAll();
@@ -251,7 +256,9 @@ namespace fenvavik.iDeskSelectProduct
 			}
 		}
 
-		/// <summary>The name in the language, else the name given.</summary>
+		/// <summary>
+		/// The name in the language, else the name given.
+		/// </summary>
 		private static string Caption(string name, Hashtable langs, string langCode)
 		{
 			if (langs != null && langCode != null && langs[langCode] != null)
@@ -259,19 +266,16 @@ namespace fenvavik.iDeskSelectProduct
 			return name;
 		}
 
-		/// <summary>The album chosen, or null.</summary>
 		public Album Album
 		{
 			get { return Selected as Album; }
 		}
 
-		/// <summary>The gift chosen, or null.</summary>
 		public Gift Gift
 		{
 			get { return Selected as Gift; }
 		}
 
-		/// <summary>The composition chosen, or null.</summary>
 		public Composition Composition
 		{
 			get { return Selected as Composition; }
@@ -282,7 +286,6 @@ namespace fenvavik.iDeskSelectProduct
 			get { return m_oTree.SelectedNode == null ? null : m_oTree.SelectedNode.Tag; }
 		}
 
-		/// <summary>Whether continue may be clicked.</summary>
 		public bool EnableContinue
 		{
 			get { return m_bEnableContinue; }
@@ -293,19 +296,16 @@ namespace fenvavik.iDeskSelectProduct
 			}
 		}
 
-		/// <summary>Whether back may be clicked.</summary>
 		public bool EnableGoBack
 		{
 			set { m_btnRight2.Enabled = value; }
 		}
 
-		/// <summary>Whether a product may be chosen.</summary>
 		public bool EnableSelect
 		{
 			set { m_oTree.Enabled = value; }
 		}
 
-		/// <summary>Shows that the chosen product's template is still to be downloaded.</summary>
 		public bool VisibleDownloadTemplateMessage
 		{
 			set { m_lblPending.Visible = value; }

@@ -11,11 +11,8 @@ namespace fenvavik.iDeskSummary
 	/// </summary>
 	public class iDeskSummaryControler : UserControl
 	{
-		/// <summary>Raised by "finish".</summary>
 		public event EventHandler ButtonRight1;
-		/// <summary>Raised by "back".</summary>
 		public event EventHandler ButtonRight2;
-		/// <summary>Raised by "print".</summary>
 		public event EventHandler ButtonRight3;
 
 		private iDeskSummaryLocalization m_oLocales;
@@ -63,25 +60,21 @@ namespace fenvavik.iDeskSummary
 			Visible = false;
 		}
 
-		/// <summary>The screen, added to the main window.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Shows or hides the project name.</summary>
 		public bool ProjectPanelVisible
 		{
 			set { m_oProject.Visible = value; }
 		}
 
-		/// <summary>Shows or hides "print".</summary>
 		public bool PrintButtonVisible
 		{
 			set { m_oPrint.Visible = value; }
 		}
 
-		/// <summary>The order shown.</summary>
 		public Order Order
 		{
 			set
@@ -91,7 +84,6 @@ namespace fenvavik.iDeskSummary
 			}
 		}
 
-		/// <summary>The screen's texts; setting them relabels the screen.</summary>
 		public iDeskSummaryLocalization Locales
 		{
 			get { return m_oLocales; }

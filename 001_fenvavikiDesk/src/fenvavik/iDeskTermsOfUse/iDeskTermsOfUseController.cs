@@ -8,9 +8,7 @@ namespace fenvavik.iDeskTermsOfUse
 	/// </summary>
 	public class iDeskTermsOfUseController : UserControl
 	{
-		/// <summary>Accept clicked.</summary>
 		public event EventHandler ButtonRight1;
-		/// <summary>Cancel clicked.</summary>
 		public event EventHandler ButtonRight2;
 
 		private iDeskTermsOfUseLocalization m_oLocalization;
@@ -59,13 +57,11 @@ namespace fenvavik.iDeskTermsOfUse
 			Localization = localization;
 		}
 
-		/// <summary>The screen.</summary>
 		public Control Control
 		{
 			get { return this; }
 		}
 
-		/// <summary>Texts of the screen.</summary>
 		public iDeskTermsOfUseLocalization Localization
 		{
 			get { return m_oLocalization; }
@@ -79,7 +75,6 @@ namespace fenvavik.iDeskTermsOfUse
 			}
 		}
 
-		/// <summary>Text of the terms.</summary>
 		public string TermsOfUse
 		{
 			set { m_txtTerms.Text = value; }

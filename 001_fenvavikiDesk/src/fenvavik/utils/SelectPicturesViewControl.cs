@@ -11,36 +11,21 @@ namespace fenvavik.utils
 	/// </summary>
 	public class SelectPicturesViewControl : FlowLayoutPanel
 	{
-		/// <summary>Every thumbnail of Paths is made.</summary>
 		public event EventHandler OnAllPicturesLoaded;
 
-		/// <summary>How pictures are chosen.</summary>
 		public SelectPicturesSelectionMode SelectionMode = SelectPicturesSelectionMode.ALL;
-		/// <summary>Makes the thumbnails.</summary>
 		public ImageProcessing ImProc;
-		/// <summary>Codecs folder (System.Drawing needs none).</summary>
 		public string PathCodecs;
-		/// <summary>Back colour of a chosen picture.</summary>
 		public Color AppBackSelectionColor = Color.RoyalBlue;
-		/// <summary>Colour of the texts.</summary>
 		public Color AppInfoTextColor = Color.Black;
-		/// <summary>Frame colour of a chosen picture.</summary>
 		public Color AppLineSelectionColor = Color.Black;
-		/// <summary>Colour of the text shown while a thumbnail is made.</summary>
 		public Color AppNoPictureTextColor = Color.Black;
-		/// <summary>Frame colour of a picture.</summary>
 		public Color AppNormalPictureLineColor = Color.Gray;
-		/// <summary>Back colour of the chosen pictures' area.</summary>
 		public Color AppSelectedBackColor1 = Color.White;
-		/// <summary>Text colour of a chosen picture.</summary>
 		public Color AppSelectedBackTextColor = Color.White;
-		/// <summary>Line colour of a chosen picture.</summary>
 		public Color AppSelectedLineColor = Color.DarkGray;
-		/// <summary>Back colour of a picture.</summary>
 		public Color BackColor2 = Color.Gray;
-		/// <summary>Text shown while a thumbnail is made.</summary>
 		public string LocaleCargando = "";
-		/// <summary>Side of a thumbnail in pixels.</summary>
 		public int ThumbWidth = 128;
 
 		private string[] m_aPaths = new string[0];
@@ -60,7 +45,6 @@ namespace fenvavik.utils
 			m_oTimer.Tick += new EventHandler(Timer_Tick);
 		}
 
-		/// <summary>The picture files shown (null shows none); setting them starts making the thumbnails.</summary>
 		public string[] Paths
 		{
 			get { return m_aPaths; }
@@ -111,7 +95,9 @@ namespace fenvavik.utils
 			return m_aThumbs[i];
 		}
 
-		/// <summary>Whether picture i is chosen.</summary>
+		/// <summary>
+		/// Whether picture i is chosen.
+		/// </summary>
 		public bool IsSelected(int i)
 		{
 			return m_aSelected[i];
@@ -128,21 +114,27 @@ namespace fenvavik.utils
 			Controls[i].BackColor = selected ? AppBackSelectionColor : BackColor2;
 		}
 
-		/// <summary>Chooses every picture.</summary>
+		/// <summary>
+		/// Chooses every picture.
+		/// </summary>
 		public void SelectAll()
 		{
 			for (int i = 0; i < m_aPaths.Length; i++)
 				SetSelected(i, true);
 		}
 
-		/// <summary>Leaves every picture; notify is kept for callers.</summary>
+		/// <summary>
+		/// Leaves every picture; notify is kept for callers.
+		/// </summary>
 		public void UnSelectAll(bool notify)
 		{
 			for (int i = 0; i < m_aPaths.Length; i++)
 				SetSelected(i, false);
 		}
 
-		/// <summary>Stops making thumbnails.</summary>
+		/// <summary>
+		/// Stops making thumbnails.
+		/// </summary>
 		public void StopLoading()
 		{
 			m_oTimer.Stop();

@@ -10,7 +10,6 @@ namespace fenvavik.PRBDManager.Products
 	/// </summary>
 	public class ProductControl
 	{
-		/// <summary>The database.</summary>
 		protected AccessDatabase m_bd;
 
 		/// <summary>

@@ -8,7 +8,9 @@ namespace fenvavik.utils.NetConnection
 	/// </summary>
 	public class MachineUtils
 	{
-		/// <summary>The computer name.</summary>
+		/// <summary>
+		/// The computer name.
+		/// </summary>
 		public static string GetMachineName()
 		{
 			return Environment.MachineName;

@@ -16,20 +16,13 @@ namespace fenvavik.utils.SendOrder
 	/// </summary>
 	public class SendOrder : Form
 	{
-		/// <summary>Progress (percent) of the connection test.</summary>
 		public delegate void TestFTPProgressEventHandler(int percent);
-		/// <summary>The connection test failed.</summary>
 		public delegate void TestFTPErrorEventHandler(string message);
 
-		/// <summary>Raised when an order has been sent or has failed (not with the order service).</summary>
 		public event OrderSended OnOrderSended;
-		/// <summary>Raised when the upload of an order starts.</summary>
 		public event OrderSending OnOrderSending;
-		/// <summary>Raised when an order has been sent or has failed, with the order service (ftp2).</summary>
 		public event OrderSended OnOrderSendedFTP2;
-		/// <summary>Progress of ComprobarConexionFTP.</summary>
 		public event TestFTPProgressEventHandler TestFTPProgress;
-		/// <summary>Error of ComprobarConexionFTP.</summary>
 		public event TestFTPErrorEventHandler TestFTPError;
 
 		private const int RETRIES = 3;
@@ -125,20 +118,17 @@ namespace fenvavik.utils.SendOrder
 			m_oWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(m_oWorker_RunWorkerCompleted);
 		}
 
-		/// <summary>Texts of the window; HistorialDirectorios puts them on.</summary>
 		public SendOrderLocalization Locale
 		{
 			get { return m_oLocale; }
 			set { m_oLocale = value; }
 		}
 
-		/// <summary>Language code of the window.</summary>
 		public string Lang
 		{
 			set { m_sLang = value; }
 		}
 
-		/// <summary>Word of the laboratory's encryption.</summary>
 		public string InternalCryptWord
 		{
 			set { m_sCryptWord = value; }
@@ -223,7 +213,9 @@ namespace fenvavik.utils.SendOrder
 			return true;
 		}
 
-		/// <summary>Starts the upload of the pending orders.</summary>
+		/// <summary>
+		/// Starts the upload of the pending orders.
+		/// </summary>
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
@@ -231,7 +223,9 @@ namespace fenvavik.utils.SendOrder
 			startSending();
 		}
 
-		/// <summary>A window shown without owner is hidden, not closed, by its close box.</summary>
+		/// <summary>
+		/// A window shown without owner is hidden, not closed, by its close box.
+		/// </summary>
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			base.OnFormClosing(e);

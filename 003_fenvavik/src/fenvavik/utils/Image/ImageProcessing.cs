@@ -27,14 +27,18 @@ namespace fenvavik.utils.Image
 
         #region load and save
 
-        /// <summary>Loads an image file as an editable 32-bit image.</summary>
+        /// <summary>
+        /// Loads an image file as an editable 32-bit image.
+        /// </summary>
         public IRasterImage LoadImage(string path)
         {
             using (Bitmap b = LoadImageAsBitmap(path))
                 return new RasterImage(b);
         }
 
-        /// <summary>Loads an image file as a 32bppArgb bitmap; the file is not kept open.</summary>
+        /// <summary>
+        /// Loads an image file as a 32bppArgb bitmap; the file is not kept open.
+        /// </summary>
         public Bitmap LoadImageAsBitmap(string path)
         {
             using (FileStream fs = File.OpenRead(path))
@@ -47,13 +51,17 @@ namespace fenvavik.utils.Image
             }
         }
 
-        /// <summary>Millimetres to pixels at the given dpi, rounded.</summary>
+        /// <summary>
+        /// Millimetres to pixels at the given dpi, rounded.
+        /// </summary>
         public static Size CalculatePixelsStatic(int dpi, double widthMm, double heightMm)
         {
             return new Size((int)Math.Round(widthMm / 25.4 * dpi), (int)Math.Round(heightMm / 25.4 * dpi));
         }
 
-        /// <summary>Writes a JPEG with the given quality (0-100).</summary>
+        /// <summary>
+        /// Writes a JPEG with the given quality (0-100).
+        /// </summary>
         public static void SaveBitmapAsJpeg(Bitmap bmp, string path, int quality)
         {
             ImageCodecInfo jpeg = null;
@@ -67,13 +75,17 @@ namespace fenvavik.utils.Image
                 bmp.Save(fs, jpeg, ep);
         }
 
-        /// <summary>Writes a PNG (the path may have backslashes).</summary>
+        /// <summary>
+        /// Writes a PNG (the path may have backslashes).
+        /// </summary>
         public static void SaveBitmapAsPng(Bitmap bmp, string path)
         {
             bmp.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Png);
         }
 
-        /// <summary>Date the picture was taken (EXIF), else the file's last write time.</summary>
+        /// <summary>
+        /// Date the picture was taken (EXIF), else the file's last write time.
+        /// </summary>
         public DateTime ObtainDate(string file)
         {
             using (FileStream fs = File.OpenRead(file))
@@ -92,7 +104,9 @@ namespace fenvavik.utils.Image
             return File.GetLastWriteTime(file);
         }
 
-        /// <summary>Size and a short description of an image file; false when it can't be read.</summary>
+        /// <summary>
+        /// Size and a short description of an image file; false when it can't be read.
+        /// </summary>
         public bool GetImageInfo(string file, ref int width, ref int height, ref string info)
         {
             try
@@ -112,7 +126,9 @@ namespace fenvavik.utils.Image
             }
         }
 
-        /// <summary>Writes a copy of src whose longer side is at most maxSidePx, as JPEG.</summary>
+        /// <summary>
+        /// Writes a copy of src whose longer side is at most maxSidePx, as JPEG.
+        /// </summary>
         public void GenerateThumbnail(string src, string dst, int maxSidePx)
         {
             using (Bitmap b = LoadImageAsBitmap(src))
@@ -165,7 +181,9 @@ namespace fenvavik.utils.Image
             return (byte)(value < 0 ? 0 : (value > 255 ? 255 : value + 0.5));
         }
 
-        /// <summary>Maps every B, G and R value through its own table.</summary>
+        /// <summary>
+        /// Maps every B, G and R value through its own table.
+        /// </summary>
         private static void ApplyTables(IRasterImage img, byte[] redTable, byte[] greenTable, byte[] blueTable)
         {
             byte[] px = img.GetBits();
@@ -183,7 +201,9 @@ namespace fenvavik.utils.Image
             ApplyTables(img, table, table, table);
         }
 
-        /// <summary>Adds value * 255 / 1000 to each channel.</summary>
+        /// <summary>
+        /// Adds value * 255 / 1000 to each channel.
+        /// </summary>
         public void ChangeBrightness(int value, IRasterImage img)
         {
             byte[] t = new byte[256];
@@ -192,7 +212,9 @@ namespace fenvavik.utils.Image
             ApplyTable(img, t);
         }
 
-        /// <summary>Spreads (positive) or pulls together (negative) the values around mid-grey.</summary>
+        /// <summary>
+        /// Spreads (positive) or pulls together (negative) the values around mid-grey.
+        /// </summary>
         public void ChangeContrast(int value, IRasterImage img)
         {
             double f = value < 0 ? (1000 + value) / 1000.0 : 1000.0 / (1001 - value);
@@ -202,7 +224,9 @@ namespace fenvavik.utils.Image
             ApplyTable(img, t);
         }
 
-        /// <summary>Adds r, g and b to the red, green and blue values.</summary>
+        /// <summary>
+        /// Adds r, g and b to the red, green and blue values.
+        /// </summary>
         public void ChangeRGB(double r, double g, double b, IRasterImage img)
         {
             byte[] tr = new byte[256], tg = new byte[256], tb = new byte[256];
@@ -267,7 +291,9 @@ namespace fenvavik.utils.Image
             return Clamp(0.114 * px[index] + 0.587 * px[index + 1] + 0.299 * px[index + 2]);
         }
 
-        /// <summary>Moves each colour away from (positive) or towards (negative) its grey.</summary>
+        /// <summary>
+        /// Moves each colour away from (positive) or towards (negative) its grey.
+        /// </summary>
         public void SaturateImage(int value, IRasterImage img)
         {
             byte[] px = img.GetBits();
@@ -281,13 +307,17 @@ namespace fenvavik.utils.Image
             img.SetBits(px, img.Width, img.Height);
         }
 
-        /// <summary>Replaces each colour by its grey.</summary>
+        /// <summary>
+        /// Replaces each colour by its grey.
+        /// </summary>
         public void GrayScaleImage(IRasterImage img)
         {
             SaturateImage(-1000, img);
         }
 
-        /// <summary>Sepia tone.</summary>
+        /// <summary>
+        /// Sepia tone.
+        /// </summary>
         public void SepiaImage(IRasterImage img)
         {
             byte[] px = img.GetBits();
@@ -326,7 +356,9 @@ namespace fenvavik.utils.Image
             img.SetBits(px, img.Width, img.Height);
         }
 
-        /// <summary>Turns strongly red pixels (inside the image's region, if it has one) dark.</summary>
+        /// <summary>
+        /// Turns strongly red pixels (inside the image's region, if it has one) dark.
+        /// </summary>
         public void RedEye(IRasterImage img)
         {
             byte[] px = img.GetBits();
@@ -340,14 +372,18 @@ namespace fenvavik.utils.Image
 
         #region filters
 
-        /// <summary>Gaussian-like blur of the given radius (three box blurs).</summary>
+        /// <summary>
+        /// Gaussian-like blur of the given radius (three box blurs).
+        /// </summary>
         public void GaussImage(int radius, IRasterImage img)
         {
             byte[] px = img.GetBits();
             img.SetBits(Blur(px, img.Width, img.Height, radius), img.Width, img.Height);
         }
 
-        /// <summary>Sharpens (positive) or softens (negative) with an unsharp mask.</summary>
+        /// <summary>
+        /// Sharpens (positive) or softens (negative) with an unsharp mask.
+        /// </summary>
         public void ChangeSharpness(int value, IRasterImage img)
         {
             byte[] px = img.GetBits();
@@ -370,7 +406,9 @@ namespace fenvavik.utils.Image
             return blurred;
         }
 
-        /// <summary>Mean of the 2r+1 neighbours along rows (horizontal) or columns.</summary>
+        /// <summary>
+        /// Mean of the 2r+1 neighbours along rows (horizontal) or columns.
+        /// </summary>
         private static byte[] BoxPass(byte[] px, int width, int height, int radius, bool horizontal)
         {
             byte[] result = (byte[])px.Clone();
@@ -400,7 +438,9 @@ namespace fenvavik.utils.Image
 
         #region geometry
 
-        /// <summary>Cuts the image to the given rectangle.</summary>
+        /// <summary>
+        /// Cuts the image to the given rectangle.
+        /// </summary>
         public void CropImage(IRasterImage img, int x, int y, int width, int height)
         {
             byte[] px = img.GetBits();

@@ -13,11 +13,8 @@ namespace fenvavik.utils.CheckRequeriments.Objects
 		/// </summary>
 		public enum Windows
 		{
-			/// <summary>Windows 98 or Me.</summary>
 			Windows98,
-			/// <summary>Windows NT 4 or 2000.</summary>
 			WindowsNT,
-			/// <summary>Windows XP or later.</summary>
 			WindowsXP
 		}
 
