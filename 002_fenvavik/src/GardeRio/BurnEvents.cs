@@ -62,23 +62,8 @@ namespace GardeRio
     /// </summary>
     public class InfoTextEventArgs : EventArgs
     {
-        private string text;
-        private int level;
-
         public InfoTextEventArgs(string text, int level)
         {
-            this.text = text;
-            this.level = level;
-        }
-
-        public string Text
-        {
-            get { return text; }
-        }
-
-        public int Level
-        {
-            get { return level; }
         }
     }
 }
