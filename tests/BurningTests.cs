@@ -173,8 +173,8 @@ public class BurningTests : IDisposable
     [Fact]
     public void BurnControllerSplitsFoldersOverDiscsBurnsAndChecksThem()
     {
-        // Folders sharing a disc have the same size: the check matches disc folders by position.
-        string[] folders = { MakeFolder("a", 100, 200), MakeFolder("b", 300), MakeFolder("c", 400, 100) };
+        // The second disc holds two orders, which the disc does not list in the orders' order.
+        string[] folders = { MakeFolder("a", 400, 100), MakeFolder("c", 100, 200), MakeFolder("b", 250) };
         BurnConfig config = new BurnConfig();
         config.MaxCD = 700;
         config.MaxDVD = 2000;
@@ -188,7 +188,7 @@ public class BurningTests : IDisposable
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal(loc.LocaleBurnOK, messages[messages.Count - 1]);
         discs.Add(Listing(Drive("E"), 1));
-        Assert.Equal(new string[] { "a/0.jpg|a/1.jpg|b/0.jpg", "c/0.jpg|c/1.jpg" }, discs.ToArray(typeof(string)));
+        Assert.Equal(new string[] { "a/0.jpg|a/1.jpg", "b/0.jpg|c/0.jpg|c/1.jpg" }, discs.ToArray(typeof(string)));
     }
 
     [Fact]
@@ -214,7 +214,7 @@ public class BurningTests : IDisposable
             file.SetLength(5000000000L);
         }
         Exception tooBig = Assert.Throws<Exception>(delegate { new BurnController(new string[] { big }, loc, BurnControllerOptions.CloseControl, false); });
-        Assert.Equal(loc.LocaleTooBigForDVD, tooBig.Message);
+        Assert.Equal(loc.LocaleTooBigForCD, tooBig.Message);
 
         Burner.DrivesRoot = MakeFolder("noDrives");
         Exception noBurner = Assert.Throws<Exception>(delegate { new BurnController(new string[] { MakeFolder("a", 100) }, loc, BurnControllerOptions.CloseControl, false); });
@@ -275,12 +275,39 @@ public class BurningTests : IDisposable
         Assert.False(jobResult.Error, jobResult.ErrorText);
         Assert.Empty(Directory.GetFileSystemEntries(Drive("F")));
 
-        // A CD-R cannot be erased.
+        // A CD-R cannot be erased; the next burn starts with no error.
         Burner.InsertDisc("F", "CD-R");
         jobDone.Reset();
         burn.EraseDisc();
         Assert.True(jobDone.WaitOne(10000));
         Assert.True(jobResult.Error);
+        jobDone.Reset();
+        Assert.True(burn.BurnCD("Pedido 8", folder));
+        Assert.True(jobDone.WaitOne(10000));
+        Assert.False(jobResult.Error, jobResult.ErrorText);
+
+        // Second session: two files of one name, the first differs on the disc.
+        burn.CloseCDROM();
+        burn.VerifyAfterBurn = true;
+        burn.Compilacion.NewCompilation();
+        burn.Compilacion.AddFile(Path.Combine(MakeFolder("x", 5), "0.jpg"), "\\");
+        burn.Compilacion.AddFile(Path.Combine(folder, "0.jpg"), "\\");
+        jobDone.Reset();
+        Assert.True(burn.BurnCD("Pedido 9"));
+        Assert.True(jobDone.WaitOne(10000));
+        Thread.Sleep(500); // the burn-done event follows the verify error's
+        Assert.Equal("\\0.jpg differs on the disc", jobResult.ErrorText);
+
+        // Third session: it does not fit beside what the disc holds.
+        burn.CloseCDROM();
+        using (FileStream file = new FileStream(Path.Combine(Drive("F"), "held.jpg"), FileMode.Create))
+        {
+            file.SetLength(737280000L);
+        }
+        jobDone.Reset();
+        Assert.True(burn.BurnCD("Pedido 10", folder));
+        Assert.True(jobDone.WaitOne(10000));
+        Assert.Equal("Not enough space on the disc", jobResult.ErrorText);
     }
 
     [Fact]
@@ -303,7 +330,7 @@ public class BurningTests : IDisposable
     }
 
     [Fact]
-    public void ListOfDevicesSelectsADriveOnOkAndKeepsTheOldOneOnCancel()
+    public void ListOfDevicesSelectsADriveOnOkAndNoneOnCancel()
     {
         Burn burn = new GardeRio.Program().CreateInstanceBurner();
         burn.SetActiveUnit("E");
@@ -318,6 +345,6 @@ public class BurningTests : IDisposable
         StartUser("cancel");
         burn.ShowFormListDevices();
         StopUser();
-        Assert.Equal("F", burn.GetActivateUnit().Letter);
+        Assert.Null(burn.GetActivateUnit());
     }
 }

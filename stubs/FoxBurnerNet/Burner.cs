@@ -201,6 +201,7 @@ namespace FoxBurnerNet
         {
             entries.Clear();
             prepared = false;
+            lastError = 0;
         }
 
         /// <summary>Adds file srcFile to folder discFolder of the disc, as nameOnDisc or by its own name.</summary>
@@ -264,7 +265,14 @@ namespace FoxBurnerNet
                 if (entry[0] != null)
                     imageSize += new FileInfo(entry[0]).Length;
             }
-            if (imageSize > Capacity(medium[0]))
+            // An imported session keeps what the disc holds.
+            long held = 0;
+            if (OptionSessionToImport != 0)
+            {
+                foreach (string file in Directory.GetFiles(DrivePath, "*", SearchOption.AllDirectories))
+                    held += new FileInfo(file).Length;
+            }
+            if (held + imageSize > Capacity(medium[0]))
                 lastError = 3;
             prepared = lastError == 0;
         }
@@ -336,28 +344,32 @@ namespace FoxBurnerNet
             if (OptionFinalize && FinalizeEvent != null)
                 FinalizeEvent(this, EventArgs.Empty);
             WriteMedium(path, medium[0], Int32.Parse(medium[1]) + 1, OptionFinalize, OptionVolumeLabel);
+            string error = null;
             if (OptionVerifyAfterBurn)
-                Verify(path);
+                error = Verify(path);
             if (OptionEjectAfterBurn)
                 EjectDevice();
             if (BurnDoneEvent != null)
-                BurnDoneEvent(this, new BurnDoneEventArgs(null));
+                BurnDoneEvent(this, new BurnDoneEventArgs(error));
         }
 
-        private void Verify(string path)
+        // The failure's text, null when the disc matches the project.
+        private string Verify(string path)
         {
             foreach (string[] entry in entries)
             {
                 string target = OnDisc(path, entry[1]);
                 if (entry[0] != null && (!File.Exists(target) || new FileInfo(target).Length != new FileInfo(entry[0]).Length))
                 {
+                    string error = String.Format("{0} differs on the disc", entry[1]);
                     if (VerifyErrorEvent != null)
-                        VerifyErrorEvent(this, new VerifyErrorEventArgs(String.Format("{0} differs on the disc", entry[1])));
-                    return;
+                        VerifyErrorEvent(this, new VerifyErrorEventArgs(error));
+                    return error;
                 }
             }
             if (VerifyDoneEvent != null)
                 VerifyDoneEvent(this, new VerifyDoneEventArgs());
+            return null;
         }
 
         private void EraseDisc()

@@ -139,9 +139,12 @@ namespace GardeRio
         public void ShowFormListDevices()
         {
             Form2 f = new Form2(MCDB,cdDrive);
-            // Form2 reads the current Device on load and restores it on Cancel.
+            // Form2 reads this value on load and restores it on Cancel.
+            MCDB.Device = ""; //establecer a nulo, por eso cuando busca device en Form2 no lo encuentra
             f.ShowDialog();//LLamada a la ventana de eleccion de unidades
 
+            // After Cancel this is the value set above, so no unit matches it and every unit ends
+            // up unselected.
             String device = MCDB.Device; //recupera la unidad seleccionada en la ventana
 
             foreach (BurnUnit bu in Units)

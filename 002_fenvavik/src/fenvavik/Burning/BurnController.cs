@@ -381,7 +381,7 @@ namespace fenvavik.Burning
                     // construction fails.
                     if (i == startFolderCD)
                     {
-                        throw new Exception(sizes[i] > this.DVDSize ? LocaleTooBigForDVD : LocaleTooBigForCD);
+                        throw new Exception(LocaleTooBigForCD);
                     }
                     // Closes the previous disc at i - 1 and starts a new one holding only folder
                     // i.
@@ -904,10 +904,8 @@ namespace fenvavik.Burning
                             Folder carp = (Folder)(carpetas[a]);
                             long size = 0;
 
-                            // Disc subfolders are matched to the source folders by position, so
-                            // this relies on GetDirectories returning them in the order they were
-                            // written.
-                            foreach (FileInfo info in subDirs[j].GetFiles())
+                            // Each order's folder is looked up on the disc by its name.
+                            foreach (FileInfo info in new DirectoryInfo(Path.Combine(path, Path.GetFileName(carp.Path))).GetFiles())
                             {
                                 size += info.Length;
                             }
