@@ -16,10 +16,11 @@ namespace FoxBurnerNet
     /// </summary>
     public class Burner
     {
-        /// <summary>How a source path is kept on the disc.</summary>
+        /// <summary>
+        /// How a source path is kept on the disc.
+        /// </summary>
         public enum SavePathOption
         {
-            /// <summary>The file or folder goes to the disc folder by its name only.</summary>
             BS_DONT_SAVE_PATH
         }
 
@@ -47,15 +48,10 @@ namespace FoxBurnerNet
         private static readonly string[] Errors = { "", "No disc in the drive", "The disc is closed",
             "Not enough space on the disc", "The disc is not rewritable", "The project is not prepared" };
 
-        /// <summary>Eject the disc when the burn ends.</summary>
         public bool OptionEjectAfterBurn;
-        /// <summary>Compare the disc with the project when the burn ends.</summary>
         public bool OptionVerifyAfterBurn;
-        /// <summary>Close the disc, so that nothing more can be burned on it.</summary>
         public bool OptionFinalize;
-        /// <summary>Session whose files stay on the disc; 0 burns a disc that shows only the project.</summary>
         public short OptionSessionToImport;
-        /// <summary>Label of the disc.</summary>
         public string OptionVolumeLabel = "";
 
         private string device = "";
@@ -67,7 +63,9 @@ namespace FoxBurnerNet
         private int lastError;
 
         #region Drives
-        /// <summary>Letters of the drives, in order.</summary>
+        /// <summary>
+        /// Letters of the drives, in order.
+        /// </summary>
         public static char[] GetDriveLetters()
         {
             if (!Directory.Exists(DrivesRoot))
@@ -83,13 +81,17 @@ namespace FoxBurnerNet
             return (char[])letters.ToArray(typeof(char));
         }
 
-        /// <summary>The folder that is the root of the disc in drive letter.</summary>
+        /// <summary>
+        /// The folder that is the root of the disc in drive letter.
+        /// </summary>
         public static string GetDrivePath(string letter)
         {
             return Path.Combine(DrivesRoot, letter.ToUpper());
         }
 
-        /// <summary>Puts a blank disc of mediumType ("CD-R", "CD-RW", "DVD-R", "DVD+RW") in the drive and closes its tray.</summary>
+        /// <summary>
+        /// Puts a blank disc of mediumType ("CD-R", "CD-RW", "DVD-R", "DVD+RW") in the drive and closes its tray.
+        /// </summary>
         public static void InsertDisc(string letter, string mediumType)
         {
             string path = GetDrivePath(letter);
@@ -112,7 +114,6 @@ namespace FoxBurnerNet
         #endregion
 
         #region Device
-        /// <summary>Letter of the drive that the burner works on.</summary>
         public string Device
         {
             get { return device; }
@@ -133,13 +134,17 @@ namespace FoxBurnerNet
             return File.ReadAllLines(path + ".disc");
         }
 
-        /// <summary>Number of drives.</summary>
+        /// <summary>
+        /// Number of drives.
+        /// </summary>
         public int GetDevicesNo(bool burnersOnly)
         {
             return GetDriveLetters().Length;
         }
 
-        /// <summary>Name of drive index, starting with its letter.</summary>
+        /// <summary>
+        /// Name of drive index, starting with its letter.
+        /// </summary>
         public string GetDevicesDevice(short index)
         {
             return String.Format("{0}: STANDIN FOLDER BURNER", GetDriveLetters()[index]);
@@ -151,38 +156,50 @@ namespace FoxBurnerNet
         public int GetMaxReadSpeed() { return device == "" ? 0 : 48; }
         public int GetMaxBurnSpeed() { return device == "" ? 0 : 24; }
 
-        /// <summary>Test write (0x8000) and underrun protection (0x10000).</summary>
+        /// <summary>
+        /// Test write (0x8000) and underrun protection (0x10000).
+        /// </summary>
         public int GetDeviceCapabilities() { return device == "" ? 0 : 0x18000; }
 
-        /// <summary>Type of the disc in the drive, "BS_NDEF" when there is none.</summary>
+        /// <summary>
+        /// Type of the disc in the drive, "BS_NDEF" when there is none.
+        /// </summary>
         public string GetMediumInfoType()
         {
             string[] medium = Medium();
             return medium == null ? "BS_NDEF" : medium[0];
         }
 
-        /// <summary>Number of the last session burned on the disc, 0 for a blank disc.</summary>
+        /// <summary>
+        /// Number of the last session burned on the disc, 0 for a blank disc.
+        /// </summary>
         public int GetMediumInfoLastSession()
         {
             string[] medium = Medium();
             return medium == null ? 0 : Int32.Parse(medium[1]);
         }
 
-        /// <summary>Opens the tray.</summary>
+        /// <summary>
+        /// Opens the tray.
+        /// </summary>
         public void EjectDevice()
         {
             if (DrivePath != null)
                 File.WriteAllText(DrivePath + ".tray", "");
         }
 
-        /// <summary>Closes the tray.</summary>
+        /// <summary>
+        /// Closes the tray.
+        /// </summary>
         public void CloseDevice()
         {
             if (DrivePath != null)
                 File.Delete(DrivePath + ".tray");
         }
 
-        /// <summary>Code of the last error, 0 when there was none.</summary>
+        /// <summary>
+        /// Code of the last error, 0 when there was none.
+        /// </summary>
         public int GetLastError()
         {
             return lastError;
@@ -190,13 +207,17 @@ namespace FoxBurnerNet
         #endregion
 
         #region Project
-        /// <summary>Starts an empty project of type (2: data).</summary>
+        /// <summary>
+        /// Starts an empty project of type (2: data).
+        /// </summary>
         public void CreateProject(short type)
         {
             ClearAll();
         }
 
-        /// <summary>Empties the project.</summary>
+        /// <summary>
+        /// Empties the project.
+        /// </summary>
         public void ClearAll()
         {
             entries.Clear();
@@ -204,13 +225,17 @@ namespace FoxBurnerNet
             lastError = 0;
         }
 
-        /// <summary>Adds file srcFile to folder discFolder of the disc, as nameOnDisc or by its own name.</summary>
+        /// <summary>
+        /// Adds file srcFile to folder discFolder of the disc, as nameOnDisc or by its own name.
+        /// </summary>
         public void AddFile(string srcFile, string discFolder, string nameOnDisc, bool hidden, SavePathOption option)
         {
             entries.Add(new string[] { srcFile, Join(discFolder, nameOnDisc == "" ? Path.GetFileName(srcFile) : nameOnDisc) });
         }
 
-        /// <summary>Adds folder srcDir by its name to folder discFolder of the disc, with its files that fit mask and, if recursive, its subfolders.</summary>
+        /// <summary>
+        /// Adds folder srcDir by its name to folder discFolder of the disc, with its files that fit mask and, if recursive, its subfolders.
+        /// </summary>
         public void AddDir(string srcDir, string discFolder, string mask, int attributes, bool recursive, SavePathOption option)
         {
             string folder = Join(discFolder, Path.GetFileName(srcDir));
@@ -224,7 +249,9 @@ namespace FoxBurnerNet
             }
         }
 
-        /// <summary>Adds an empty folder name to folder discFolder of the disc.</summary>
+        /// <summary>
+        /// Adds an empty folder name to folder discFolder of the disc.
+        /// </summary>
         public void CreateFolder(string discFolder, string name)
         {
             entries.Add(new string[] { null, Join(discFolder, name) });
@@ -247,7 +274,9 @@ namespace FoxBurnerNet
         #endregion
 
         #region Jobs
-        /// <summary>Checks that the project fits on the disc in the drive.</summary>
+        /// <summary>
+        /// Checks that the project fits on the disc in the drive.
+        /// </summary>
         public void Prepare()
         {
             prepared = false;
@@ -277,20 +306,26 @@ namespace FoxBurnerNet
             prepared = lastError == 0;
         }
 
-        /// <summary>Starts burning the prepared project; BurnDoneEvent tells the end.</summary>
+        /// <summary>
+        /// Starts burning the prepared project; BurnDoneEvent tells the end.
+        /// </summary>
         public void Burn()
         {
             aborted = false;
             Start(new ThreadStart(Write));
         }
 
-        /// <summary>Stops the burn under way.</summary>
+        /// <summary>
+        /// Stops the burn under way.
+        /// </summary>
         public void Abort()
         {
             aborted = true;
         }
 
-        /// <summary>Starts erasing the rewritable disc in the drive; EraseDoneEvent tells the end.</summary>
+        /// <summary>
+        /// Starts erasing the rewritable disc in the drive; EraseDoneEvent tells the end.
+        /// </summary>
         public void Erase(bool quick)
         {
             string[] medium = Medium();
