@@ -47,7 +47,8 @@ public class OrderOnlineTests
 
 	/// <summary>
 	/// Start-up takes its settings and terms of use from the services, checks the version and
-	/// downloads the catalogue (a new price) from the FTP server; two prints paid by card open
+	/// downloads the catalogue (a new price) from the FTP server; the order number is renewed (the
+	/// next one when a folder holds the first); two prints paid by card open
 	/// the payment page, which answers unpaid, and the order goes back to the summary; the charge
 	/// to the customer's prepaid account answers unpaid too and the order stays on the summary.
 	/// </summary>
@@ -59,7 +60,7 @@ public class OrderOnlineTests
 		for (int i = 0; i < 3; i++)
 			aSaved[i] = File.ReadAllBytes(aFiles[i]);
 		string sPictures = Path.Combine(Path.GetTempPath(), "online" + Guid.NewGuid().ToString("N"));
-		string[] aCreated = { sPictures, "", "" };
+		string[] aCreated = { sPictures, "", "", "" };
 		using (FtpTestServer ftp = new FtpTestServer())
 		{
 			try
@@ -108,6 +109,9 @@ public class OrderOnlineTests
 				Raise(h, "oMoreProductsController", "FinishClick");
 				Control oTerms = (Control)h.Get("oTermsOfUseControl");
 				Assert.Equal("Condiciones del servicio", oTerms.Controls.Find("terms", true)[0].Text);
+				// A folder left in Orders under the service's next number: that number's move fails.
+				Directory.CreateDirectory(aCreated[3] = Path.Combine(sData, "Orders/" + (oServer.LastOrderID + 1)));
+				File.WriteAllText(Path.Combine(aCreated[3], "iof.xml"), "");
 				Raise(h, "oTermsOfUseControl", "ButtonRight1");
 
 				// The cart: customer data and card payment; the order has the service's number.
@@ -122,7 +126,9 @@ public class OrderOnlineTests
 				Assert.True(oSummary.Visible);
 				Order oOrder = (Order)h.Get("myOrder");
 				aCreated[2] = oOrder.IOFPath;
-				Assert.Equal((oServer.LastOrderID + 1).ToString(), oOrder.DealerOrderNumber);
+				Assert.Equal((oServer.LastOrderID + 2).ToString(), oOrder.DealerOrderNumber);
+				Assert.True(Directory.Exists(oOrder.IOFPath));
+				Assert.True(File.Exists(Path.Combine(aCreated[3], "iof.xml")));
 				Assert.Equal(1.50, oOrder.OrderPriceAmount, 2);
 
 				h.Answer(h.Translator.Literal("accept"), h.Translator.Literal("accept"));

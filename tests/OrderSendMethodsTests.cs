@@ -27,6 +27,7 @@ public class OrderSendMethodsTests
 	private static string sPictures;
 	private static string sWork;
 	private static ArrayList alAnswered = new ArrayList();
+	private static bool bCancelFolder;
 
 	private static T Find<T>(Control parent) where T : Control
 	{
@@ -91,7 +92,7 @@ public class OrderSendMethodsTests
 
 	/// <summary>
 	/// The user at the dialogs: burns from the burn options, accepts the burner's message and
-	/// chooses the folder sWork in the folder browser.
+	/// chooses the folder sWork in the folder browser, or cancels it when bCancelFolder is set.
 	/// </summary>
 	private static void User(object sender, EventArgs e)
 	{
@@ -104,6 +105,8 @@ public class OrderSendMethodsTests
 				((BurnOptions)oForm).btnBurn.PerformClick();
 			else if (oForm.GetType().Name == "MessageBoxForm")
 				oForm.BeginInvoke(new EventHandler(Accept), oForm, EventArgs.Empty);
+			else if (oTree != null && bCancelFolder)
+				oForm.DialogResult = DialogResult.Cancel;
 			else if (oTree != null)
 			{
 				((FolderBrowserDialog)oTree.GetType().GetField("parentDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oTree)).SelectedPath = sWork;
@@ -134,8 +137,9 @@ public class OrderSendMethodsTests
 	/// FOLDER copies the order to SendFolder; FTP queues it in SendOrders and the sending window
 	/// uploads it to the laboratory's server of the database; CDROM shows the output screen, where
 	/// CD burns it on the burner and Folder copies it to the folder chosen and marks it sent (two CD
-	/// orders and a folder order in one run); PRINT
-	/// and PDF copy it to SendPrint and SendPDF and show the sending window. Each ends on module choice.
+	/// orders and a folder order in one run), or to the desktop when the folder browser is cancelled;
+	/// PRINT and PDF copy it to SendPrint and SendPDF and show the sending window. Each ends on module
+	/// choice. The program also starts with the FTP over HTTPS method.
 	/// </summary>
 	public static void Send()
 	{
@@ -199,6 +203,13 @@ public class OrderSendMethodsTests
 			Assert.True(Sent(h));
 			Assert.True(((Control)h.Get("oSelectModuleControl")).Visible);
 
+			bCancelFolder = true;
+			h = Order(h);
+			alNumbers.Add(Number(h));
+			((Button)oOutput.Controls[3]).PerformClick();
+			Assert.True(File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), Number(h) + "/imx00000000.jpg")));
+			Assert.True(((Control)h.Get("oSelectModuleControl")).Visible);
+
 			foreach (enumSendMethods eMethod in new enumSendMethods[] { enumSendMethods.PRINT, enumSendMethods.PDF })
 			{
 				h = Finish(eMethod);
@@ -207,6 +218,11 @@ public class OrderSendMethodsTests
 				Assert.True(((Form)h.Get("ftpSend")).Visible);
 				((Form)h.Get("ftpSend")).Hide();
 			}
+
+			Config oConfig = iDeskConfigManager.load(sData + "Config/config.xml", "YOUR_PASSWORD", true);
+			oConfig.SendMethod = enumSendMethods.ftp_https;
+			iDeskConfigManager.save(oConfig, sData + "Config/config.xml", "YOUR_PASSWORD", true);
+			new WorkFlowHarness().Start();
 		}
 		finally
 		{

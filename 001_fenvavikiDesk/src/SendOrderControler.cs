@@ -24,10 +24,12 @@ namespace fenvavik.iDesk
 		/// <summary>
 		/// Handshake: the caller holds the lock and waits until the worker has copied these fields
 		/// and started the transfer tool, or failed. Monitor.Wait releases the lock so the worker
-		/// can pulse. A directory already in the list returns at once without a new upload.
+		/// can pulse; the list's lock keeps the next caller out until then. A directory already in
+		/// the list returns at once without a new upload.
 		/// </summary>
 		public void SendDir(string user, string password, string server, string dirName, string projectPath)
 		{
+			lock (pedidos)
 			lock (obj)
 			{
 				m_user = user;
@@ -103,15 +105,20 @@ namespace fenvavik.iDesk
 					Directory.Delete(dirName, true);
 				}
 				else
-					pedidos.Remove(dirName);
+					lock (obj)
+						pedidos.Remove(dirName);
 			}
 			catch(Exception)
 			{
-				pedidos.Remove(dirName);
 				lock (obj)
 				{
+					pedidos.Remove(dirName);
 					Monitor.Pulse(obj);
 				}
+			}
+			finally
+			{
+				procClick.Dispose();
 			}
 		}
 	}

@@ -303,6 +303,7 @@ namespace fenvavik.iDesk
                     albums.Dispose();
                 }
             }
+            albums.Dispose();
         }
 
 		private void oSelectModuleControl_HelpClick(HelpSection hs)

@@ -664,11 +664,9 @@ namespace fenvavik.iDesk
                 }
                 if (strCat == strName)
                 {
-                    MessageBox.Show(strCat + strName);
                     return true;
                 }
             }
-            MessageBox.Show("Return false");
             return false;
         }
 

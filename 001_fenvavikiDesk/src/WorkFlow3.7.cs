@@ -228,12 +228,12 @@ namespace fenvavik.iDesk
                         string savePath = "";
                         FolderBrowserDialog dialog = new FolderBrowserDialog();
 
-                        // This loops until a path is picked. A cancelled dialog reopens it, so the
-                        // desktop fallback just below is reached only if the loop ends with an
-                        // empty path.
+                        // This loops until a path is picked. A cancelled dialog ends the loop with an
+                        // empty path, and the order goes to the desktop just below.
                         while (dialog.SelectedPath == "")
                         {
-                            dialog.ShowDialog();
+                            if (dialog.ShowDialog() != DialogResult.OK)
+                                break;
                         }
                         if (dialog.SelectedPath == "")
                         {
@@ -245,9 +245,8 @@ namespace fenvavik.iDesk
                         }
                         FileManager.copyDirectory(folder, savePath + "\\" + myOrder.DealerOrderNumber);
 
-                        // end.xml is written in the source order folder, not in the copy. The
-                        // FileStream returned by File.Create is not closed here.
-                        File.Create(folder + "\\end.xml");
+                        // end.xml is written in the source order folder, not in the copy.
+                        File.Create(folder + "\\end.xml").Close();
                         ftpSend.HistorialDirectorios();
                         myOrder.IOFPath = savePath + "\\" + myOrder.DealerOrderNumber;
 
@@ -419,9 +418,8 @@ namespace fenvavik.iDesk
                 oSelectModuleControl.Enabled = true;
                 oSelectModuleControl.DisableCopias = myPrints.Length == 0;
 
-                // In the first test the gift check is ORed outside the product check, so it reads
-                // as (no prints and (compositions or albums)) or gifts. Any gifts therefore hide
-                // the copies option even when there are prints.
+                // In the first test | binds tighter than &&, so it reads as no prints and
+                // (compositions or albums or gifts): with prints the copies option stays.
                 if (
                     (myPrints.Length == 0) &&
                     ((oCompList.Length > 0) | (oAlbumList.Length > 0)) | (oGiftList.Length > 0))
@@ -475,6 +473,8 @@ namespace fenvavik.iDesk
                     OrderWebServices.OrderWebServices ows = new OrderWebServices.OrderWebServices(oConfig.OrderServicesUrl);
                     Order o = ows.getAvaliableOrder((uint)oConfig.DealerId);
                     string oldOrderPath = myOrder.IOFPath;
+                    string newOrderPath = Path.Combine(sDataFolder, "Orders\\" + o.DealerOrderNumber);
+                    Directory.Move(oldOrderPath, newOrderPath);
 
                     myOrder.DealerOrderNumber = o.DealerOrderNumber;
                     myOrder.OrderID = o.OrderID;
@@ -489,18 +489,16 @@ namespace fenvavik.iDesk
                         myOrder.FrameList[i].OrderID = myOrder.OrderID;
                     }
 
-                    // Any failure, including the folder move, leaves myOrder already holding the
-                    // new number and ID, and the method returns false.
-                    myOrder.IOFPath = Path.Combine(sDataFolder, "Orders\\" + myOrder.DealerOrderNumber);
-
-                    string newOrderPath = myOrder.IOFPath;
-                    Directory.Move(oldOrderPath, newOrderPath);
+                    // The folder is moved first, so a failure of the request or the move leaves
+                    // myOrder with its number, ID and folder, and the method returns false.
+                    myOrder.IOFPath = newOrderPath;
                 }
                 catch
                 {
-                    // Debugger.Break is called when the request or the move throws. If no debugger
-                    // is attached, the user may be prompted to launch one.
-                    Debugger.Break();
+                    // Debugger.Break is called when the request or the move throws, only under a
+                    // debugger.
+                    if (Debugger.IsAttached)
+                        Debugger.Break();
                     res = false;
                 }
             }
@@ -571,8 +569,7 @@ namespace fenvavik.iDesk
 
         private void printOrder()
         {
-            // Printing errors are caught and dropped, so the user gets no feedback when
-            // print.print fails.
+            // Printing errors are shown to the user.
             String xmlPath = Path.Combine(sDataFolder, "iDeskPrint.imv");
 
             PrintModule.PrintModule print = new PrintModule.PrintModule(MyTranslator);
@@ -583,6 +580,7 @@ namespace fenvavik.iDesk
             catch (Exception e)
             {
                 string erros = e.Message;
+                oMessageBoxControl.ShowMessage(myForm, erros, MessageType.Error, MyTranslator.Literal("accept"));
             }
         }
     }

@@ -630,6 +630,10 @@ namespace fenvavik.iDesk
                     ftpSend = new SendOrder(sDataFolder + "Orders\\");
                 }
             }
+            else
+            {
+                ftpSend = new SendOrder(sDataFolder + "Orders\\");
+            }
             SendOrderLocalization oSendOrderLocalization = new SendOrderLocalization();
             ftpSend.Locale = loadSendOrderLocalization(oSendOrderLocalization);
             ftpSend.Lang = MyTranslator.SelectedLangCode;
@@ -723,10 +727,10 @@ namespace fenvavik.iDesk
 
                 LaboratoryControl oLaboratoryControl = new LaboratoryControl(bd);
                 // Without the web service, the laboratory always comes from the local database.
-                // Its record is read right after without a null check.
+                // With no record the crypt word is empty.
                 this.myLaboratory = oLaboratoryControl.findLaboratoryByDealerID(oConfig.DealerId);
 
-                if (myLaboratory.LaboratoryCryptWord != null)
+                if (myLaboratory != null && myLaboratory.LaboratoryCryptWord != null)
                     this.sCryptWord = myLaboratory.LaboratoryCryptWord;
                 else
                     this.sCryptWord = "";

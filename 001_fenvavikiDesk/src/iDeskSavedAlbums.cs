@@ -353,8 +353,13 @@ namespace fenvavik.iDesk
 			{
 				string text = sourcefolder + "\\order.xml";
 				fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
-				// Each copy takes a fresh order number from the database for this dealer.
+				// Each copy takes a fresh order number from the database for this dealer; with none
+				// there is no copy.
 				string newOrderNumber = GetNewOrderNumber();
+				if (newOrderNumber == "")
+				{
+					return;
+				}
 				string destinfolder = Path.Combine(workFolder, newOrderNumber);
 				_ = Path.Combine(orderFolder, order.DealerOrderNumber);
 				string path = Path.Combine(orderFolder, newOrderNumber);
@@ -391,8 +396,9 @@ namespace fenvavik.iDesk
 					AddOrderToGrid(order, destinfolder);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.ToString());
 			}
 		}
 
@@ -488,8 +494,9 @@ namespace fenvavik.iDesk
 				fenvavik.utils.FileManagement.FileManager.copyDirectory(Src, Dst);
 				result = true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.ToString());
 			}
 			return result;
 		}
