@@ -58,6 +58,12 @@ public class ImageTests
         Assert.Equal(300, back.Saturation);
         Assert.Equal(100, back.Intensity);
         Assert.Equal(50, back.GetRed(ChangeColorIntensityCommand.Tonality.MidTones));
+        // a list saved with only the commands it holds takes a new kind: intensity brightens a grey that saturation leaves as it is
+        ImageCorrectionList loaded = (ImageCorrectionList)xs.Deserialize(new StringReader("<CorrectionList xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><Commands><BaseCommand xsi:type=\"ChangeSaturationCommand\"><Saturation>300</Saturation></BaseCommand></Commands></CorrectionList>"));
+        loaded.Intensity = 200;
+        b = Filled(4, 4, Color.Gray);
+        loaded.Process(b);
+        Assert.True(b.GetPixel(1, 1).R > 150, b.GetPixel(1, 1).ToString());
     }
 
     [Fact]
@@ -110,6 +116,12 @@ public class ImageTests
             Assert.Equal(new Size(100, 50), jpg.Size);
             Assert.True(jpg.GetPixel(50, 25).B > 200 && jpg.GetPixel(50, 0).R > 200);
         }
+        // a GIF (indexed colours) a little longer than the sheet fills it up to the border on every side
+        string gif = Temp("near.gif");
+        using (Bitmap b = Filled(200, 104, Color.Blue))
+            b.Save(gif, ImageFormat.Gif);
+        Bitmap near = new QuadaLorRender().BitmapRenderGdiPlus(gif, Color.White, sheet, QuadaLorRender.ImageToPaperAdjust.FillImageInPaper, out changed);
+        Assert.Equal(near.GetPixel(50, 25), near.GetPixel(50, 44));
         Bitmap fit = render.BitmapRenderGdiPlus(file, Color.White, sheet, QuadaLorRender.ImageToPaperAdjust.AdjustImageToPaper, out changed);
         Assert.Equal(Color.White.ToArgb(), fit.GetPixel(10, 25).ToArgb());
         Assert.Equal(Color.Blue.ToArgb(), fit.GetPixel(50, 25).ToArgb());
@@ -141,7 +153,7 @@ public class ImageTests
             b.Save(logo, ImageFormat.Png);
         ConfigImageWaterMark config = new ConfigImageWaterMark();
         config.PathImage = logo;
-        config.OpacityImage = 200;
+        config.OpacityImage = 100;
         config.PercentImageWidth = 50;
         config.PercentImageLeft = 10;
         config.PercentImageTop = 10;
@@ -175,5 +187,9 @@ public class ImageTests
                     rowsWithInk = Math.Max(rowsWithInk, y);
                 }
         Assert.True(rowsWithInk > 40, "text wraps onto several lines");
+        // a first word wider than the rectangle is drawn alone on its line
+        using (Graphics g = Graphics.FromImage(b))
+        using (Font f = new Font(FontFamily.GenericSansSerif, 10))
+            Utils.DrawStringWithNewLines(g, "abcdefghijklmnopqrstuvwxyz end", f, Brushes.Black, new RectangleF(0, 0, 40, 200), StringFormat.GenericDefault);
     }
 }

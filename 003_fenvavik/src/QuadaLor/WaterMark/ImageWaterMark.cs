@@ -18,10 +18,10 @@ namespace QuadaLor.WaterMark
         /// </summary>
         public static bool RenderImageWaterMark(string orginalImage, ConfigImageWaterMark config, string newpath)
         {
+            Image bmPhoto = null;
             try
             {
                 string _watermarkText = "Fenvavik";
-                Image bmPhoto = null;
                 int phWidth = 0, phHeight = 0;
 
                 Image bmWatermark = null;
@@ -101,10 +101,9 @@ namespace QuadaLor.WaterMark
                 
                 if (config.OpacityImage > 0)
                 {
-                    // Alpha scale is (Opacity-100)/100. For example, an Opacity of 70 gives -0.3,
-                    // and any Opacity of 100 or less gives zero or a negative value. When Opacity
-                    // is zero or below, alpha stays 0.
-                    _alpha = (config.OpacityImage-100) / (float)100;
+                    // Opacity is a percentage: alpha scale is Opacity/100, so the default of 90
+                    // gives 0.9. When Opacity is zero or below, alpha stays 0.
+                    _alpha = config.OpacityImage / (float)100;
                 }
                 
                 float[][] _colorMatrixElements = {
@@ -152,7 +151,8 @@ namespace QuadaLor.WaterMark
               
 
                 // The result saved is the copy holding both the photo and the watermark, not the
-                // file loaded from disk.
+                // file loaded from disk, which is released here.
+                bmPhoto.Dispose();
                 bmPhoto = bitmapf;
 
                 grPhoto.Dispose();
@@ -163,9 +163,13 @@ namespace QuadaLor.WaterMark
                 if (File.Exists(newpath))
                     File.Delete(newpath);
 
-                // Save without a format argument writes the bitmap's raw format, which here is PNG
-                // for an in-memory bitmap, whatever newpath's extension says.
-                bmPhoto.Save(newpath);
+                // The format is the one of the encoder whose extensions hold newpath's; any other
+                // extension is written as PNG.
+                ImageFormat format = ImageFormat.Png;
+                foreach (ImageCodecInfo codec in ImageCodecInfo.GetImageEncoders())
+                    if ((codec.FilenameExtension + ";").ToUpper().IndexOf("*" + Path.GetExtension(newpath).ToUpper() + ";") >= 0)
+                        format = new ImageFormat(codec.FormatID);
+                bmPhoto.Save(newpath, format);
                 bmPhoto.Dispose();
                 bmWatermark.Dispose();
 
@@ -173,7 +177,8 @@ namespace QuadaLor.WaterMark
             }
             catch
             {
-
+                if (bmPhoto != null)
+                    bmPhoto.Dispose();
                 return false;
             }
              
@@ -207,7 +212,8 @@ namespace QuadaLor.WaterMark
                 int bmWidth = 0, bmHeight = 0;
                 //-----------------------------------------------
 
-                bmWatermark = new Bitmap(BitmapWaterMarck());
+                using (Bitmap logo = BitmapWaterMarck())
+                    bmWatermark = new Bitmap(logo);
                 bmWidth = bmWatermark.Width;
                 bmHeight = bmWatermark.Height;
 
@@ -227,7 +233,7 @@ namespace QuadaLor.WaterMark
 
                 if (config.OpacityImage > 0)
                 {
-                    _alpha = (config.OpacityImage - 100) / (float)100;
+                    _alpha = config.OpacityImage / (float)100;
                 }
 
                 float[][] _colorMatrixElements = {
@@ -256,8 +262,9 @@ namespace QuadaLor.WaterMark
                 bmHeight = (int)(bmWidth / ratio);
 
 
-                bmWatermark = new Bitmap(BitmapWaterMarck());
-                bmWatermark = new Bitmap(bmWatermark, new Size(bmWidth, bmHeight));
+                bmWatermark.Dispose();
+                using (Bitmap logo = BitmapWaterMarck())
+                    bmWatermark = new Bitmap(logo, new Size(bmWidth, bmHeight));
 
                 int n_left = (int)(((float)phWidth / (float)100) * (float)config.PercentImageLeft);
                 int n_top = (int)(((float)phHeight / (float)100) * (float)config.PercentImageTop);

@@ -1,6 +1,7 @@
    using System;
 using System.Linq;
 using System.Drawing;
+using System.Drawing.Imaging;
 using Leadtools.ImageProcessing.Color;
 using Leadtools;
 using System.IO;
@@ -60,11 +61,13 @@ namespace fenvavik.utils.Image
             }
 
             Bitmap bitmapPaper = null;
+            PixelFormat canvasFormat = (image.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : image.PixelFormat;
             try
             {
-                // The canvas keeps the source pixel format. An oversized canvas makes GDI+ throw
-                // ArgumentException, which is rethrown with a clearer message.
-                bitmapPaper = new Bitmap(sizePixels.Width, sizePixels.Height, image.PixelFormat);
+                // The canvas keeps the source pixel format, but an indexed one (which can't be drawn
+                // on) becomes 32bpp ARGB. An oversized canvas makes GDI+ throw ArgumentException,
+                // which is rethrown with a clearer message.
+                bitmapPaper = new Bitmap(sizePixels.Width, sizePixels.Height, canvasFormat);
             }
             catch (ArgumentException argEx)
             {
@@ -94,7 +97,7 @@ namespace fenvavik.utils.Image
                 // The paper changed size: the image is drawn again on a canvas of the new size.
                 g.Dispose();
                 bitmapPaper.Dispose();
-                bitmapPaper = new Bitmap(finalSize.Width, finalSize.Height, image.PixelFormat);
+                bitmapPaper = new Bitmap(finalSize.Width, finalSize.Height, canvasFormat);
                 g = Graphics.FromImage(bitmapPaper);
                 g.Clear(backColor);
                 RenderAdjustPaperToImageGdiPlus(g, sizePixels, image, paperSheet.Dpi, paperSheet.BorderWidth, paperSheet.BorderColor, adjust, out finalSize);
@@ -140,12 +143,19 @@ namespace fenvavik.utils.Image
             {
                 bitmap = improc.LoadImageAsBitmap(fileName);
             }
-            Bitmap result = BitmapRenderGdiPlus(bitmap, backColor, paperSheet, adjust, out changedPaperSheet);
-            // When the input was returned unchanged, the loaded bitmap is the result and must stay
-            // alive for the caller.
-            if (!ReferenceEquals(result, bitmap))
+            Bitmap result = null;
+            try
             {
-                bitmap.Dispose();
+                result = BitmapRenderGdiPlus(bitmap, backColor, paperSheet, adjust, out changedPaperSheet);
+            }
+            finally
+            {
+                // When the input was returned unchanged, the loaded bitmap is the result and must
+                // stay alive for the caller; else (a render that throws included) it is released.
+                if (!ReferenceEquals(result, bitmap))
+                {
+                    bitmap.Dispose();
+                }
             }
             return result;
         }
@@ -252,9 +262,9 @@ namespace fenvavik.utils.Image
                     int xoffset = (canvasLongSide - 2 * borderPixelWidth - imageLongSide) / 2;
 
                     if (canvasSize.Width > canvasSize.Height)
-                        g.DrawImage(image, xoffset, borderPixelWidth, imageLongSide, canvasSize.Height - 2 * borderPixelWidth);
+                        g.DrawImage(image, borderPixelWidth + xoffset, borderPixelWidth, imageLongSide, canvasSize.Height - 2 * borderPixelWidth);
                     else
-                        g.DrawImage(image, borderPixelWidth, xoffset, canvasSize.Width - 2 * borderPixelWidth, imageLongSide);
+                        g.DrawImage(image, borderPixelWidth, borderPixelWidth + xoffset, canvasSize.Width - 2 * borderPixelWidth, imageLongSide);
                 }
                 else
                 {
@@ -264,9 +274,9 @@ namespace fenvavik.utils.Image
                     imageShortSide = (int)Math.Round(imageRatio * imageLongSide);
                     int yoffset = (canvasShortSide - 2 * borderPixelWidth - imageShortSide) / 2;
                     if (canvasSize.Width > canvasSize.Height)
-                        g.DrawImage(image, borderPixelWidth, yoffset, canvasSize.Width - 2 * borderPixelWidth, imageShortSide);
+                        g.DrawImage(image, borderPixelWidth, borderPixelWidth + yoffset, canvasSize.Width - 2 * borderPixelWidth, imageShortSide);
                     else
-                        g.DrawImage(image, yoffset, borderPixelWidth, imageShortSide, canvasSize.Height - 2 * borderPixelWidth);
+                        g.DrawImage(image, borderPixelWidth + yoffset, borderPixelWidth, imageShortSide, canvasSize.Height - 2 * borderPixelWidth);
                 }
             }
 
@@ -285,7 +295,7 @@ namespace fenvavik.utils.Image
         {
             // Nothing is drawn when the border is zero pixels wide, including widths that truncate
             // to zero.
-            SolidBrush borderColorBrush = new SolidBrush(borderColor);
+            using (SolidBrush borderColorBrush = new SolidBrush(borderColor))
             if (borderPixelWidth > 0)
             {
                 g.FillRectangle(borderColorBrush, 0, 0, canvasSize.Width, borderPixelWidth);

@@ -51,7 +51,8 @@ namespace fenvavik.utils.Image
                             }
                             else
                             {
-                                sb.Insert(length - 1, System.Environment.NewLine);
+                                // A first word wider than the line stays alone on it.
+                                sb.Insert(length > 0 ? length - 1 : sb.Length - 1, System.Environment.NewLine);
                             }
                             
                             g.DrawString(sb.ToString(0, sb.ToString().IndexOf(System.Environment.NewLine)), f, b, rect, sf);

@@ -31,7 +31,7 @@ namespace fenvavik.utils.Image.Editing
 
 		public override void Process(IRasterImage im)
 		{
-			ImProc.SaturateImage(val,im);
+			ImProc.ChangeBrightness(val,im);
 		}
 
         public override string ToString()

@@ -44,9 +44,11 @@ namespace fenvavik.utils.Image.Editing
             get { return commands; }
             // Rebuilds the count, flags and cached references from the new array; null entries are
             // not counted. If one kind appears twice, the later entry becomes the cached
-            // reference. Entries of other kinds still count but get no reference.
+            // reference. Entries of other kinds still count but get no reference. A shorter array
+            // is widened to the five slots the Check methods write into.
             set 
             { 
+                Array.Resize(ref value, Math.Max(5, value.Length));
                 commands = value;
                 this.currentCommandCount = value.Length;
                 if (currentCommandCount > 0)
