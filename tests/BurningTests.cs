@@ -33,6 +33,7 @@ public class BurningTests : IDisposable
     private string optionsText;
     private ManualResetEvent jobDone = new ManualResetEvent(false);
     private JobDoneEventArgs jobResult;
+    private Burn waiting;
 
     public BurningTests()
     {
@@ -113,6 +114,13 @@ public class BurningTests : IDisposable
                 OnBurnOptions((BurnOptions)form);
             else if (form is Form2)
                 OnListDevices((Form2)form);
+            else if (form is WaitForm)
+            {
+                // The user picks drive E and puts a blank disc in.
+                answered.Add(form);
+                waiting.SetActiveUnit("E");
+                Burner.InsertDisc("E", blankType);
+            }
         }
     }
 
@@ -145,6 +153,7 @@ public class BurningTests : IDisposable
         {
             optionsText = String.Format("{0}; {1}", bo.numeroCDs.Text, bo.CDDVD.Items.Count);
             bo.checkData.Checked = mode == "burn";
+            bo.checkBorrarTrasProcesar.Checked = bo.checkBorrarTrasProcesar.Visible;
             bo.btnBurn.PerformClick();
             step = 1;
         }
@@ -173,8 +182,10 @@ public class BurningTests : IDisposable
     [Fact]
     public void BurnControllerSplitsFoldersOverDiscsBurnsAndChecksThem()
     {
-        // The second disc holds two orders, which the disc does not list in the orders' order.
+        // The second disc holds two orders, which the disc does not list in the orders' order;
+        // the first order has a subfolder.
         string[] folders = { MakeFolder("a", 400, 100), MakeFolder("c", 100, 200), MakeFolder("b", 250) };
+        MakeFolder(Path.Combine("a", "sub"), 100);
         BurnConfig config = new BurnConfig();
         config.MaxCD = 700;
         config.MaxDVD = 2000;
@@ -188,7 +199,7 @@ public class BurningTests : IDisposable
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal(loc.LocaleBurnOK, messages[messages.Count - 1]);
         discs.Add(Listing(Drive("E"), 1));
-        Assert.Equal(new string[] { "a/0.jpg|a/1.jpg", "b/0.jpg|c/0.jpg|c/1.jpg" }, discs.ToArray(typeof(string)));
+        Assert.Equal(new string[] { "a/0.jpg|a/1.jpg|a/sub/0.jpg", "b/0.jpg|c/0.jpg|c/1.jpg" }, discs.ToArray(typeof(string)));
     }
 
     [Fact]
@@ -241,6 +252,23 @@ public class BurningTests : IDisposable
         Assert.EndsWith("; 1", optionsText);
         Assert.Equal(new object[] { loc.LocaleBurnOK }, messages.ToArray());
         Assert.Equal("0.jpg|sub/0.jpg|sub/deeper/0.jpg", Listing(Drive("E"), 0));
+    }
+
+    [Fact]
+    public void BurnControllerKeepsTheFolderWhenTheBurnFails()
+    {
+        string tree = MakeFolder("tree", 100, 200);
+        BurnController controller = new BurnController(tree, "Pedido 13", loc, BurnControllerOptions.ShowDeleteAfterBurn, false);
+        Burner.InsertDisc("E", "CD-R");
+        // A file taken away after the disc was compiled: the burn call throws.
+        File.Delete(Path.Combine(tree, "1.jpg"));
+
+        StartUser("delete");
+        DialogResult result = controller.StartBurn();
+        StopUser();
+
+        Assert.Equal(DialogResult.None, result);
+        Assert.Equal("0.jpg", Listing(tree, 0));
     }
 
     private void OnJobDone(object sender, JobDoneEventArgs e)
@@ -330,7 +358,7 @@ public class BurningTests : IDisposable
     }
 
     [Fact]
-    public void ListOfDevicesSelectsADriveOnOkAndNoneOnCancel()
+    public void ListOfDevicesSelectsADriveOnOkAndKeepsItOnCancel()
     {
         Burn burn = new GardeRio.Program().CreateInstanceBurner();
         burn.SetActiveUnit("E");
@@ -345,6 +373,23 @@ public class BurningTests : IDisposable
         StartUser("cancel");
         burn.ShowFormListDevices();
         StopUser();
-        Assert.Null(burn.GetActivateUnit());
+        Assert.Equal("F", burn.GetActivateUnit().Letter);
+    }
+
+    [Fact]
+    public void WaitControllerWaitsForADriveAndABlankDisc()
+    {
+        waiting = new GardeRio.Program().CreateInstanceBurner();
+        WaitController wc = new WaitController(waiting, MediaTypes.CDR, null, false);
+        wc.Locales = loc;
+        Form wait = (Form)typeof(WaitController).GetField("wf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wc);
+
+        // No drive is chosen yet when the wait starts; the waiter closes the form once the disc is in.
+        wc.StartWaitThread();
+        StartUser("wait");
+        wait.ShowDialog();
+        StopUser();
+
+        Assert.Empty(messages);
     }
 }

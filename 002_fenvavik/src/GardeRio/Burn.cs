@@ -101,8 +101,8 @@ namespace GardeRio
 
         #region " Methods "
         /// <summary>
-        /// Returns the first selected unit, or null when none is selected. IsCDReady and Grabar
-        /// dereference the result without a check, so a unit must be selected first.
+        /// Returns the first selected unit, or null when none is selected. Grabar dereferences
+        /// the result without a check, so a unit must be selected first.
         /// </summary>
         public BurnUnit GetActivateUnit ()
         {
@@ -140,11 +140,10 @@ namespace GardeRio
         {
             Form2 f = new Form2(MCDB,cdDrive);
             // Form2 reads this value on load and restores it on Cancel.
-            MCDB.Device = ""; //establecer a nulo, por eso cuando busca device en Form2 no lo encuentra
+            MCDB.Device = GetActivateUnit() == null ? "" : GetActivateUnit().Letter;
             f.ShowDialog();//LLamada a la ventana de eleccion de unidades
 
-            // After Cancel this is the value set above, so no unit matches it and every unit ends
-            // up unselected.
+            // After Cancel this is the value set above, so the selected unit stays selected.
             String device = MCDB.Device; //recupera la unidad seleccionada en la ventana
 
             foreach (BurnUnit bu in Units)
@@ -242,7 +241,7 @@ namespace GardeRio
 
         public bool IsCDReady()
         {
-            return (GetActivateUnit().Disc.MediaType != MediaTypes.NoMedia);
+            return (GetActivateUnit() != null && GetActivateUnit().Disc.MediaType != MediaTypes.NoMedia);
         }
 
         /// <summary>

@@ -228,7 +228,7 @@ namespace fenvavik.Burning
                 {
                     // Folders that no longer exist are skipped, so the burned set can be smaller
                     // than the list passed in.
-                    sizes.Add((long)FileManager.DirectorySize(foldTemp, false));
+                    sizes.Add((long)FileManager.DirectorySize(foldTemp, true));
                     empresas.Add(foldTemp);
                 }
             }
@@ -445,8 +445,11 @@ namespace fenvavik.Burning
             mediaType = bo.CDDVD.SelectedIndex == 0 ? MediaTypes.CDR : MediaTypes.DVDPlusRW;
             burner.EjectAfterBurn = true;
             burner.SetActiveUnit((BurnUnit)bo.listaGrabadoras.SelectedItem);
-            // Handlers are added on every click, so a second burn from the same controller adds a
-            // second set of handlers.
+            // Handlers of an earlier click are removed first, so a second burn from the same
+            // controller keeps one set of handlers.
+            burner.FinalizeDisc -= new FinalizeHandler(burner_FinalizeDisc);
+            burner.Progress -= new ProgressHandler(burner_Progress);
+            burner.WriteDone -= new WriteDoneHandler(burner_WriteDone);
             burner.FinalizeDisc += new FinalizeHandler(burner_FinalizeDisc);
             burner.Progress += new ProgressHandler(burner_Progress);
             burner.WriteDone += new WriteDoneHandler(burner_WriteDone);
@@ -571,6 +574,8 @@ namespace fenvavik.Burning
             {
                 MessageBox.Show(bo, ex.Message);
                 lastState = BurnStates.ErrorBurning;
+                this.cancelTotal = true;
+                burner.UnLock();
             }
             if (cancelTotal)
             {
@@ -630,6 +635,7 @@ namespace fenvavik.Burning
             actualCD = 0;
             CDsToBurn = compilationList.Count;
             bool ok = true;
+            bool okTotal = true;
             // i moves forward only at the end of the body, so the "continue" on a failed check
             // burns the same disc again.
             for (int i = 0; i < compilationList.Count;)
@@ -669,6 +675,8 @@ namespace fenvavik.Burning
                 {
                     MessageBox.Show(bo, ex.Message);
                     lastState = BurnStates.ErrorBurning;
+                    this.cancelTotal = true;
+                    burner.UnLock();
                 }
                 if (cancelTotal)
                 {
@@ -736,6 +744,7 @@ namespace fenvavik.Burning
                             {
                                 continue;
                             }
+                            okTotal = false;
                         }
                         else
                         {
@@ -757,9 +766,9 @@ namespace fenvavik.Burning
             }
             burner.OpenCDROM();
 
-            // ok only holds the result of the last disc, so an earlier failure that was cancelled
-            // does not stop the success message.
-            if (ok)
+            // okTotal is false when the check of any disc failed, so an earlier failure that was
+            // cancelled stops the success message.
+            if (okTotal)
             {
                 result = DialogResult.OK;
                 MessageBox.Show(bo, LocaleBurnOK);
@@ -816,15 +825,13 @@ namespace fenvavik.Burning
                     string folder = Path.GetFileName(carp.Path);
                     burner.Compilacion.CreateDir(folder, String.Format(@"\{0}",
                         compilationFolder));
-                    // Only files directly in each folder are added; subfolders of a folder are not
-                    // put on the disc.
+                    // Each folder goes on the disc with its files and subfolders.
                     string[] paths = Directory.GetFiles(carp.Path);
                     foreach (string path in paths)
                     {
                         System.Diagnostics.Trace.WriteLine(string.Format("File {0} in folder {1}", path, carp.Path));
                     }
-                    burner.Compilacion.AddFiles(string.Format(@"\{0}\{1}", compilationFolder, folder)
-                        , paths);
+                    CreateCompilationFromImgPath(burner.Compilacion, carp.Path, string.Format(@"\{0}\{1}", compilationFolder, folder));
                 }
             }
             return compilationFolder;
@@ -857,8 +864,7 @@ namespace fenvavik.Burning
             bo.btnBurn.Enabled = true;
             bo.btnBurn.Appearance.AlphaLevel = 0;
             bo.checkData.Enabled = true;
-            // checkBorrarTrasProcesar is not re-enabled here, while ChangeModeBurning disables it.
-            bo.checkData.Enabled = true;
+            bo.checkBorrarTrasProcesar.Enabled = true;
             bo.ChangeMode(false);
             bo.ControlBox = true;
         }
@@ -905,7 +911,7 @@ namespace fenvavik.Burning
                             long size = 0;
 
                             // Each order's folder is looked up on the disc by its name.
-                            foreach (FileInfo info in new DirectoryInfo(Path.Combine(path, Path.GetFileName(carp.Path))).GetFiles())
+                            foreach (FileInfo info in new DirectoryInfo(Path.Combine(path, Path.GetFileName(carp.Path))).GetFiles("*", SearchOption.AllDirectories))
                             {
                                 size += info.Length;
                             }
@@ -937,9 +943,9 @@ namespace fenvavik.Burning
         {
             int ini = comp.StartFolderArrayIndex, fin = comp.EndFolderArrayIndex;
             int tempCont = 0;
-            // The divisor is fin - ini, not the folder count; with a range 0 to 3 the fourth
-            // folder gives 4 / 3 * 100 = 133.
-            double frac = (fin - ini);
+            // The divisor is the number of the range's folders; the final range ends one past the
+            // last folder.
+            double frac = (Math.Min(fin, carpetas.Count - 1) - ini + 1);
             bo.progresoGrabacion.Text = LocaleDeletedProgress;
             for (int i = ini; i <= fin; i++)
             {

@@ -182,6 +182,8 @@ namespace fenvavik.Burning
 				Thread.Sleep(1000);
 
 			activate = burner.GetActivateUnit();
+			if (activate == null)
+				continue;
 			MediaTypes mtypeinserted = activate.Disc.MediaType;
 
 			if (mtypeinserted == MediaTypes.NONE)
@@ -210,7 +212,10 @@ namespace fenvavik.Burning
 		if (!cancel)
 			this.result = true;
 
-		wf.Close();
+		if (wf.InvokeRequired)
+			wf.BeginInvoke(new MethodInvoker(wf.Close));
+		else
+			wf.Close();
 	}
 
 	/// <summary>
