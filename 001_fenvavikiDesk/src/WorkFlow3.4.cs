@@ -289,7 +289,6 @@ namespace fenvavik.iDesk
                     this.oSelectModuleControl.Hide();
                     this.mySelection = ModuleSelection.ALBUMCOMPOSERGIFT;
                     this.SelectFolder_OnRight1Click(null, null);
-                    albums.Dispose();
                 }
             }
             else
@@ -300,7 +299,6 @@ namespace fenvavik.iDesk
                     this.oSelectModuleControl.Hide();
                     this.mySelection = ModuleSelection.ALBUMCOMPOSERGIFT;
                     this.oSelectFolderControl.Show();
-                    albums.Dispose();
                 }
             }
             albums.Dispose();
