@@ -143,7 +143,7 @@ namespace fenvavik.iDesk
 
 		private void OnSelectedPicturesViewer_OnAllPicturesLoaded(object sender, EventArgs e)
 		{
-			((Control)btnDeleteProject).Enabled = true;
+			btnDeleteProject.Enabled = true;
 		}
 
 		private void StartProcessDialog(string title)
@@ -226,7 +226,7 @@ namespace fenvavik.iDesk
 					DeleteOrder(sourcefolders[i]);
 					// Percent done after each folder, e.g. the second of 3 folders gives 200 / 3 =
 					// 66.
-					SetProcessDialog(locale.localeMSGDeleteOrder + sourcefolders[i], (int)((double)((i + 1) * 100) / (double)sourcefolders.Length));
+					SetProcessDialog(locale.localeMSGDeleteOrder + sourcefolders[i], (int)((double)((i + 1) * 100) / sourcefolders.Length));
 				}
 			}
 			catch (Exception ex)
@@ -335,7 +335,7 @@ namespace fenvavik.iDesk
 					}
 					DuplicateOrder(sourcefolders[i], projectname, i, sourcefolders.Length);
 					Application.DoEvents();
-					SetProcessDialog(locale.localeMSGCopyOrder + sourcefolders[i], (int)((double)((i + 1) * 100) / (double)sourcefolders.Length));
+					SetProcessDialog(locale.localeMSGCopyOrder + sourcefolders[i], (int)((double)((i + 1) * 100) / sourcefolders.Length));
 				}
 			}
 			catch
@@ -442,7 +442,7 @@ namespace fenvavik.iDesk
 			using (iDeskAlbum.Presentacion.Dialogos.DlgGuardarNombre dlgGuardarNombre = new iDeskAlbum.Presentacion.Dialogos.DlgGuardarNombre())
 			{
 				dlgGuardarNombre.ProjectNameText = projectname;
-				if (dlgGuardarNombre.Mostrar((iDeskAlbum.Presentacion.Formularios.Formulario)null, locale.localeMSGSave, new string[] { locale.localeMSGOK, locale.localeMSGCancel }) == DialogResult.OK)
+				if (dlgGuardarNombre.Mostrar(null, locale.localeMSGSave, new string[] { locale.localeMSGOK, locale.localeMSGCancel }) == DialogResult.OK)
 				{
 					result = true;
 					projectname = dlgGuardarNombre.ProjectNameText;
@@ -458,7 +458,7 @@ namespace fenvavik.iDesk
 				Infragistics.Win.UltraWinDataSource.UltraDataRow ultraDataRow = dsOrders.Rows[i];
 				// Column 2 is Path. Rows are matched by exact string, and only the first match is
 				// removed.
-				if (ultraDataRow != null && ((object)ultraDataRow[2]).ToString() == destinfolder)
+				if (ultraDataRow != null && ultraDataRow[2].ToString() == destinfolder)
 				{
 					dsOrders.Rows.Remove(ultraDataRow, false);
 					break;
@@ -560,17 +560,17 @@ namespace fenvavik.iDesk
 		private void Localize()
 		{
 			Text = locale.localeLblTitle;
-			((Control)lblDuplicate).Text = locale.localeButtonCopy;
-			((Control)lblDelete).Text = locale.localeButtonDelete;
-			((Control)lblClose).Text = locale.localeButtonClose;
-			((Control)lblModify).Text = locale.localeButtonEdit;
-			((Control)lblChooseOption).Text = locale.localeLblAction;
-			((Control)lblTitle).Text = locale.localeLblTitle;
-			((Control)lbPreviewImages).Text = locale.localeLblPreview;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Bands[0].Columns[0].Header).Caption = locale.localeCellOrder;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Bands[0].Columns[1].Header).Caption = locale.localeCellDate;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Bands[0].Columns[2].Header).Caption = locale.localeCellPath;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Bands[0].Columns[3].Header).Caption = locale.localeProjectName;
+			lblDuplicate.Text = locale.localeButtonCopy;
+			lblDelete.Text = locale.localeButtonDelete;
+			lblClose.Text = locale.localeButtonClose;
+			lblModify.Text = locale.localeButtonEdit;
+			lblChooseOption.Text = locale.localeLblAction;
+			lblTitle.Text = locale.localeLblTitle;
+			lbPreviewImages.Text = locale.localeLblPreview;
+			uGridSavedAlbums.DisplayLayout.Bands[0].Columns[0].Header.Caption = locale.localeCellOrder;
+			uGridSavedAlbums.DisplayLayout.Bands[0].Columns[1].Header.Caption = locale.localeCellDate;
+			uGridSavedAlbums.DisplayLayout.Bands[0].Columns[2].Header.Caption = locale.localeCellPath;
+			uGridSavedAlbums.DisplayLayout.Bands[0].Columns[3].Header.Caption = locale.localeProjectName;
 		}
 
 		private void UpdateOrderName(Infragistics.Win.UltraWinDataSource.UltraDataRow row)
@@ -581,12 +581,12 @@ namespace fenvavik.iDesk
 				// read-only, so edits here rename the project in its order.xml.
 				if (row != null && row[2] != null && row[3] != null)
 				{
-					string path = ((object)row[2]).ToString();
+					string path = row[2].ToString();
 					string text = path + "\\order.xml";
 					if (File.Exists(text))
 					{
 						fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
-						order.EnvelopeName = ((object)row[3]).ToString();
+						order.EnvelopeName = row[3].ToString();
 						ConfigManager.Save(text, "LEXAMI", order);
 					}
 				}
@@ -605,7 +605,7 @@ namespace fenvavik.iDesk
 			}
 			try
 			{
-				((Control)btnDeleteProject).Enabled = false;
+				btnDeleteProject.Enabled = false;
 				if (uGridSavedAlbums.ActiveRow == null)
 				{
 					return;
@@ -614,7 +614,7 @@ namespace fenvavik.iDesk
 				{
 					return;
 				}
-				string text = ((object)uGridSavedAlbums.ActiveRow.Cells["Path"].Value).ToString();
+				string text = uGridSavedAlbums.ActiveRow.Cells["Path"].Value.ToString();
 				string folder = text + "\\SCREEN";
 				string folder2 = Path.Combine(orderFolder, Path.GetFileName(text));
 				Path.Combine(folder2, "iof.xml");
@@ -633,7 +633,7 @@ namespace fenvavik.iDesk
 			}
 			catch (Exception ex)
 			{
-				((Control)btnDeleteProject).Enabled = true;
+				btnDeleteProject.Enabled = true;
 				MessageBox.Show(ex.ToString());
 			}
 		}
@@ -646,7 +646,7 @@ namespace fenvavik.iDesk
 				if (uGridSavedAlbums.Selected.Rows.Count > 0)
 				{
 					// Only the first selected row is opened for editing.
-					selectedPath = ((object)uGridSavedAlbums.Selected.Rows[0].Cells["Path"].Value).ToString();
+					selectedPath = uGridSavedAlbums.Selected.Rows[0].Cells["Path"].Value.ToString();
 					result = true;
 				}
 				else
@@ -677,7 +677,7 @@ namespace fenvavik.iDesk
 					result = new string[uGridSavedAlbums.Selected.Rows.Count];
 					for (int i = 0; i < uGridSavedAlbums.Selected.Rows.Count; i++)
 					{
-						result[i] = ((object)uGridSavedAlbums.Selected.Rows[i].Cells["Path"].Value).ToString();
+						result[i] = uGridSavedAlbums.Selected.Rows[i].Cells["Path"].Value.ToString();
 					}
 				}
 			}
@@ -741,20 +741,20 @@ namespace fenvavik.iDesk
 			pnlOrderList = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)uGridSavedAlbums).BeginInit();
 			((System.ComponentModel.ISupportInitialize)dsOrders).BeginInit();
-			((Control)pnlOrderPreview).SuspendLayout();
-			((Control)pnlOrderList).SuspendLayout();
+			pnlOrderPreview.SuspendLayout();
+			pnlOrderList.SuspendLayout();
 			SuspendLayout();
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DataSource = dsOrders;
+			uGridSavedAlbums.DataSource = dsOrders;
 			appearance.BackColor = Color.Transparent;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Appearance = appearance;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.AutoFitColumns = true;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)ultraGridColumn.Header).VisiblePosition = 0;
+			uGridSavedAlbums.DisplayLayout.Appearance = appearance;
+			uGridSavedAlbums.DisplayLayout.AutoFitColumns = true;
+			ultraGridColumn.Header.VisiblePosition = 0;
 			ultraGridColumn.Width = 99;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)ultraGridColumn2.Header).VisiblePosition = 2;
+			ultraGridColumn2.Header.VisiblePosition = 2;
 			ultraGridColumn2.Width = 182;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)ultraGridColumn3.Header).VisiblePosition = 3;
+			ultraGridColumn3.Header.VisiblePosition = 3;
 			ultraGridColumn3.Width = 199;
-			((Infragistics.Win.UltraWinGrid.HeaderBase)ultraGridColumn4.Header).VisiblePosition = 1;
+			ultraGridColumn4.Header.VisiblePosition = 1;
 			ultraGridColumn4.Width = 348;
 			ultraGridBand.Columns.AddRange(new object[4]
 			{
@@ -764,12 +764,12 @@ namespace fenvavik.iDesk
 				 ultraGridColumn4
 			});
 			ultraGridBand.Override.CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.BandsSerializer.Add(ultraGridBand);
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.AllowAddNew = Infragistics.Win.UltraWinGrid.AllowAddNew.No;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.AllowDelete = Infragistics.Win.DefaultableBoolean.False;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.AllowUpdate = Infragistics.Win.DefaultableBoolean.True;
+			uGridSavedAlbums.DisplayLayout.BandsSerializer.Add(ultraGridBand);
+			uGridSavedAlbums.DisplayLayout.Override.AllowAddNew = Infragistics.Win.UltraWinGrid.AllowAddNew.No;
+			uGridSavedAlbums.DisplayLayout.Override.AllowDelete = Infragistics.Win.DefaultableBoolean.False;
+			uGridSavedAlbums.DisplayLayout.Override.AllowUpdate = Infragistics.Win.DefaultableBoolean.True;
 			appearance2.BackColor = Color.Transparent;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.CardAreaAppearance = appearance2;
+			uGridSavedAlbums.DisplayLayout.Override.CardAreaAppearance = appearance2;
 			appearance3.BackColor = Color.FromArgb(89, 135, 214);
 			appearance3.BackColor2 = Color.FromArgb(7, 59, 150);
 			appearance3.BackGradientStyle = Infragistics.Win.GradientStyle.Vertical;
@@ -778,24 +778,24 @@ namespace fenvavik.iDesk
 			appearance3.FontData.SizeInPoints = 10f;
 			appearance3.ForeColor = Color.White;
 			appearance3.ThemedElementAlpha = Infragistics.Win.Alpha.Transparent;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.HeaderAppearance = appearance3;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.HeaderClickAction = Infragistics.Win.UltraWinGrid.HeaderClickAction.SortSingle;
+			uGridSavedAlbums.DisplayLayout.Override.HeaderAppearance = appearance3;
+			uGridSavedAlbums.DisplayLayout.Override.HeaderClickAction = Infragistics.Win.UltraWinGrid.HeaderClickAction.SortSingle;
 			appearance4.BackColor = Color.FromArgb(89, 135, 214);
 			appearance4.BackColor2 = Color.FromArgb(7, 59, 150);
 			appearance4.BackGradientStyle = Infragistics.Win.GradientStyle.Vertical;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.RowSelectorAppearance = appearance4;
+			uGridSavedAlbums.DisplayLayout.Override.RowSelectorAppearance = appearance4;
 			appearance5.BackColor = Color.FromArgb(251, 230, 148);
 			appearance5.BackColor2 = Color.FromArgb(238, 149, 21);
 			appearance5.BackGradientStyle = Infragistics.Win.GradientStyle.Vertical;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.SelectedRowAppearance = appearance5;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.SelectTypeCol = Infragistics.Win.UltraWinGrid.SelectType.None;
-			((Infragistics.Win.UltraWinGrid.UltraGridBase)uGridSavedAlbums).DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Extended;
-			((Control)uGridSavedAlbums).Dock = DockStyle.Top;
-			((Control)uGridSavedAlbums).Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-			((Control)uGridSavedAlbums).Location = new System.Drawing.Point(0, 23);
-			((Control)uGridSavedAlbums).Name = "uGridSavedAlbums";
-			((Control)uGridSavedAlbums).Size = new System.Drawing.Size(849, 222);
-			((Control)uGridSavedAlbums).TabIndex = 0;
+			uGridSavedAlbums.DisplayLayout.Override.SelectedRowAppearance = appearance5;
+			uGridSavedAlbums.DisplayLayout.Override.SelectTypeCol = Infragistics.Win.UltraWinGrid.SelectType.None;
+			uGridSavedAlbums.DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Extended;
+			uGridSavedAlbums.Dock = DockStyle.Top;
+			uGridSavedAlbums.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			uGridSavedAlbums.Location = new System.Drawing.Point(0, 23);
+			uGridSavedAlbums.Name = "uGridSavedAlbums";
+			uGridSavedAlbums.Size = new System.Drawing.Size(849, 222);
+			uGridSavedAlbums.TabIndex = 0;
 			uGridSavedAlbums.AfterRowActivate += new System.EventHandler(OnGridSavedAlbums_AfterRowActivate);
 			uGridSavedAlbums.AfterSelectChange += new Infragistics.Win.UltraWinGrid.AfterSelectChangeEventHandler(uGridSavedAlbums_AfterSelectChange);
 			ultraDataColumn.ReadOnly = Infragistics.Win.DefaultableBoolean.True;
@@ -810,15 +810,15 @@ namespace fenvavik.iDesk
 				 ultraDataColumn4
 			});
 			dsOrders.CellDataUpdated += new Infragistics.Win.UltraWinDataSource.CellDataUpdatedEventHandler(OnDataSetOrders_CellDataUpdated);
-			((Control)lblTitle).Dock = DockStyle.Top;
-			((Control)lblTitle).Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblTitle).ForeColor = Color.White;
-			((Control)lblTitle).Location = new System.Drawing.Point(0, 0);
-			((Control)lblTitle).Name = "lblTitle";
-			((Control)lblTitle).Size = new System.Drawing.Size(849, 23);
-			((Control)lblTitle).TabIndex = 6;
-			((Control)lblTitle).Text = "Select previous work to load";
-			((Control)selectedPicturesViewer).Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			lblTitle.Dock = DockStyle.Top;
+			lblTitle.Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblTitle.ForeColor = Color.White;
+			lblTitle.Location = new System.Drawing.Point(0, 0);
+			lblTitle.Name = "lblTitle";
+			lblTitle.Size = new System.Drawing.Size(849, 23);
+			lblTitle.TabIndex = 6;
+			lblTitle.Text = "Select previous work to load";
+			selectedPicturesViewer.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			selectedPicturesViewer.AppBackSelectionColor = Color.BlueViolet;
 			selectedPicturesViewer.AppInfoTextColor = Color.Black;
 			selectedPicturesViewer.AppLineSelectionColor = Color.Black;
@@ -830,173 +830,173 @@ namespace fenvavik.iDesk
 			selectedPicturesViewer.BackColor2 = Color.Gray;
 			selectedPicturesViewer.ImProc = null;
 			selectedPicturesViewer.LocaleCargando = "Cargando...";
-			((Control)selectedPicturesViewer).Location = new System.Drawing.Point(0, 35);
-			((Control)selectedPicturesViewer).Name = "selectedPicturesViewer";
+			selectedPicturesViewer.Location = new System.Drawing.Point(0, 35);
+			selectedPicturesViewer.Name = "selectedPicturesViewer";
 			selectedPicturesViewer.PathCodecs = null;
 			selectedPicturesViewer.Paths = null;
 			selectedPicturesViewer.SelectionMode = SelectPicturesSelectionMode.SPSM_CAPTURE;
-			((Control)selectedPicturesViewer).Size = new System.Drawing.Size(849, 273);
-			((Control)selectedPicturesViewer).TabIndex = 9;
+			selectedPicturesViewer.Size = new System.Drawing.Size(849, 273);
+			selectedPicturesViewer.TabIndex = 9;
 			selectedPicturesViewer.ThumbWidth = 128;
-			((Control)lbPreviewImages).Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lbPreviewImages).ForeColor = Color.White;
-			((Control)lbPreviewImages).Location = new System.Drawing.Point(8, 4);
-			((Control)lbPreviewImages).Name = "lbPreviewImages";
-			((Control)lbPreviewImages).Size = new System.Drawing.Size(351, 23);
-			((Control)lbPreviewImages).TabIndex = 8;
-			((Control)lbPreviewImages).Text = "Preview:";
-			((Control)pnlOrderPreview).Controls.Add(lblClose);
-			((Control)pnlOrderPreview).Controls.Add(btnCloseForm);
-			((Control)pnlOrderPreview).Controls.Add(lblModify);
-			((Control)pnlOrderPreview).Controls.Add(btnModifyProject);
-			((Control)pnlOrderPreview).Controls.Add(lblDuplicate);
-			((Control)pnlOrderPreview).Controls.Add(btnDuplicateProject);
-			((Control)pnlOrderPreview).Controls.Add(lblDelete);
-			((Control)pnlOrderPreview).Controls.Add(lblChooseOption);
-			((Control)pnlOrderPreview).Controls.Add(lbPreviewImages);
-			((Control)pnlOrderPreview).Controls.Add(selectedPicturesViewer);
-			((Control)pnlOrderPreview).Controls.Add(btnDeleteProject);
-			((Control)pnlOrderPreview).Dock = DockStyle.Bottom;
-			((Control)pnlOrderPreview).Location = new System.Drawing.Point(0, 232);
-			((Control)pnlOrderPreview).Name = "pnlOrderPreview";
-			((Control)pnlOrderPreview).Size = new System.Drawing.Size(849, 443);
-			((Control)pnlOrderPreview).TabIndex = 9;
-			((Control)lblClose).Anchor = AnchorStyles.Top;
-			((Control)lblClose).BackColor = Color.Transparent;
-			((Control)lblClose).Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblClose).ForeColor = Color.White;
-			((Control)lblClose).Location = new System.Drawing.Point(753, 408);
-			((Control)lblClose).Name = "lblClose";
-			((Control)lblClose).Size = new System.Drawing.Size(90, 26);
-			((Control)lblClose).TabIndex = 18;
-			((Control)lblClose).Text = "Close";
+			lbPreviewImages.Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lbPreviewImages.ForeColor = Color.White;
+			lbPreviewImages.Location = new System.Drawing.Point(8, 4);
+			lbPreviewImages.Name = "lbPreviewImages";
+			lbPreviewImages.Size = new System.Drawing.Size(351, 23);
+			lbPreviewImages.TabIndex = 8;
+			lbPreviewImages.Text = "Preview:";
+			pnlOrderPreview.Controls.Add(lblClose);
+			pnlOrderPreview.Controls.Add(btnCloseForm);
+			pnlOrderPreview.Controls.Add(lblModify);
+			pnlOrderPreview.Controls.Add(btnModifyProject);
+			pnlOrderPreview.Controls.Add(lblDuplicate);
+			pnlOrderPreview.Controls.Add(btnDuplicateProject);
+			pnlOrderPreview.Controls.Add(lblDelete);
+			pnlOrderPreview.Controls.Add(lblChooseOption);
+			pnlOrderPreview.Controls.Add(lbPreviewImages);
+			pnlOrderPreview.Controls.Add(selectedPicturesViewer);
+			pnlOrderPreview.Controls.Add(btnDeleteProject);
+			pnlOrderPreview.Dock = DockStyle.Bottom;
+			pnlOrderPreview.Location = new System.Drawing.Point(0, 232);
+			pnlOrderPreview.Name = "pnlOrderPreview";
+			pnlOrderPreview.Size = new System.Drawing.Size(849, 443);
+			pnlOrderPreview.TabIndex = 9;
+			lblClose.Anchor = AnchorStyles.Top;
+			lblClose.BackColor = Color.Transparent;
+			lblClose.Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblClose.ForeColor = Color.White;
+			lblClose.Location = new System.Drawing.Point(753, 408);
+			lblClose.Name = "lblClose";
+			lblClose.Size = new System.Drawing.Size(90, 26);
+			lblClose.TabIndex = 18;
+			lblClose.Text = "Close";
 			lblClose.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			((Control)btnCloseForm).Anchor = AnchorStyles.Top;
+			btnCloseForm.Anchor = AnchorStyles.Top;
 			appearance6.BackColor = Color.Transparent;
 			appearance6.ImageBackground = (Image)resourceManager.GetObject("appearance6.ImageBackground");
 			appearance6.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnCloseForm).Appearance = appearance6;
-			((Infragistics.Win.Misc.UltraButtonBase)btnCloseForm).ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
-			((Control)btnCloseForm).Cursor = System.Windows.Forms.Cursors.Hand;
+			btnCloseForm.Appearance = appearance6;
+			btnCloseForm.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
+			btnCloseForm.Cursor = System.Windows.Forms.Cursors.Hand;
 			appearance7.ImageBackground = (Image)resourceManager.GetObject("appearance7.ImageBackground");
 			appearance7.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnCloseForm).HotTrackAppearance = appearance7;
-			((Infragistics.Win.Misc.ControlBase)btnCloseForm).HotTracking = true;
-			((Control)btnCloseForm).Location = new System.Drawing.Point(761, 344);
-			((Control)btnCloseForm).Name = "btnCloseForm";
-			((Infragistics.Win.Misc.UltraButtonBase)btnCloseForm).ShowFocusRect = false;
-			((Infragistics.Win.Misc.UltraButtonBase)btnCloseForm).ShowOutline = false;
-			((Control)btnCloseForm).Size = new System.Drawing.Size(73, 62);
-			((Infragistics.Win.UltraControlBase)btnCloseForm).SupportThemes = false;
-			((Control)btnCloseForm).TabIndex = 17;
-			((Control)btnCloseForm).Click += new System.EventHandler(btnCloseForm_Click);
-			((Control)lblModify).Anchor = AnchorStyles.Top;
-			((Control)lblModify).BackColor = Color.Transparent;
-			((Control)lblModify).Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblModify).ForeColor = Color.White;
-			((Control)lblModify).Location = new System.Drawing.Point(240, 408);
-			((Control)lblModify).Name = "lblModify";
-			((Control)lblModify).Size = new System.Drawing.Size(90, 26);
-			((Control)lblModify).TabIndex = 16;
-			((Control)lblModify).Text = "Modify";
+			btnCloseForm.HotTrackAppearance = appearance7;
+			btnCloseForm.HotTracking = true;
+			btnCloseForm.Location = new System.Drawing.Point(761, 344);
+			btnCloseForm.Name = "btnCloseForm";
+			btnCloseForm.ShowFocusRect = false;
+			btnCloseForm.ShowOutline = false;
+			btnCloseForm.Size = new System.Drawing.Size(73, 62);
+			btnCloseForm.SupportThemes = false;
+			btnCloseForm.TabIndex = 17;
+			btnCloseForm.Click += new System.EventHandler(btnCloseForm_Click);
+			lblModify.Anchor = AnchorStyles.Top;
+			lblModify.BackColor = Color.Transparent;
+			lblModify.Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblModify.ForeColor = Color.White;
+			lblModify.Location = new System.Drawing.Point(240, 408);
+			lblModify.Name = "lblModify";
+			lblModify.Size = new System.Drawing.Size(90, 26);
+			lblModify.TabIndex = 16;
+			lblModify.Text = "Modify";
 			lblModify.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			((Control)btnModifyProject).Anchor = AnchorStyles.Top;
+			btnModifyProject.Anchor = AnchorStyles.Top;
 			appearance8.BackColor = Color.Transparent;
 			appearance8.ImageBackground = (Image)resourceManager.GetObject("appearance8.ImageBackground");
 			appearance8.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnModifyProject).Appearance = appearance8;
-			((Infragistics.Win.Misc.UltraButtonBase)btnModifyProject).ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
-			((Control)btnModifyProject).Cursor = System.Windows.Forms.Cursors.Hand;
+			btnModifyProject.Appearance = appearance8;
+			btnModifyProject.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
+			btnModifyProject.Cursor = System.Windows.Forms.Cursors.Hand;
 			appearance9.ImageBackground = (Image)resourceManager.GetObject("appearance9.ImageBackground");
 			appearance9.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnModifyProject).HotTrackAppearance = appearance9;
-			((Infragistics.Win.Misc.ControlBase)btnModifyProject).HotTracking = true;
-			((Control)btnModifyProject).Location = new System.Drawing.Point(248, 344);
-			((Control)btnModifyProject).Name = "btnModifyProject";
-			((Infragistics.Win.Misc.UltraButtonBase)btnModifyProject).ShowFocusRect = false;
-			((Infragistics.Win.Misc.UltraButtonBase)btnModifyProject).ShowOutline = false;
-			((Control)btnModifyProject).Size = new System.Drawing.Size(73, 62);
-			((Infragistics.Win.UltraControlBase)btnModifyProject).SupportThemes = false;
-			((Control)btnModifyProject).TabIndex = 15;
-			((Control)btnModifyProject).Click += new System.EventHandler(btnModifyProject_Click);
-			((Control)lblDuplicate).Anchor = AnchorStyles.Top;
-			((Control)lblDuplicate).BackColor = Color.Transparent;
-			((Control)lblDuplicate).Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblDuplicate).ForeColor = Color.White;
-			((Control)lblDuplicate).Location = new System.Drawing.Point(128, 408);
-			((Control)lblDuplicate).Name = "lblDuplicate";
-			((Control)lblDuplicate).Size = new System.Drawing.Size(90, 26);
-			((Control)lblDuplicate).TabIndex = 14;
-			((Control)lblDuplicate).Text = "Duplicate";
+			btnModifyProject.HotTrackAppearance = appearance9;
+			btnModifyProject.HotTracking = true;
+			btnModifyProject.Location = new System.Drawing.Point(248, 344);
+			btnModifyProject.Name = "btnModifyProject";
+			btnModifyProject.ShowFocusRect = false;
+			btnModifyProject.ShowOutline = false;
+			btnModifyProject.Size = new System.Drawing.Size(73, 62);
+			btnModifyProject.SupportThemes = false;
+			btnModifyProject.TabIndex = 15;
+			btnModifyProject.Click += new System.EventHandler(btnModifyProject_Click);
+			lblDuplicate.Anchor = AnchorStyles.Top;
+			lblDuplicate.BackColor = Color.Transparent;
+			lblDuplicate.Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblDuplicate.ForeColor = Color.White;
+			lblDuplicate.Location = new System.Drawing.Point(128, 408);
+			lblDuplicate.Name = "lblDuplicate";
+			lblDuplicate.Size = new System.Drawing.Size(90, 26);
+			lblDuplicate.TabIndex = 14;
+			lblDuplicate.Text = "Duplicate";
 			lblDuplicate.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			((Control)btnDuplicateProject).Anchor = AnchorStyles.Top;
+			btnDuplicateProject.Anchor = AnchorStyles.Top;
 			appearance10.BackColor = Color.Transparent;
 			appearance10.ImageBackground = (Image)resourceManager.GetObject("appearance10.ImageBackground");
 			appearance10.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnDuplicateProject).Appearance = appearance10;
-			((Infragistics.Win.Misc.UltraButtonBase)btnDuplicateProject).ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
-			((Control)btnDuplicateProject).Cursor = System.Windows.Forms.Cursors.Hand;
+			btnDuplicateProject.Appearance = appearance10;
+			btnDuplicateProject.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
+			btnDuplicateProject.Cursor = System.Windows.Forms.Cursors.Hand;
 			appearance11.ImageBackground = (Image)resourceManager.GetObject("appearance11.ImageBackground");
 			appearance11.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnDuplicateProject).HotTrackAppearance = appearance11;
-			((Infragistics.Win.Misc.ControlBase)btnDuplicateProject).HotTracking = true;
-			((Control)btnDuplicateProject).Location = new System.Drawing.Point(136, 344);
-			((Control)btnDuplicateProject).Name = "btnDuplicateProject";
-			((Infragistics.Win.Misc.UltraButtonBase)btnDuplicateProject).ShowFocusRect = false;
-			((Infragistics.Win.Misc.UltraButtonBase)btnDuplicateProject).ShowOutline = false;
-			((Control)btnDuplicateProject).Size = new System.Drawing.Size(68, 61);
-			((Infragistics.Win.UltraControlBase)btnDuplicateProject).SupportThemes = false;
-			((Control)btnDuplicateProject).TabIndex = 13;
-			((Control)btnDuplicateProject).Click += new System.EventHandler(btnDuplicateProject_Click);
-			((Control)lblDelete).Anchor = AnchorStyles.Top;
-			((Control)lblDelete).BackColor = Color.Transparent;
-			((Control)lblDelete).Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblDelete).ForeColor = Color.White;
-			((Control)lblDelete).Location = new System.Drawing.Point(13, 408);
-			((Control)lblDelete).Name = "lblDelete";
-			((Control)lblDelete).Size = new System.Drawing.Size(90, 26);
-			((Control)lblDelete).TabIndex = 12;
-			((Control)lblDelete).Text = "Delete";
+			btnDuplicateProject.HotTrackAppearance = appearance11;
+			btnDuplicateProject.HotTracking = true;
+			btnDuplicateProject.Location = new System.Drawing.Point(136, 344);
+			btnDuplicateProject.Name = "btnDuplicateProject";
+			btnDuplicateProject.ShowFocusRect = false;
+			btnDuplicateProject.ShowOutline = false;
+			btnDuplicateProject.Size = new System.Drawing.Size(68, 61);
+			btnDuplicateProject.SupportThemes = false;
+			btnDuplicateProject.TabIndex = 13;
+			btnDuplicateProject.Click += new System.EventHandler(btnDuplicateProject_Click);
+			lblDelete.Anchor = AnchorStyles.Top;
+			lblDelete.BackColor = Color.Transparent;
+			lblDelete.Font = new System.Drawing.Font("Arial", 11.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblDelete.ForeColor = Color.White;
+			lblDelete.Location = new System.Drawing.Point(13, 408);
+			lblDelete.Name = "lblDelete";
+			lblDelete.Size = new System.Drawing.Size(90, 26);
+			lblDelete.TabIndex = 12;
+			lblDelete.Text = "Delete";
 			lblDelete.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			((Control)lblChooseOption).Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
-			((Control)lblChooseOption).ForeColor = Color.White;
-			((Control)lblChooseOption).Location = new System.Drawing.Point(3, 312);
-			((Control)lblChooseOption).Name = "lblChooseOption";
-			((Control)lblChooseOption).Size = new System.Drawing.Size(351, 23);
-			((Control)lblChooseOption).TabIndex = 10;
-			((Control)lblChooseOption).Text = "Choose one action:";
-			((Control)btnDeleteProject).Anchor = AnchorStyles.Top;
+			lblChooseOption.Font = new System.Drawing.Font("Arial", 14f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			lblChooseOption.ForeColor = Color.White;
+			lblChooseOption.Location = new System.Drawing.Point(3, 312);
+			lblChooseOption.Name = "lblChooseOption";
+			lblChooseOption.Size = new System.Drawing.Size(351, 23);
+			lblChooseOption.TabIndex = 10;
+			lblChooseOption.Text = "Choose one action:";
+			btnDeleteProject.Anchor = AnchorStyles.Top;
 			appearance12.BackColor = Color.Transparent;
 			appearance12.ImageBackground = (Image)resourceManager.GetObject("appearance12.ImageBackground");
 			appearance12.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnDeleteProject).Appearance = appearance12;
-			((Infragistics.Win.Misc.UltraButtonBase)btnDeleteProject).ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
-			((Control)btnDeleteProject).Cursor = System.Windows.Forms.Cursors.Hand;
+			btnDeleteProject.Appearance = appearance12;
+			btnDeleteProject.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Button3D;
+			btnDeleteProject.Cursor = System.Windows.Forms.Cursors.Hand;
 			appearance13.ImageBackground = (Image)resourceManager.GetObject("appearance13.ImageBackground");
 			appearance13.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-			((Infragistics.Win.Misc.ControlBase)btnDeleteProject).HotTrackAppearance = appearance13;
-			((Infragistics.Win.Misc.ControlBase)btnDeleteProject).HotTracking = true;
-			((Control)btnDeleteProject).Location = new System.Drawing.Point(21, 344);
-			((Control)btnDeleteProject).Name = "btnDeleteProject";
-			((Infragistics.Win.Misc.UltraButtonBase)btnDeleteProject).ShowFocusRect = false;
-			((Infragistics.Win.Misc.UltraButtonBase)btnDeleteProject).ShowOutline = false;
-			((Control)btnDeleteProject).Size = new System.Drawing.Size(70, 61);
-			((Infragistics.Win.UltraControlBase)btnDeleteProject).SupportThemes = false;
-			((Control)btnDeleteProject).TabIndex = 11;
-			((Control)btnDeleteProject).Click += new System.EventHandler(btnDeleteProject_Click);
-			((Control)splOrderPreview).Dock = DockStyle.Right;
-			((Control)splOrderPreview).Location = new System.Drawing.Point(4, 222);
-			((Control)splOrderPreview).Name = "splOrderPreview";
-			((Control)splOrderPreview).Size = new System.Drawing.Size(845, 10);
-			((Control)splOrderPreview).TabIndex = 10;
+			btnDeleteProject.HotTrackAppearance = appearance13;
+			btnDeleteProject.HotTracking = true;
+			btnDeleteProject.Location = new System.Drawing.Point(21, 344);
+			btnDeleteProject.Name = "btnDeleteProject";
+			btnDeleteProject.ShowFocusRect = false;
+			btnDeleteProject.ShowOutline = false;
+			btnDeleteProject.Size = new System.Drawing.Size(70, 61);
+			btnDeleteProject.SupportThemes = false;
+			btnDeleteProject.TabIndex = 11;
+			btnDeleteProject.Click += new System.EventHandler(btnDeleteProject_Click);
+			splOrderPreview.Dock = DockStyle.Right;
+			splOrderPreview.Location = new System.Drawing.Point(4, 222);
+			splOrderPreview.Name = "splOrderPreview";
+			splOrderPreview.Size = new System.Drawing.Size(845, 10);
+			splOrderPreview.TabIndex = 10;
 			splOrderPreview.TabStop = false;
-			((Control)pnlOrderList).Controls.Add(uGridSavedAlbums);
-			((Control)pnlOrderList).Controls.Add(lblTitle);
-			((Control)pnlOrderList).Dock = DockStyle.Top;
-			((Control)pnlOrderList).Location = new System.Drawing.Point(0, 0);
-			((Control)pnlOrderList).Name = "pnlOrderList";
-			((Control)pnlOrderList).Size = new System.Drawing.Size(849, 222);
-			((Control)pnlOrderList).TabIndex = 11;
+			pnlOrderList.Controls.Add(uGridSavedAlbums);
+			pnlOrderList.Controls.Add(lblTitle);
+			pnlOrderList.Dock = DockStyle.Top;
+			pnlOrderList.Location = new System.Drawing.Point(0, 0);
+			pnlOrderList.Name = "pnlOrderList";
+			pnlOrderList.Size = new System.Drawing.Size(849, 222);
+			pnlOrderList.TabIndex = 11;
 			base.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			BackColor = Color.FromArgb(141, 141, 141);
 			base.ClientSize = new System.Drawing.Size(849, 675);
@@ -1012,8 +1012,8 @@ namespace fenvavik.iDesk
 			base.Load += new System.EventHandler(OnFormLoad);
 			((System.ComponentModel.ISupportInitialize)uGridSavedAlbums).EndInit();
 			((System.ComponentModel.ISupportInitialize)dsOrders).EndInit();
-			((Control)pnlOrderPreview).ResumeLayout(false);
-			((Control)pnlOrderList).ResumeLayout(false);
+			pnlOrderPreview.ResumeLayout(false);
+			pnlOrderList.ResumeLayout(false);
 			ResumeLayout(false);
 		}
 
@@ -1038,13 +1038,13 @@ namespace fenvavik.iDesk
 			// Action buttons are hidden when the grid is empty. This sets Visible only; the delete
 			// button's Enabled state is driven by preview loading.
 			bool flag = dsOrders != null && dsOrders.Rows != null && dsOrders.Rows.Count > 0;
-			((Control)lblChooseOption).Visible = flag;
-			((Control)btnModifyProject).Visible = flag;
-			((Control)lblModify).Visible = flag;
-			((Control)btnDuplicateProject).Visible = flag;
-			((Control)lblDuplicate).Visible = flag;
-			((Control)btnDeleteProject).Visible = flag;
-			((Control)lblDelete).Visible = flag;
+			lblChooseOption.Visible = flag;
+			btnModifyProject.Visible = flag;
+			lblModify.Visible = flag;
+			btnDuplicateProject.Visible = flag;
+			lblDuplicate.Visible = flag;
+			btnDeleteProject.Visible = flag;
+			lblDelete.Visible = flag;
 		}
 	}
 }
