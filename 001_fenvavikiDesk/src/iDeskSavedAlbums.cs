@@ -266,14 +266,14 @@ namespace fenvavik.iDesk
 				string[] selectedFolders = GetSelectedFolders();
 				if (selectedFolders != null)
 				{
-					bool flag = true;
+					bool duplicate = true;
 					// Confirmation is asked only for several folders; a single copy goes straight
 					// to the name dialog.
 					if (selectedFolders.Length > 1)
 					{
-						flag = MessageBox.Show(locale.localeMSGAskDuplicate, locale.localeMSGCaption_Copy, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+						duplicate = MessageBox.Show(locale.localeMSGAskDuplicate, locale.localeMSGCaption_Copy, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 					}
-					if (flag)
+					if (duplicate)
 					{
 						// Cancelling the name dialog aborts the whole duplication.
 						if (!GetDuplicateProjectName(selectedFolders, out var projectname))
@@ -306,8 +306,8 @@ namespace fenvavik.iDesk
 				// The default name comes from the first selected project. The user may edit it
 				// only for a single copy; for several copies DuplicateOrder builds a name per
 				// copy.
-				string text = sourcefolders[0] + "\\order.xml";
-				fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
+				string orderFile = sourcefolders[0] + "\\order.xml";
+				fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(orderFile, "LEXAMI", typeof(fenvavik.OrderModel.Order));
 				projectname = locale.localeMSGCopyOf + order.EnvelopeName;
 				if (sourcefolders.Length == 1)
 				{
@@ -351,8 +351,8 @@ namespace fenvavik.iDesk
 		{
 			try
 			{
-				string text = sourcefolder + "\\order.xml";
-				fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
+				string orderFile = sourcefolder + "\\order.xml";
+				fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(orderFile, "LEXAMI", typeof(fenvavik.OrderModel.Order));
 				// Each copy takes a fresh order number from the database for this dealer; with none
 				// there is no copy.
 				string newOrderNumber = GetNewOrderNumber();
@@ -361,9 +361,8 @@ namespace fenvavik.iDesk
 					return;
 				}
 				string destinfolder = Path.Combine(workFolder, newOrderNumber);
-				_ = Path.Combine(orderFolder, order.DealerOrderNumber);
 				string path = Path.Combine(orderFolder, newOrderNumber);
-				string text2 = destinfolder + "\\order.xml";
+				string copyOrderFile = destinfolder + "\\order.xml";
 				// Any leftover folder with the new number is removed so the copy does not merge
 				// with old content.
 				if (Directory.Exists(destinfolder))
@@ -389,7 +388,7 @@ namespace fenvavik.iDesk
 						Directory.Delete(path, recursive: true);
 					}
 					Directory.CreateDirectory(path);
-					ConfigManager.Save(text2, "LEXAMI", order);
+					ConfigManager.Save(copyOrderFile, "LEXAMI", order);
 					// Must run after the copy, because the copied catalogue still points at the
 					// source project's picture files.
 					DuplicateAlbumCatalog(destinfolder);
@@ -415,9 +414,9 @@ namespace fenvavik.iDesk
 					Fenvavik.ImageAlbum.Catalogacion.Imagenes.InfoPictureList infoPictureList = (Fenvavik.ImageAlbum.Catalogacion.Imagenes.InfoPictureList)ConfigManager.Load(path, typeof(Fenvavik.ImageAlbum.Catalogacion.Imagenes.InfoPictureList));
 					if (infoPictureList != null)
 					{
-						for (int num = 0; num < infoPictureList.Items.Length; num++)
+						for (int i = 0; i < infoPictureList.Items.Length; i++)
 						{
-							Fenvavik.ImageAlbum.Catalogacion.Imagenes.InfoPicture infoPicture = infoPictureList.Items[num];
+							Fenvavik.ImageAlbum.Catalogacion.Imagenes.InfoPicture infoPicture = infoPictureList.Items[i];
 							// Only the file name is kept and re-rooted under the copy, e.g.
 							// <source>\ORIGINAL\a.jpg becomes <destinfolder>\ORIGINAL\a.jpg.
 							infoPicture.Original = Path.Combine(destinfolder, "ORIGINAL\\" + Path.GetFileName(infoPicture.Original));
@@ -520,17 +519,17 @@ namespace fenvavik.iDesk
 			try
 			{
 				string fileName = Path.Combine(dataFolder, "Config\\MessageBoxes\\MessageBoxConfig.xml");
-				string text = Path.Combine(dataFolder, "Img\\MessageBoxes");
+				string imagesFolder = Path.Combine(dataFolder, "Img\\MessageBoxes");
 				if (!File.Exists(fileName))
 				{
 					return;
 				}
-				if (!Directory.Exists(text))
+				if (!Directory.Exists(imagesFolder))
 				{
 					return;
 				}
 				iDeskMessageBoxAppearance appearance = (iDeskMessageBoxAppearance)ConfigManager.Load(fileName, typeof(iDeskMessageBoxAppearance));
-				progressDlg = new iDeskMessageBoxController(text, appearance);
+				progressDlg = new iDeskMessageBoxController(imagesFolder, appearance);
 			}
 			catch
 			{
@@ -582,12 +581,12 @@ namespace fenvavik.iDesk
 				if (row != null && row[2] != null && row[3] != null)
 				{
 					string path = row[2].ToString();
-					string text = path + "\\order.xml";
-					if (File.Exists(text))
+					string orderFile = path + "\\order.xml";
+					if (File.Exists(orderFile))
 					{
-						fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(text, "LEXAMI", typeof(fenvavik.OrderModel.Order));
+						fenvavik.OrderModel.Order order = (fenvavik.OrderModel.Order)ConfigManager.Load(orderFile, "LEXAMI", typeof(fenvavik.OrderModel.Order));
 						order.EnvelopeName = row[3].ToString();
-						ConfigManager.Save(text, "LEXAMI", order);
+						ConfigManager.Save(orderFile, "LEXAMI", order);
 					}
 				}
 			}
@@ -614,10 +613,8 @@ namespace fenvavik.iDesk
 				{
 					return;
 				}
-				string text = uGridSavedAlbums.ActiveRow.Cells["Path"].Value.ToString();
-				string folder = text + "\\SCREEN";
-				string folder2 = Path.Combine(orderFolder, Path.GetFileName(text));
-				Path.Combine(folder2, "iof.xml");
+				string projectFolder = uGridSavedAlbums.ActiveRow.Cells["Path"].Value.ToString();
+				string folder = projectFolder + "\\SCREEN";
 				// Only *.jpg files in SCREEN are previewed. A missing SCREEN folder throws here,
 				// which is reported and re-enables delete.
 				string[] files = Directory.GetFiles(folder, "*.jpg");
@@ -1037,14 +1034,14 @@ namespace fenvavik.iDesk
 		{
 			// Action buttons are hidden when the grid is empty. This sets Visible only; the delete
 			// button's Enabled state is driven by preview loading.
-			bool flag = dsOrders != null && dsOrders.Rows != null && dsOrders.Rows.Count > 0;
-			lblChooseOption.Visible = flag;
-			btnModifyProject.Visible = flag;
-			lblModify.Visible = flag;
-			btnDuplicateProject.Visible = flag;
-			lblDuplicate.Visible = flag;
-			btnDeleteProject.Visible = flag;
-			lblDelete.Visible = flag;
+			bool hasOrders = dsOrders != null && dsOrders.Rows != null && dsOrders.Rows.Count > 0;
+			lblChooseOption.Visible = hasOrders;
+			btnModifyProject.Visible = hasOrders;
+			lblModify.Visible = hasOrders;
+			btnDuplicateProject.Visible = hasOrders;
+			lblDuplicate.Visible = hasOrders;
+			btnDeleteProject.Visible = hasOrders;
+			lblDelete.Visible = hasOrders;
 		}
 	}
 }
