@@ -26,6 +26,7 @@ namespace fenvavik.iDesk
     using System.IO;
     using System.Threading;
     using System.Windows.Forms;
+    using fenvavik.iDesk.Constants;
 
     public partial class WorkFlow3
     {
@@ -337,7 +338,7 @@ namespace fenvavik.iDesk
                 }
                 if (myOrder.OrderPriceAmount > 0)
                 {
-                    if (!updateOrder(6))
+                    if (!updateOrder(iDeskConstants.IDESK_ORDER_STATUS_NOT_PAID))
                     {
                         return;
                     }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
+using fenvavik.iDesk.Constants;
 
 namespace fenvavik.iDesk
 {
@@ -87,7 +88,7 @@ namespace fenvavik.iDesk
         /// </summary>
         private void ftpSend_OnOrderSended(bool bSended, string dealerOrderNumber)
         {
-            changeOrderStatus(dealerOrderNumber, bSended ? 1 : 2);
+            changeOrderStatus(dealerOrderNumber, bSended ? iDeskConstants.IDESK_ORDER_STATUS_TO_PROCESS : iDeskConstants.IDESK_ORDER_STATUS_ERROR);
         }
 
         /// <summary>
@@ -95,7 +96,7 @@ namespace fenvavik.iDesk
         /// </summary>
         private void ftpSend_OnOrderSending(string dealerOrderNumber)
         {
-            changeOrderStatus(dealerOrderNumber, 11);
+            changeOrderStatus(dealerOrderNumber, iDeskConstants.IDESK_ORDER_STATUS_SENDING);
         }
 
         /// <summary>

@@ -22,6 +22,7 @@ using ActiveUp.Mail.Smtp;
 using Fenvavik.ImageAlbum.Catalogacion.Imagenes;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using fenvavik.iDesk.Constants;
 
 #endregion
 
@@ -117,7 +118,7 @@ namespace fenvavik.iDesk
                 {
                     // The status byte is 6 when payment is still pending and 11 otherwise. If the
                     // server update fails, nothing is copied or sent.
-                    if (!updateOrder(bEstadoPendientePago ? (byte)6 : (byte)11)) //Estado WAITING_PAYMENT o Pedido recibido (En proceso)
+                    if (!updateOrder((byte)(bEstadoPendientePago ? iDeskConstants.IDESK_ORDER_STATUS_NOT_PAID : iDeskConstants.IDESK_ORDER_STATUS_SENDING))) //Estado WAITING_PAYMENT o Pedido recibido (En proceso)
                     {
                         return;
                     }
@@ -158,7 +159,7 @@ namespace fenvavik.iDesk
                     // CDROM and Online
                     if (oConfig.UseWebService && bInternet)
                     {
-                        if (!updateOrder(bEstadoPendientePago ? (byte)6 : (byte)11)) //Estado WAITING_PAYMENT o Pedido recibido (En proceso) 
+                        if (!updateOrder((byte)(bEstadoPendientePago ? iDeskConstants.IDESK_ORDER_STATUS_NOT_PAID : iDeskConstants.IDESK_ORDER_STATUS_SENDING))) //Estado WAITING_PAYMENT o Pedido recibido (En proceso) 
                         {
                             return;
                         }
@@ -202,7 +203,7 @@ namespace fenvavik.iDesk
                         {
                             if (oConfig.UseWebService && bInternet)
                             {
-                                if (!changeOrderStatus(myOrder.DealerOrderNumber, 1))
+                                if (!changeOrderStatus(myOrder.DealerOrderNumber, iDeskConstants.IDESK_ORDER_STATUS_TO_PROCESS))
                                 {
                                     return;
                                 }
@@ -252,7 +253,7 @@ namespace fenvavik.iDesk
 
                         // This status call does not check UseWebService or bInternet, unlike the
                         // CD branch.
-                        if (!changeOrderStatus(myOrder.DealerOrderNumber, 1))
+                        if (!changeOrderStatus(myOrder.DealerOrderNumber, iDeskConstants.IDESK_ORDER_STATUS_TO_PROCESS))
                         {
                             return;
                         }
