@@ -14,7 +14,7 @@ namespace fenvavik.iDesk
 		public event OnOrderSended OrderSended;
 
 		static ArrayList pedidos = new ArrayList();
-		static object obj = new object();
+		static object syncRoot = new object();
 		string m_user;
 		string m_password;
 		string m_server;
@@ -30,7 +30,7 @@ namespace fenvavik.iDesk
 		public void SendDir(string user, string password, string server, string dirName, string projectPath)
 		{
 			lock (pedidos)
-			lock (obj)
+			lock (syncRoot)
 			{
 				m_user = user;
 				m_password = password;
@@ -42,7 +42,7 @@ namespace fenvavik.iDesk
 				pedidos.Add(dirName);
 				Thread Thr = new Thread(new ThreadStart(SendDir));
 				Thr.Start();
-				Monitor.Wait(obj);
+				Monitor.Wait(syncRoot);
 			}
 		}
 
@@ -91,9 +91,9 @@ namespace fenvavik.iDesk
 				procClick.StartInfo.Arguments = QuoteArgument(user) + " " + QuoteArgument(password) + " " + QuoteArgument(server) + " " + QuoteArgument(dirName);
 				procClick.StartInfo.FileName = Path.Combine(projectPath, "SendFTP.exe");
 				procClick.Start();
-				lock (obj)
+				lock (syncRoot)
 				{
-					Monitor.Pulse(obj);
+					Monitor.Pulse(syncRoot);
 				}
 				procClick.WaitForExit();
 				if (procClick.ExitCode == 0)
@@ -105,15 +105,15 @@ namespace fenvavik.iDesk
 					Directory.Delete(dirName, true);
 				}
 				else
-					lock (obj)
+					lock (syncRoot)
 						pedidos.Remove(dirName);
 			}
 			catch(Exception)
 			{
-				lock (obj)
+				lock (syncRoot)
 				{
 					pedidos.Remove(dirName);
-					Monitor.Pulse(obj);
+					Monitor.Pulse(syncRoot);
 				}
 			}
 			finally

@@ -153,7 +153,7 @@ namespace fenvavik.iDesk
         /// <summary>
         /// Stays null when the web service is not used or its call failed.
         /// </summary>
-        fenvavik.ManagementWebServices.ManagementService.IDeskConfig tmp = null;
+        fenvavik.ManagementWebServices.ManagementService.IDeskConfig wsConfig = null;
         InfoPicture[] infosNewAlbum = null;
 
         ActiveUp.Mail.Smtp.SmtpClient smtpClient;
@@ -305,8 +305,8 @@ namespace fenvavik.iDesk
 
             // The promo URL from the service replaces the dealer's own only when the web service
             // is used, there is Internet and the URL is not empty. When the service call fails,
-            // bInternet is false, so the && stops before the null tmp is read.
-            if (oConfig.UseWebService && bInternet && tmp.PromoURL != null && tmp.PromoURL != String.Empty) myDealer.DealerPromoURL = tmp.PromoURL;
+            // bInternet is false, so the && stops before the null wsConfig is read.
+            if (oConfig.UseWebService && bInternet && wsConfig.PromoURL != null && wsConfig.PromoURL != String.Empty) myDealer.DealerPromoURL = wsConfig.PromoURL;
             // The promo page is only shown with Internet. Without it, the product selection screen
             // opens directly.
             if ("" != myDealer.DealerPromoURL && bInternet)
@@ -438,7 +438,7 @@ namespace fenvavik.iDesk
                 try
                 {
                     mws = new fenvavik.ManagementWebServices.ManagementWebServices(oConfig.ManagementServicesUrl);
-                    tmp = mws.getImageDeskSoftDataInfo(Convert.ToUInt32(oConfig.DealerId));
+                    wsConfig = mws.getImageDeskSoftDataInfo(Convert.ToUInt32(oConfig.DealerId));
                 }
                 catch (Exception e)
                 {
@@ -458,65 +458,65 @@ namespace fenvavik.iDesk
                 
                 // Each required value from the service throws a translated error when empty. The
                 // first missing field stops the start-up.
-                if (tmp.CatalogFtpAddress == "")
+                if (wsConfig.CatalogFtpAddress == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "CatalogFtpAddress"));
 
-                this.oConfig.CatalogFtpAddress = tmp.CatalogFtpAddress;
+                this.oConfig.CatalogFtpAddress = wsConfig.CatalogFtpAddress;
 
                 // Terms of use are optional. An empty value from the service clears the local
                 // text.
-                if (tmp.TermsOfUse != "")
-                    oConfig.TermsOfUse = tmp.TermsOfUse;
+                if (wsConfig.TermsOfUse != "")
+                    oConfig.TermsOfUse = wsConfig.TermsOfUse;
                 else
                     oConfig.TermsOfUse = "";
 
-                if (tmp.CatalogFtpPsw == "")
+                if (wsConfig.CatalogFtpPsw == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "CatalogFtpPsw"));
 
-                this.oConfig.CatalogFtpPsw = tmp.CatalogFtpPsw;
+                this.oConfig.CatalogFtpPsw = wsConfig.CatalogFtpPsw;
 
-                if (tmp.CatalogFtpUser == "")
+                if (wsConfig.CatalogFtpUser == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "CatalogFtpUser"));
 
-                this.oConfig.CatalogFtpUser = tmp.CatalogFtpUser;
+                this.oConfig.CatalogFtpUser = wsConfig.CatalogFtpUser;
 
                 // A language set locally is kept. Only when it is empty is the service's language
                 // used, with "es-ES" when that is empty as well.
                 if (oConfig.Language == "")
                 {
-                    if (tmp.Language == "")
+                    if (wsConfig.Language == "")
                         oConfig.Language = "es-ES";
                     else
-                        oConfig.Language = tmp.Language;
+                        oConfig.Language = wsConfig.Language;
                 }
 
-                if (tmp.SendMethod.ToString() == "")
+                if (wsConfig.SendMethod.ToString() == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "SendMethod"));
 
-                this.oConfig.SendMethod = GetSendMethod(tmp.SendMethod);
+                this.oConfig.SendMethod = GetSendMethod(wsConfig.SendMethod);
 
-                if (tmp.VirtualTpvUrl == "")
+                if (wsConfig.VirtualTpvUrl == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "VirtualTpvUrl"));
 
-                this.oConfig.VirtualTpvUrl = tmp.VirtualTpvUrl;
+                this.oConfig.VirtualTpvUrl = wsConfig.VirtualTpvUrl;
 
-                if (tmp.VirtualTpvUrlKo == "")
+                if (wsConfig.VirtualTpvUrlKo == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "VirtualTpvUrlKo"));
 
-                this.oConfig.VirtualTpvUrlKo = tmp.VirtualTpvUrlKo;
+                this.oConfig.VirtualTpvUrlKo = wsConfig.VirtualTpvUrlKo;
 
-                if (tmp.VirtualTpvUrlOk == "")
+                if (wsConfig.VirtualTpvUrlOk == "")
                     throw new Exception(MyTranslator.Literal("MSGNeedDataConfiguration", "VirtualTpvUrlOk"));
 
-                this.oConfig.VirtualTpvUrlOk = tmp.VirtualTpvUrlOk;
+                this.oConfig.VirtualTpvUrlOk = wsConfig.VirtualTpvUrlOk;
 
                 // Module switches always come from the service when it is reachable, replacing the
                 // local values.
-                this.oConfig.AlbumModule = tmp.AlbumModule;
-                this.oConfig.PrintModule = tmp.PrintModule;
-                this.oConfig.ComposerModule = tmp.ComposerModule;
-                this.oConfig.GiftModule = tmp.GiftModule;
-                this.oConfig.UploadModule = tmp.UploadModule;
+                this.oConfig.AlbumModule = wsConfig.AlbumModule;
+                this.oConfig.PrintModule = wsConfig.PrintModule;
+                this.oConfig.ComposerModule = wsConfig.ComposerModule;
+                this.oConfig.GiftModule = wsConfig.GiftModule;
+                this.oConfig.UploadModule = wsConfig.UploadModule;
                  
             }
 
