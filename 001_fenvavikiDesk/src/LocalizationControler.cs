@@ -27,9 +27,7 @@ namespace fenvavik.iDesk
 		{
 			try
 			{
-				string strLit = "";
-				strLit = mDicc.Literal(key);
-				return strLit;
+				return mDicc.Literal(key);
 
 			}
 			catch
