@@ -488,7 +488,7 @@ namespace fenvavik.iDesk
             hideViews();
             if (!oConfig.UseWebService)
             {
-                oCartControl.HideInfoPanels23();
+                oCartControl.HideDeliveryAndPaymentInfo();
                 oCartControl.TraducirFormaPago(MyTranslator.Literal("CartGenFormaPago1"), MyTranslator.Literal("CartGenFormaPago1Desc"));
             }
 
@@ -520,7 +520,7 @@ namespace fenvavik.iDesk
             else if (e.State == iDeskAlbumState.SaveStarteded)
             {
                 Order tempOrder = new Order(myOrder);
-                OrderManager.purgue2(tempOrder);
+                OrderManager.purgeJobs(tempOrder);
                 ConfigManager.Save(Path.Combine(this.sDataFolder, "WorkFolder\\" + this.myOrder.DealerOrderNumber) + "\\order.xml", "LEXAMI", tempOrder);
                 ConfigManager.Save(Path.Combine(this.sDataFolder, "WorkFolder\\" + this.myOrder.DealerOrderNumber) + "\\album.xml", this.myAlbum);
                 oSelectModuleControl.VisibleLoadAlbum = true;

@@ -13,7 +13,7 @@ namespace fenvavik.OrderManager
 		/// Strips a copy of the order before it is saved as a project (order.xml): the jobs are
 		/// made again when the project is opened.
 		/// </summary>
-		public static void purgue2(Order order)
+		public static void purgeJobs(Order order)
 		{
 			order.JobList = null;
 			order.NumberOfJobs = 0;

@@ -281,7 +281,7 @@ namespace fenvavik.iDeskCart
 		/// <summary>
 		/// Hides the help panels of delivery and payment (offline).
 		/// </summary>
-		public void HideInfoPanels23()
+		public void HideDeliveryAndPaymentInfo()
 		{
 			m_aInfo[1].Visible = false;
 			m_aInfo[2].Visible = false;

@@ -211,9 +211,9 @@ namespace fenvavik.iDeskSelectProduct
 		}
 
 		/// <summary>
-		/// Captions the collections and products in language LANG (upper case).
+		/// Captions the collections and products in the given language code (upper case).
 		/// </summary>
-		public void setIdiomas(string LANG, FolderStruct[] folders, Album[] albums, Composition[] compositions, Gift[] gifts)
+		public void setIdiomas(string langCode, FolderStruct[] folders, Album[] albums, Composition[] compositions, Gift[] gifts)
 		{
 			foreach (IList oList in new IList[] { folders, albums, compositions, gifts })
 			{
@@ -222,9 +222,9 @@ namespace fenvavik.iDeskSelectProduct
 				foreach (object o in oList)
 				{
 					if (o is Product)
-						((Product)o).LangCode = LANG;
+						((Product)o).LangCode = langCode;
 					else
-						((FolderStruct)o).LangCode = LANG;
+						((FolderStruct)o).LangCode = langCode;
 				}
 			}
 			Recaption(m_oTree.Nodes);
