@@ -40,7 +40,7 @@ namespace GardeRio
         public Burn(Burner mcdb)
         {
             MCDB = mcdb;
-            MCDB.CreateProject(2);
+            MCDB.CreateProject((short)ProjectTypes.Data);
             cdDrive = new CDDrive();
             unidades = new BurnUnits(MCDB,cdDrive);
             compilacion = new Compilation(MCDB);
