@@ -183,7 +183,7 @@ namespace GardeRio
 
                 foreach (BurnUnit bu in Units)
                 {
-                    if (bu.Letter.ToUpper() == letra.ToString().ToUpper())
+                    if (bu.Letter.ToUpper() == letra.ToUpper())
                     {
                         MCDB.Device = letra;
                         bu.isSelected = true;
