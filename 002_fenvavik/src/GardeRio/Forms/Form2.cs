@@ -259,7 +259,7 @@ namespace GardeRio.Forms
         public const int BS_WRITE_TEST = 0x8000;
         public const int BS_UNDERRUN_PROTECTION = 0x10000;
 
-        public string f;
+        public string oldDevice;
 
         public Burner foxBurner;
 
@@ -305,7 +305,7 @@ namespace GardeRio.Forms
 
             // Saved so it can be restored after the loop below switches Device to each drive in
             // turn, and again on Cancel.
-            f = foxBurner.Device; // obtengo la unidad seleccionada actualmente
+            oldDevice = foxBurner.Device; // obtengo la unidad seleccionada actualmente
 
             Int32 intNumDevices = foxBurner.GetDevicesNo(true);
 
@@ -314,7 +314,7 @@ namespace GardeRio.Forms
             for (int j2 = 0; j2 <= intNumDevices - 1; j2++)
             {
                 var item1 = new ListViewItem() { Text = foxBurner.GetDevicesDevice((short)j2), ImageIndex = 0 };
-                if (f == item1.Text.Substring(0, 1)) { ind = j2; }
+                if (oldDevice == item1.Text.Substring(0, 1)) { ind = j2; }
                 // The product, revision and vendor queries read from the current Device, so it
                 // must be switched before the SubItems calls.
                 foxBurner.Device = item1.Text.Substring(0, 1);
@@ -323,8 +323,8 @@ namespace GardeRio.Forms
                 DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationProductRev());
                 DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationVendorID());
             }
-            foxBurner.Device = f; //restaura devicio
-            // With no drives listed, nothing is selected. When f matches no drive letter, ind
+            foxBurner.Device = oldDevice; //restaura devicio
+            // With no drives listed, nothing is selected. When oldDevice matches no drive letter, ind
             // stays 0 and the first drive is selected.
             if (DeviceList.Items.Count > ind)
             {
@@ -409,7 +409,7 @@ namespace GardeRio.Forms
         private void CancelButton_Click(System.Object sender, System.EventArgs e)
         {
             // Undoes every Device change the selection handler made while the dialog was open.
-            foxBurner.Device = f;
+            foxBurner.Device = oldDevice;
             Close();
         }
         #endregion
