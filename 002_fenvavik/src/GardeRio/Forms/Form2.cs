@@ -311,17 +311,17 @@ namespace GardeRio.Forms
 
             // Each device string is taken to start with its drive letter. Only that first
             // character is used as the Device value.
-            for (int j2 = 0; j2 <= intNumDevices - 1; j2++)
+            for (int i = 0; i <= intNumDevices - 1; i++)
             {
-                var item1 = new ListViewItem() { Text = foxBurner.GetDevicesDevice((short)j2), ImageIndex = 0 };
-                if (oldDevice == item1.Text.Substring(0, 1)) { ind = j2; }
+                var item = new ListViewItem() { Text = foxBurner.GetDevicesDevice((short)i), ImageIndex = 0 };
+                if (oldDevice == item.Text.Substring(0, 1)) { ind = i; }
                 // The product, revision and vendor queries read from the current Device, so it
                 // must be switched before the SubItems calls.
-                foxBurner.Device = item1.Text.Substring(0, 1);
-                DeviceList.Items.Add(item1);
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationProductID());
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationProductRev());
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationVendorID());
+                foxBurner.Device = item.Text.Substring(0, 1);
+                DeviceList.Items.Add(item);
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationProductID());
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationProductRev());
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationVendorID());
             }
             foxBurner.Device = oldDevice; //restaura devicio
             // With no drives listed, nothing is selected. When oldDevice matches no drive letter, ind
