@@ -393,14 +393,13 @@ namespace GardeRio.Forms
             Info4.Text = "...";
             Info5.Text = "...";
             {
-                var withBlock = DeviceList;
                 int i;
                 ListViewItem item;
                 // MultiSelect is off, so at most one item is selected and Device is set at most
                 // once here.
-                for (i = 0; i <= withBlock.SelectedItems.Count - 1; i++)
+                for (i = 0; i <= DeviceList.SelectedItems.Count - 1; i++)
                 {
-                    item = withBlock.SelectedItems[i];
+                    item = DeviceList.SelectedItems[i];
                     foxBurner.Device = item.Text.Substring(0, 1); //establece el valor en propiedad Device
                 }
             }
