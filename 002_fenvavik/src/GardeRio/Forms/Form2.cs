@@ -337,7 +337,7 @@ namespace GardeRio.Forms
 
         public void FillDeviceInfos()
         {
-            Int32 i, maxSpeed;
+            Int32 capabilities, maxSpeed;
 
             maxSpeed = foxBurner.GetMaxReadSpeed();
             Info3.Text = maxSpeed.ToString();
@@ -346,9 +346,9 @@ namespace GardeRio.Forms
 
             // Capabilities are a bit set. For example, 0x18000 reports both test write and
             // underrun protection as supported, and 0x8000 reports test write only.
-            i = foxBurner.GetDeviceCapabilities();
-            ShowDeviceCapability(Info5, i, BS_WRITE_TEST);
-            ShowDeviceCapability(Info4, i, BS_UNDERRUN_PROTECTION);
+            capabilities = foxBurner.GetDeviceCapabilities();
+            ShowDeviceCapability(Info5, capabilities, BS_WRITE_TEST);
+            ShowDeviceCapability(Info4, capabilities, BS_UNDERRUN_PROTECTION);
 
             String medium = foxBurner.GetMediumInfoType();
             // "BS_NDEF" is shown as no disc; any other medium string is shown as returned.
