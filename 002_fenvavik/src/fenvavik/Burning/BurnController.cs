@@ -228,7 +228,7 @@ namespace fenvavik.Burning
                 {
                     // Folders that no longer exist are skipped, so the burned set can be smaller
                     // than the list passed in.
-                    sizes.Add((long)FileManager.DirectorySize(foldTemp, true));
+                    sizes.Add(FileManager.DirectorySize(foldTemp, true));
                     empresas.Add(foldTemp);
                 }
             }
@@ -917,7 +917,7 @@ namespace fenvavik.Burning
                             }
                             j++;
                             // Example: at 2 of 4 subfolders the bar shows 50.
-                            bo.progresoGrabacion.Value = (int)((double)j / (double)subDirs.Length * 100.0);
+                            bo.progresoGrabacion.Value = (int)((double)j / subDirs.Length * 100.0);
 
                             if (carp.Size != size)
                             {
@@ -954,7 +954,7 @@ namespace fenvavik.Burning
 
                     Folder carp = (Folder)(carpetas[i]);
                     tempCont++;
-                    bo.progresoGrabacion.Value = (int)((double)tempCont / frac * 100.0);
+                    bo.progresoGrabacion.Value = (int)(tempCont / frac * 100.0);
                     try
                     {
                         // Delete errors are dropped, so a folder that is locked stays in place
