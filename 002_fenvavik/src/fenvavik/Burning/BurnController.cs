@@ -336,7 +336,7 @@ namespace fenvavik.Burning
         {
             burner.Compilacion.NewCompilation();
             // "\\" is the disc root; subfolders are created under it as the recursion proceeds.
-            return CreateCompilationFromImgPath(burner.Compilacion, path, "\\"); ;
+            return CreateCompilationFromImgPath(burner.Compilacion, path, "\\");
         }
 
         /// <summary>
