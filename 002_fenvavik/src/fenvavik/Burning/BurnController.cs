@@ -322,7 +322,7 @@ namespace fenvavik.Burning
                 bo.CDDVD.Items.RemoveAt(0);
             }
             bo.CDDVD.SelectedIndex = 0;
-            bo.btnBurn.Click += new EventHandler(btnBurn2_Click);
+            bo.btnBurn.Click += new EventHandler(btnBurnImage_Click);
             bo.btnCancel.Click += new EventHandler(btnCancel_Click);
             cancelTotal = false;
             result = DialogResult.None;
@@ -463,7 +463,7 @@ namespace fenvavik.Burning
 
         }
 
-        private void StartBurningThread2()
+        private void StartImageBurningThread()
         {
             deleteAfterBurn = bo.checkBorrarTrasProcesar.Checked;
             checkData = bo.checkData.Checked;
@@ -475,7 +475,7 @@ namespace fenvavik.Burning
             burner.WriteDone += new WriteDoneHandler(burner_WriteDone);
             ChangeModeBurning();
             cancelTotal = false;
-            this.runBurn = new Thread(new ThreadStart(DoBurn2));
+            this.runBurn = new Thread(new ThreadStart(DoBurnImage));
             this.runBurn.Priority = ThreadPriority.AboveNormal;
             this.runBurn.Start();
         }
@@ -489,10 +489,10 @@ namespace fenvavik.Burning
             StartBurningThread();
         }
 
-        private void btnBurn2_Click(object sender, EventArgs e)
+        private void btnBurnImage_Click(object sender, EventArgs e)
         {
             bo.ControlBox = false;
-            StartBurningThread2();
+            StartImageBurningThread();
         }
 
         /// <summary>
@@ -541,7 +541,7 @@ namespace fenvavik.Burning
         /*
          * Entree function to the thread of the burning on successive CDs
          */
-        private void DoBurn2()
+        private void DoBurnImage()
         {
             bool ok = false;
             bo.btnCancel.Enabled = true;
@@ -984,7 +984,7 @@ namespace fenvavik.Burning
             if (e.Error == true)
             {
                 // On error cancelTotal is set and the form is closed, so the waiting loop in
-                // DoBurn or DoBurn2 stops and returns.
+                // DoBurn or DoBurnImage stops and returns.
                 lastState = BurnStates.ErrorBurning;
                 MessageBox.Show(bo, e.ErrorText);
                 this.cancelTotal = true;
