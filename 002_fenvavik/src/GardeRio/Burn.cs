@@ -40,7 +40,7 @@ namespace GardeRio
         public Burn(Burner mcdb)
         {
             MCDB = mcdb;
-            MCDB.CreateProject(2);
+            MCDB.CreateProject((short)ProjectTypes.Data);
             cdDrive = new CDDrive();
             unidades = new BurnUnits(MCDB,cdDrive);
             compilacion = new Compilation(MCDB);
@@ -183,7 +183,7 @@ namespace GardeRio
 
                 foreach (BurnUnit bu in Units)
                 {
-                    if (bu.Letter.ToUpper() == letra.ToString().ToUpper())
+                    if (bu.Letter.ToUpper() == letra.ToUpper())
                     {
                         MCDB.Device = letra;
                         bu.isSelected = true;

@@ -259,7 +259,7 @@ namespace GardeRio.Forms
         public const int BS_WRITE_TEST = 0x8000;
         public const int BS_UNDERRUN_PROTECTION = 0x10000;
 
-        public string f;
+        public string oldDevice;
 
         public Burner foxBurner;
 
@@ -305,26 +305,26 @@ namespace GardeRio.Forms
 
             // Saved so it can be restored after the loop below switches Device to each drive in
             // turn, and again on Cancel.
-            f = foxBurner.Device; // obtengo la unidad seleccionada actualmente
+            oldDevice = foxBurner.Device; // obtengo la unidad seleccionada actualmente
 
             Int32 intNumDevices = foxBurner.GetDevicesNo(true);
 
             // Each device string is taken to start with its drive letter. Only that first
             // character is used as the Device value.
-            for (int j2 = 0; j2 <= intNumDevices - 1; j2++)
+            for (int i = 0; i <= intNumDevices - 1; i++)
             {
-                var item1 = new ListViewItem() { Text = foxBurner.GetDevicesDevice((short)j2), ImageIndex = 0 };
-                if (f == item1.Text.Substring(0, 1)) { ind = j2; }
+                var item = new ListViewItem() { Text = foxBurner.GetDevicesDevice((short)i), ImageIndex = 0 };
+                if (oldDevice == item.Text.Substring(0, 1)) { ind = i; }
                 // The product, revision and vendor queries read from the current Device, so it
                 // must be switched before the SubItems calls.
-                foxBurner.Device = item1.Text.Substring(0, 1);
-                DeviceList.Items.Add(item1);
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationProductID());
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationProductRev());
-                DeviceList.Items[j2].SubItems.Add(foxBurner.GetDeviceInformationVendorID());
+                foxBurner.Device = item.Text.Substring(0, 1);
+                DeviceList.Items.Add(item);
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationProductID());
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationProductRev());
+                DeviceList.Items[i].SubItems.Add(foxBurner.GetDeviceInformationVendorID());
             }
-            foxBurner.Device = f; //restaura devicio
-            // With no drives listed, nothing is selected. When f matches no drive letter, ind
+            foxBurner.Device = oldDevice; //restaura devicio
+            // With no drives listed, nothing is selected. When oldDevice matches no drive letter, ind
             // stays 0 and the first drive is selected.
             if (DeviceList.Items.Count > ind)
             {
@@ -337,7 +337,7 @@ namespace GardeRio.Forms
 
         public void FillDeviceInfos()
         {
-            Int32 i, maxSpeed;
+            Int32 capabilities, maxSpeed;
 
             maxSpeed = foxBurner.GetMaxReadSpeed();
             Info3.Text = maxSpeed.ToString();
@@ -346,9 +346,9 @@ namespace GardeRio.Forms
 
             // Capabilities are a bit set. For example, 0x18000 reports both test write and
             // underrun protection as supported, and 0x8000 reports test write only.
-            i = foxBurner.GetDeviceCapabilities();
-            ShowDeviceCapability(Info5, i, BS_WRITE_TEST);
-            ShowDeviceCapability(Info4, i, BS_UNDERRUN_PROTECTION);
+            capabilities = foxBurner.GetDeviceCapabilities();
+            ShowDeviceCapability(Info5, capabilities, BS_WRITE_TEST);
+            ShowDeviceCapability(Info4, capabilities, BS_UNDERRUN_PROTECTION);
 
             String medium = foxBurner.GetMediumInfoType();
             // "BS_NDEF" is shown as no disc; any other medium string is shown as returned.
@@ -393,14 +393,13 @@ namespace GardeRio.Forms
             Info4.Text = "...";
             Info5.Text = "...";
             {
-                var withBlock = DeviceList;
                 int i;
                 ListViewItem item;
                 // MultiSelect is off, so at most one item is selected and Device is set at most
                 // once here.
-                for (i = 0; i <= withBlock.SelectedItems.Count - 1; i++)
+                for (i = 0; i <= DeviceList.SelectedItems.Count - 1; i++)
                 {
-                    item = withBlock.SelectedItems[i];
+                    item = DeviceList.SelectedItems[i];
                     foxBurner.Device = item.Text.Substring(0, 1); //establece el valor en propiedad Device
                 }
             }
@@ -409,7 +408,7 @@ namespace GardeRio.Forms
         private void CancelButton_Click(System.Object sender, System.EventArgs e)
         {
             // Undoes every Device change the selection handler made while the dialog was open.
-            foxBurner.Device = f;
+            foxBurner.Device = oldDevice;
             Close();
         }
         #endregion

@@ -228,7 +228,7 @@ namespace fenvavik.Burning
                 {
                     // Folders that no longer exist are skipped, so the burned set can be smaller
                     // than the list passed in.
-                    sizes.Add((long)FileManager.DirectorySize(foldTemp, true));
+                    sizes.Add(FileManager.DirectorySize(foldTemp, true));
                     empresas.Add(foldTemp);
                 }
             }
@@ -322,7 +322,7 @@ namespace fenvavik.Burning
                 bo.CDDVD.Items.RemoveAt(0);
             }
             bo.CDDVD.SelectedIndex = 0;
-            bo.btnBurn.Click += new EventHandler(btnBurn2_Click);
+            bo.btnBurn.Click += new EventHandler(btnBurnImage_Click);
             bo.btnCancel.Click += new EventHandler(btnCancel_Click);
             cancelTotal = false;
             result = DialogResult.None;
@@ -336,7 +336,7 @@ namespace fenvavik.Burning
         {
             burner.Compilacion.NewCompilation();
             // "\\" is the disc root; subfolders are created under it as the recursion proceeds.
-            return CreateCompilationFromImgPath(burner.Compilacion, path, "\\"); ;
+            return CreateCompilationFromImgPath(burner.Compilacion, path, "\\");
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace fenvavik.Burning
 
         }
 
-        private void StartBurningThread2()
+        private void StartImageBurningThread()
         {
             deleteAfterBurn = bo.checkBorrarTrasProcesar.Checked;
             checkData = bo.checkData.Checked;
@@ -475,7 +475,7 @@ namespace fenvavik.Burning
             burner.WriteDone += new WriteDoneHandler(burner_WriteDone);
             ChangeModeBurning();
             cancelTotal = false;
-            this.runBurn = new Thread(new ThreadStart(DoBurn2));
+            this.runBurn = new Thread(new ThreadStart(DoBurnImage));
             this.runBurn.Priority = ThreadPriority.AboveNormal;
             this.runBurn.Start();
         }
@@ -489,10 +489,10 @@ namespace fenvavik.Burning
             StartBurningThread();
         }
 
-        private void btnBurn2_Click(object sender, EventArgs e)
+        private void btnBurnImage_Click(object sender, EventArgs e)
         {
             bo.ControlBox = false;
-            StartBurningThread2();
+            StartImageBurningThread();
         }
 
         /// <summary>
@@ -541,7 +541,7 @@ namespace fenvavik.Burning
         /*
          * Entree function to the thread of the burning on successive CDs
          */
-        private void DoBurn2()
+        private void DoBurnImage()
         {
             bool ok = false;
             bo.btnCancel.Enabled = true;
@@ -917,7 +917,7 @@ namespace fenvavik.Burning
                             }
                             j++;
                             // Example: at 2 of 4 subfolders the bar shows 50.
-                            bo.progresoGrabacion.Value = (int)((double)j / (double)subDirs.Length * 100.0);
+                            bo.progresoGrabacion.Value = (int)((double)j / subDirs.Length * 100.0);
 
                             if (carp.Size != size)
                             {
@@ -954,7 +954,7 @@ namespace fenvavik.Burning
 
                     Folder carp = (Folder)(carpetas[i]);
                     tempCont++;
-                    bo.progresoGrabacion.Value = (int)((double)tempCont / frac * 100.0);
+                    bo.progresoGrabacion.Value = (int)(tempCont / frac * 100.0);
                     try
                     {
                         // Delete errors are dropped, so a folder that is locked stays in place
@@ -984,7 +984,7 @@ namespace fenvavik.Burning
             if (e.Error == true)
             {
                 // On error cancelTotal is set and the form is closed, so the waiting loop in
-                // DoBurn or DoBurn2 stops and returns.
+                // DoBurn or DoBurnImage stops and returns.
                 lastState = BurnStates.ErrorBurning;
                 MessageBox.Show(bo, e.ErrorText);
                 this.cancelTotal = true;
