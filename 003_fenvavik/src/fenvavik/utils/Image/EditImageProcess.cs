@@ -158,7 +158,7 @@ namespace fenvavik.utils.Image
             for (int i = 0; i < aCommands.Count; i++)
             {
                 if (((ImageEdit.EditCommand)aCommands[i]).CommandType != ImageEdit.EditCommand.ImageCommandType.ROTATE)
-                    aTemp.Add((object)aCommands[i]);
+                    aTemp.Add(aCommands[i]);
             }
             aCommands.Clear();
             aCommands = (ArrayList)aTemp.Clone();

@@ -36,7 +36,7 @@ namespace fenvavik.utils.Image.Editing
 
         public override string ToString()
         {
-            return String.Format(CommandLocales.LocaleChangeIntensity,(object)Intensity); 
+            return String.Format(CommandLocales.LocaleChangeIntensity,Intensity); 
         }
 
         public override BaseCommand Clone()

@@ -235,7 +235,7 @@ namespace fenvavik.utils.Image.Editing
 
             // The locked buffer is described to LEADTOOLS as 32 bits per pixel, so any other pixel
             // layout would be read wrongly.
-            if ((int)imagen.PixelFormat != (int)PixelFormat.Format32bppArgb)
+            if (imagen.PixelFormat != PixelFormat.Format32bppArgb)
             {
                 throw new NotSupportedException("La operación requiere una imagen 32bppArgb");
             }
