@@ -205,7 +205,6 @@ namespace QuadaLor.WaterMark
         {
             try
             {
-                Image img = null;
                 Image bmWatermark = null;
                 Graphics grPhoto = Graphics.FromImage(bmPhoto);
 
@@ -276,12 +275,11 @@ namespace QuadaLor.WaterMark
                      0, 0, bmWidth, bmHeight, GraphicsUnit.Pixel, imageAttributes);
 
 
-                img= bitmapf;
                 grPhoto.Dispose();
                 _grWater.Dispose();
                 
                 bmWatermark.Dispose();
-                return (Bitmap)img;
+                return bitmapf;
             }
             catch
             {
