@@ -121,12 +121,12 @@ namespace QuadaLor.WaterMark
                 //-------------------------------------------------------------
                 //(6) Resolve the size if is biger that original
                 //------------------------------------------------
-                bmWidth = (int)(((decimal)phWidth / (decimal)100) * (decimal)config.PercentImageWidth);
+                bmWidth = (int)(((decimal)phWidth / 100) * config.PercentImageWidth);
                 // This height is overwritten two lines below, so PercentImageHeigth has no effect
                 // on the result.
-                bmHeight = (int)(((decimal)phHeight / (decimal)100) * (decimal)config.PercentImageHeigth);
+                bmHeight = (int)(((decimal)phHeight / 100) * config.PercentImageHeigth);
 
-                float ratio = ((float)bmWatermark.Width / (float)bmWatermark.Height);
+                float ratio = ((float)bmWatermark.Width / bmWatermark.Height);
                 // Height follows from width to keep the logo's aspect ratio. For example, a 1000px
                 // photo at 20% gives a width of 200; a 400x100 logo has ratio 4, so the height is
                 // 50. A width under 1% of the photo can give a zero size, and the Bitmap
@@ -140,8 +140,8 @@ namespace QuadaLor.WaterMark
                 
                 // The offset is a percentage of the photo size. A watermark that reaches past the
                 // edge is clipped by the drawing.
-                int n_left = (int)(((decimal)phWidth / (decimal)100) * (decimal)config.PercentImageLeft);
-                int n_top = (int)(((decimal)phHeight / (decimal)100) * (decimal)config.PercentImageTop);
+                int n_left = (int)(((decimal)phWidth / 100) * config.PercentImageLeft);
+                int n_top = (int)(((decimal)phHeight / 100) * config.PercentImageTop);
                 //-------------------------------------------------------------
                 //(7)Render if 
                 //------------------------------------------------
@@ -252,10 +252,10 @@ namespace QuadaLor.WaterMark
                 int phHeight = bmPhoto.Height;
                 // Uses float rather than decimal, so results can differ by one pixel from the
                 // file-based overload for the same percentages.
-                bmWidth = (int)(((float)phWidth / 100f) * (float)config.PercentImageWidth);
-                bmHeight = (int)(((float)phHeight / 100f) * (float)config.PercentImageHeigth);
+                bmWidth = (int)(((float)phWidth / 100f) * config.PercentImageWidth);
+                bmHeight = (int)(((float)phHeight / 100f) * config.PercentImageHeigth);
 
-                float ratio = ((float)bmWatermark.Width / (float)bmWatermark.Height);
+                float ratio = ((float)bmWatermark.Width / bmWatermark.Height);
                 // Height comes from width and the logo's aspect ratio, so PercentImageHeigth is
                 // ignored here as well.
                 bmHeight = (int)(bmWidth / ratio);
@@ -265,8 +265,8 @@ namespace QuadaLor.WaterMark
                 using (Bitmap logo = BitmapWaterMarck())
                     bmWatermark = new Bitmap(logo, new Size(bmWidth, bmHeight));
 
-                int n_left = (int)(((float)phWidth / (float)100) * (float)config.PercentImageLeft);
-                int n_top = (int)(((float)phHeight / (float)100) * (float)config.PercentImageTop);
+                int n_left = (int)(((float)phWidth / 100) * config.PercentImageLeft);
+                int n_top = (int)(((float)phHeight / 100) * config.PercentImageTop);
                 //-------------------------------------------------------------
                 //(7)Render if 
                 //------------------------------------------------

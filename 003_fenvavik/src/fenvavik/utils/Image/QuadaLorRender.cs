@@ -104,8 +104,8 @@ namespace fenvavik.utils.Image
                 changedPaperSheet = new Sheet(paperSheet);
                 // Pixels are converted back to millimetres. For example, 2480 px at 300 dpi gives
                 // 2480 * 25.4 / 300 = 209.97, which rounds to 210 mm.
-                changedPaperSheet.PaperWidth = (int)Math.Round(finalSize.Width * 25.4 / (double)paperSheet.Dpi);
-                changedPaperSheet.PaperHeight = (int)Math.Round(finalSize.Height * 25.4 / (double)paperSheet.Dpi);
+                changedPaperSheet.PaperWidth = (int)Math.Round(finalSize.Width * 25.4 / paperSheet.Dpi);
+                changedPaperSheet.PaperHeight = (int)Math.Round(finalSize.Height * 25.4 / paperSheet.Dpi);
             }
             else
             {
@@ -182,8 +182,8 @@ namespace fenvavik.utils.Image
             int imageShortSide = Math.Min(image.Width, image.Height);
             // Ratios are short side over long side, so they lie in (0, 1] and do not depend on
             // orientation; rotation is handled separately.
-            double canvasRatio = (double)canvasShortSide / (double)canvasLongSide;
-            double imageRatio = (double)imageShortSide / (double)imageLongSide;
+            double canvasRatio = (double)canvasShortSide / canvasLongSide;
+            double imageRatio = (double)imageShortSide / imageLongSide;
             double ratioOffset = Math.Abs(canvasRatio - imageRatio);
 
             // Border is given in millimetres; the cast truncates, so 3 mm at 300 dpi gives 35 px
@@ -240,8 +240,8 @@ namespace fenvavik.utils.Image
             int canvasShortSide = Math.Min(canvasSize.Width, canvasSize.Height);
             int imageLongSide = Math.Max(image.Width, image.Height);
             int imageShortSide = Math.Min(image.Width, image.Height);
-            double canvasRatio = (double)canvasShortSide / (double)canvasLongSide;
-            double imageRatio = (double)imageShortSide / (double)imageLongSide;
+            double canvasRatio = (double)canvasShortSide / canvasLongSide;
+            double imageRatio = (double)imageShortSide / imageLongSide;
             double ratioOffset = Math.Abs(canvasRatio - imageRatio);
 
             int borderPixelWidth = (int)(borderWidth / 25.4 * dpi);
