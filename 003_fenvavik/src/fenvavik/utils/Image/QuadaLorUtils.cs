@@ -25,11 +25,11 @@ namespace fenvavik.utils.Image
             System.Text.StringBuilder sb = new StringBuilder(256);
             // CRLF is normalised to LF so that explicit line breaks from either convention split
             // paragraphs.
-            string s2 = s.Replace(Environment.NewLine, "\n");
+            string text = s.Replace(Environment.NewLine, "\n");
 
-            foreach (string s3 in s2.Split('\n'))
+            foreach (string paragraph in text.Split('\n'))
             {
-                string[] wordArray = s3.Split(' ');
+                string[] wordArray = paragraph.Split(' ');
                 sb.Remove(0, sb.Length);
                 int i = 0;
                 while (i < wordArray.Length)
