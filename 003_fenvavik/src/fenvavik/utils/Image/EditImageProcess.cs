@@ -131,10 +131,10 @@ namespace fenvavik.utils.Image
             return true;
         }
 
-        public bool addRotate(int g)
+        public bool addRotate(int grados)
         {
 
-            ImageEdit.Rotate rotate = new fenvavik.utils.Image.ImageEdit.Rotate(g);
+            ImageEdit.Rotate rotate = new fenvavik.utils.Image.ImageEdit.Rotate(grados);
             aCommands.Add(rotate);
             return true;
         }

@@ -6,11 +6,11 @@ namespace fenvavik.utils.Image.ImageEdit
 
 
         /// <summary>
-        /// g is stored as given, with no range check.
+        /// grados is stored as given, with no range check.
         /// </summary>
-        public Rotate(int g)
+        public Rotate(int grados)
         {
-            gradosRotacion = g;
+            gradosRotacion = grados;
             this.CommandType = ImageCommandType.ROTATE;
         }
 
