@@ -39,10 +39,10 @@ namespace QuadaLor.WaterMark
         public int PercentImageLeft
         {
             get {
-                return iPercetnImageLeft;
+                return iPercentImageLeft;
             }
             set {
-                iPercetnImageLeft=value;
+                iPercentImageLeft=value;
             }
         }
 
@@ -88,7 +88,7 @@ namespace QuadaLor.WaterMark
         private int iPercentImageWidth = 98;
         private int iPercentImageHeigth = 98;
         private int iPercentImageTop = 1;
-        private int iPercetnImageLeft = 1;
+        private int iPercentImageLeft = 1;
         private int iDPI = 100;
         private bool bForcedDPI = false;
         private int iOpacityImage = 90;

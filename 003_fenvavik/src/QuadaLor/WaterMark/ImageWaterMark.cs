@@ -16,7 +16,7 @@ namespace QuadaLor.WaterMark
         /// Returns true only when the watermarked image has been written to newpath; any exception,
         /// including a missing input, a missing watermark file or a failed save, yields false.
         /// </summary>
-        public static bool RenderImageWaterMark(string orginalImage, ConfigImageWaterMark config, string newpath)
+        public static bool RenderImageWaterMark(string originalImage, ConfigImageWaterMark config, string newpath)
         {
             Image bmPhoto = null;
             try
@@ -29,7 +29,7 @@ namespace QuadaLor.WaterMark
                
                 //-----------------------------------------------
 
-                bmPhoto = Image.FromFile(orginalImage);
+                bmPhoto = Image.FromFile(originalImage);
                 phWidth = bmPhoto.Width;
                 phHeight = bmPhoto.Height;
 
