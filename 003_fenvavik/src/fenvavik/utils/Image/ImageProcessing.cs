@@ -387,11 +387,11 @@ namespace fenvavik.utils.Image
         public void ChangeSharpness(int value, IRasterImage img)
         {
             byte[] px = img.GetBits();
-            byte[] bl = Blur(px, img.Width, img.Height, 1);
+            byte[] blurred = Blur(px, img.Width, img.Height, 1);
             double a = Math.Max(-1, value / 500.0);
             for (int i = 0; i < px.Length; i++)
                 if (i % 4 != 3)
-                    px[i] = Clamp(px[i] + (px[i] - bl[i]) * a);
+                    px[i] = Clamp(px[i] + (px[i] - blurred[i]) * a);
             img.SetBits(px, img.Width, img.Height);
         }
 
@@ -444,10 +444,10 @@ namespace fenvavik.utils.Image
         public void CropImage(IRasterImage img, int x, int y, int width, int height)
         {
             byte[] px = img.GetBits();
-            byte[] o = new byte[width * height * 4];
+            byte[] cropped = new byte[width * height * 4];
             for (int row = 0; row < height; row++)
-                Buffer.BlockCopy(px, ((y + row) * img.Width + x) * 4, o, row * width * 4, width * 4);
-            img.SetBits(o, width, height);
+                Buffer.BlockCopy(px, ((y + row) * img.Width + x) * 4, cropped, row * width * 4, width * 4);
+            img.SetBits(cropped, width, height);
         }
 
         /// <summary>
