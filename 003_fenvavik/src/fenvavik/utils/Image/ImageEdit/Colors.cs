@@ -35,10 +35,10 @@ namespace fenvavik.utils.Image.ImageEdit
 
         }
 
-        public Colors(double iVal, ColorType c)
+        public Colors(double dVal, ColorType c)
         {
             this.colorType = c;
-            this.val = iVal;
+            this.val = dVal;
             this.CommandType = ImageCommandType.COLORS;
         }
 
