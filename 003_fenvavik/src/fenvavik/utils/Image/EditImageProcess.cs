@@ -131,10 +131,10 @@ namespace fenvavik.utils.Image
             return true;
         }
 
-        public bool addRotate(int g)
+        public bool addRotate(int grados)
         {
 
-            ImageEdit.Rotate rotate = new fenvavik.utils.Image.ImageEdit.Rotate(g);
+            ImageEdit.Rotate rotate = new fenvavik.utils.Image.ImageEdit.Rotate(grados);
             aCommands.Add(rotate);
             return true;
         }
@@ -158,7 +158,7 @@ namespace fenvavik.utils.Image
             for (int i = 0; i < aCommands.Count; i++)
             {
                 if (((ImageEdit.EditCommand)aCommands[i]).CommandType != ImageEdit.EditCommand.ImageCommandType.ROTATE)
-                    aTemp.Add((object)aCommands[i]);
+                    aTemp.Add(aCommands[i]);
             }
             aCommands.Clear();
             aCommands = (ArrayList)aTemp.Clone();
